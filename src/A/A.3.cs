@@ -1,0 +1,704 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net.NetworkInformation;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using System.Data.SqlServerCe;
+using Newtonsoft.Json.Linq;
+using Noesis.Javascript;
+using System.Management;
+using System.Speech.Synthesis;
+namespace A
+{
+    public sealed partial class A : Form
+    {
+        public class SystemConsole
+        {
+            public void d_bs_buy(string iString)
+            {
+                int numForCheck = -2;
+                bool iResult = (int.TryParse(iString, out numForCheck));
+
+                if (numForCheck == -2)
+                {
+                    return;
+                }
+
+                int min = G.globalObj.bl.ColumnCount;
+
+                for (int ik = 0; ik < min; ik++)
+                {
+                    G.globalObj.bl.Rows[1].Cells[ik].Style.BackColor = Color.Empty;
+                }
+
+                if (numForCheck == -1)
+                {
+                    return;
+                }
+
+                if (numForCheck < min)
+                {
+                    G.globalObj.bl.Rows[1].Cells[numForCheck].Style.BackColor = Color.PaleGreen;
+                }
+            }
+
+            public void d_bs_sell(string iString)
+            {
+                int numForCheck = -2;
+                bool iResult = (int.TryParse(iString, out numForCheck));
+
+                if (numForCheck == -2)
+                {
+                    return;
+                }
+
+                int min = G.globalObj.bl.ColumnCount;
+
+                for (int ik = 0; ik < min; ik++)
+                {
+                    G.globalObj.bl.Rows[0].Cells[ik].Style.BackColor = Color.Empty;
+                }
+
+                if (numForCheck == -1)
+                {
+                    return;
+                }
+
+                if (numForCheck < min)
+                {
+                    G.globalObj.bl.Rows[0].Cells[numForCheck].Style.BackColor = Color.MistyRose;
+                }
+            }
+
+            public void d_dep(string iString)
+            {
+                int numForCheck = -2;
+                bool iResult = (int.TryParse(iString, out numForCheck));
+
+                if (numForCheck == -2)
+                {
+                    return;
+                }
+
+                int min = G.globalObj.bi.ColumnCount;
+
+                for (int ik = 0; ik < min; ik++)
+                {
+                    G.globalObj.bi.Rows[0].Cells[ik].Style.BackColor = Color.Empty;
+                }
+
+                if (numForCheck == -1)
+                {
+                    return;
+                }
+
+                if (numForCheck < min)
+                {
+                    G.globalObj.bi.Rows[0].Cells[numForCheck].Style.BackColor = Color.LightYellow;
+                }
+            }
+            public void speak(string iString)
+            {
+                SpeechSynthesizer speak = new SpeechSynthesizer();
+                speak.Rate = 1;
+                speak.Volume = 100;
+                speak.SetOutputToDefaultAudioDevice();
+                Prompt prompt = speak.SpeakAsync(iString);
+            }
+
+            public void log(string iString)
+            {
+                G.globalObj.hb.Text = G.globalObj.hb.Text + iString + "\r\n";
+            }
+
+            public void clear()
+            {
+                G.globalObj.hb.Text = "";
+            }
+
+            public void sound()
+            {
+
+              bool result= ThreadPool.QueueUserWorkItem(new WaitCallback((object param0) => {
+
+                                    Console.Beep(3000, 200);
+
+                     }));
+
+            }
+            public void n_sound(int  fr = 4000,int duration = 100)
+            {
+
+
+                bool result = ThreadPool.QueueUserWorkItem(new WaitCallback( (object param0) =>
+                {
+
+                    Console.Beep(fr, duration);
+
+
+                }                 )  );
+
+
+
+            }
+        }
+
+
+
+
+        [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+        public static extern short GetKeyState(Keys keyCode);
+
+        private void readData(string buftr)
+        {
+            if (buftr == "") { return; }
+            if (buftr.IndexOf("return") == -1)
+                return;
+            if (buftr.Length < 6) { return; }
+
+            JObject asd = JObject.Parse("{}");
+            JObject result = JObject.Parse("{}");
+
+            try
+            {
+                asd = JObject.Parse(buftr);
+                result = JObject.Parse(asd["return"]["funds"].ToString());
+                aw = "free_balans=" + result.ToString() + "666";
+            }
+            catch
+            {
+                return;
+            }
+
+            setempty();
+
+
+            int ms = 0;
+            foreach (KeyValuePair<string, JToken> item in result)
+            {
+
+                if (ms == bq.Rows.Count)
+                {
+                    var d = bq.Rows.Add(1);
+
+                }
+
+                if (item.Key != null)
+                {
+
+                    bq.Rows[bq.Rows[ms].Cells[0].RowIndex].Cells[2].Value = item.Key;
+                    bq.Rows[bq.Rows[ms].Cells[0].RowIndex].Cells[3].Value = Convert.ToDecimal(item.Value);
+
+
+
+                    if (ag == item.Key)
+                    {
+                        double taker = 0;
+                        try
+                        {
+                            taker = Convert.ToDouble(dm.Text);
+                        }
+                        catch { };
+
+
+                        ez.Rows[ez.Rows[0].Cells[0].RowIndex].Cells[1].Value =item.Value.ToString(Newtonsoft.Json.Formatting.None);
+                        double BdepBtc = (Convert.ToDouble(item.Value.ToString()) - taker);
+                        if (BdepBtc < 0) { BdepBtc = 0; };
+
+                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[8].Value = BdepBtc;
+                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[7].Value = Y(BdepBtc * 0.5000).ToString("0.00000000");
+                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[6].Value = Y(BdepBtc * 0.2500).ToString("0.00000000");
+                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[5].Value = Y(BdepBtc * 0.1600).ToString("0.00000000");
+                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[4].Value = Y(BdepBtc * 0.0800).ToString("0.00000000");
+                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[3].Value = Y(BdepBtc * 0.0400).ToString("0.00000000");
+                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[2].Value = Y(BdepBtc * 0.0200).ToString("0.00000000");
+                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[1].Value = Y(BdepBtc * 0.0100).ToString("0.00000000");
+
+
+                        if (ag == "btc")
+                        {
+                            bi.Rows[0].Cells[0].Value = bi.Columns[0].HeaderText;
+                        }
+                         else
+                        {
+                            bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[0].Value = I(Convert.ToDouble(bi.Columns[0].HeaderText) * ah).ToString("0.00000000"); ;
+                        }
+
+                    }
+
+                    ms++;
+                }
+            }
+
+
+            result = JObject.Parse(asd["return"]["funds_incl_orders"].ToString());
+
+            aw = aw + "incl_order=" + result.ToString();
+            ms = 0;
+
+            if (av != aw)
+           {
+               savelog(aw);
+
+            }
+                av = "" + aw;
+                ms = 0;
+                foreach (KeyValuePair<string, JToken> item in result)
+                {
+
+                    bq.Rows[bq.Rows[ms].Cells[0].RowIndex].Cells[0].Value = item.Key;
+                    bq.Rows[bq.Rows[ms].Cells[0].RowIndex].Cells[1].Value = Convert.ToDecimal(item.Value);
+                    ms++;
+
+                    if (this.af == item.Key)
+                    {
+                        ez.Rows[ez.Rows[0].Cells[0].RowIndex].Cells[0].Value = Convert.ToDecimal(item.Value);
+                    }
+                    if (ag == item.Key)
+                    {
+                        ez.Rows[ez.Rows[0].Cells[0].RowIndex].Cells[1].Value = Convert.ToDecimal(item.Value);
+
+                    }
+
+                }
+
+
+
+
+        }
+
+        private void savelog(string iStr)
+        {
+            try
+            {
+
+                iStr = iStr.Replace("\r\n", "");
+                iStr = iStr.Replace(" ", "");
+                iStr = iStr.Replace("\"", "");
+                iStr = iStr.Replace("666", "\r\n");
+
+
+                iStr = DateTime.Now.ToString("dd:MM:yyyy HH:mm:ss") + "\r\n" + iStr;
+
+                StreamWriter str5 = File.AppendText(v + @"\" + DateTime.Now.ToString("dd_MM") + q + "_free_log.txt");
+                str5.WriteLine(iStr + "\r\n\r\n");
+                str5.Close();
+
+            }
+            catch
+            { }
+        }
+
+        private void setempty()
+        {
+            int i = 0;
+            while( i < bq.Rows.Count)
+            {
+                bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[0].Value = "";
+                bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[1].Value = "0";
+                bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[2].Value = "";
+                bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[3].Value = "0";
+                i++;
+
+            }
+
+        }
+
+        private static string md5Hex(string iTXT)
+        {
+            MD5 a6 = MD5.Create();
+            byte[] hash = a6.ComputeHash(Encoding.UTF8.GetBytes(iTXT));
+
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < hash.Length; i++)
+            {
+                sb.Append(hash[i].ToString("x2"));
+            }
+
+            return sb + "";
+        }
+
+        private void loadApi()
+        {
+            string path = v + @"\" + q + "api.txt";
+            try
+            {
+
+                string[] readText = File.ReadAllLines(path);
+
+
+                string cc = readText[2];
+                ab = decryptHex(readText[0]);
+                ac = decryptHex(readText[1]);
+
+                                     if (cc != md5Hex(ab + ac))
+                                     {
+
+                                         File.Delete(path);
+                                         return;
+                                     }
+
+
+                bm.Rows[bm.Rows[0].Cells[0].RowIndex].Cells[2].Value = "***";
+
+                bm.Rows[bm.Rows[1].Cells[0].RowIndex].Cells[2].Value = "***";
+                bm.Rows[bm.Rows[3].Cells[0].RowIndex].Cells[2].Value = ab.Substring(0, 6);
+
+                bm.Invalidate(true);
+            }
+            catch
+            {
+
+            }
+        }
+
+
+        string saveApi()
+        {
+            string path = v + @"\" + q + "api.txt";
+            try
+            {
+
+
+                string[] objArray = new string[] { encryptHex(ab), encryptHex(ac), md5Hex(ab + ac) };
+                File.WriteAllLines(path, objArray);
+            }
+            catch
+            {
+                MessageBox.Show("error save api (не удалось сохранить апи ключи)");
+                return "error save api (не удалось сохранить апи ключи)";
+            }
+            return "";
+        }
+
+
+
+
+        public double PercentDiff(double first = 0, double second = 0)
+        {
+            if (first == 0 || second == 0) { return 0; }
+            double Y = 0;
+            if (second > first)
+            {
+                Y = ((Convert.ToDouble(second) / first) - 1) * 100;
+                Y = (Math.Floor((Y * 10))) / 10;
+                Y = (Y * -1);
+
+            }
+            if (second < first)
+            {
+                Y = ((Convert.ToDouble(first) / second) - 1) * 100;
+                Y = (Math.Floor((Y * 10))) / 10;
+            }
+            return Y;
+        }
+
+        private byte[] machineKey()
+        {
+
+            var list1 = new Dictionary<string, string>();
+            string deviceId;
+
+
+            var searcher2 = new ManagementObjectSearcher("root\\CIMV2",       "SELECT * FROM Win32_Processor");
+
+            foreach (ManagementObject queryObj in searcher2.Get())
+            {
+
+                list1["ProcessorId"] = queryObj["ProcessorId"].ToString();
+
+            }
+
+
+
+
+            var searcher3 = new ManagementObjectSearcher("root\\CIMV2",       "SELECT * FROM CIM_Card");
+
+            foreach (ManagementObject queryObj in searcher3.Get())
+            {
+
+                list1["CardID"] = queryObj["SerialNumber"].ToString();
+
+
+            }
+
+
+
+            var searcher4 = new ManagementObjectSearcher("root\\CIMV2",       "SELECT * FROM CIM_OperatingSystem");
+
+            foreach (ManagementObject queryObj in searcher4.Get())
+            {
+
+                list1["OSSerialNumber"] = queryObj["SerialNumber"].ToString();
+
+            }
+
+
+
+
+            deviceId = "";
+            string deviceId1 = "";
+            foreach (var a in list1)
+            {
+                deviceId = deviceId + a.Value;
+            }
+
+            deviceId1 = s;
+
+            byte[] asc = Encoding.ASCII.GetBytes(deviceId1 + deviceId);
+            byte[] asc1 = Encoding.ASCII.GetBytes(deviceId + deviceId1);
+
+            int keLength = asc.Length;
+
+            if (asc.Length < asc1.Length)
+            {
+                keLength = asc1.Length;
+            }
+
+            byte[] key = new byte[keLength];
+            for (int k = 0; k < keLength; ++k)
+            {
+                key[k] = (byte)(asc[k] ^ asc1[k]);
+            }
+
+            return key;
+        }
+        private String encryptHex(String plainText)
+        {
+
+
+
+            byte[] plain = Encoding.ASCII.GetBytes(plainText);
+
+            byte[] key = machineKey();
+
+
+            for (int i = 0; i < plain.Length; i++)
+                plain[i] = (byte)((byte)plain[i] ^ (byte)key[i]);
+
+            return BitConverter.ToString(plain);
+        }
+
+
+        private String decryptHex(String hexString)
+        {
+            String[] hexValuesSplit = hexString.Split('-');
+
+            byte[] bytes = new byte[hexValuesSplit.Length];
+
+            for (int i = 0; i < hexValuesSplit.Length; i++)
+                bytes[i] = Convert.ToByte(hexValuesSplit[i], 16);
+
+
+            byte[] key = machineKey();
+
+
+            for (int i = 0; i < bytes.Length; i++)
+                bytes[i] = (byte)((byte)bytes[i] ^ (byte)key[i]);
+
+
+            return Encoding.ASCII.GetString(bytes);
+        }
+
+        private int loadActiveOrders()
+        {
+            Thread.Sleep(200);
+            string WBry = "";
+            object obj = Invoke(new Action(() => WBry = C("ActiveOrders&pair=" + ae)));
+
+            if (WBry == "") { return 0; };
+            JObject asd = (JObject)JObject.Parse(WBry)["return"];
+
+            bs.Rows.Clear();
+            bt.Rows.Clear();
+            bd.Rows[bd.Rows[11].Cells[0].RowIndex].Cells[2].Value = "0";
+            bd.Rows[bd.Rows[12].Cells[0].RowIndex].Cells[2].Value = "0";
+
+            ai = 0;
+            aj = 0;
+
+
+            this.z.CommandText = "DELETE FROM ord WHERE pair = @pair;";
+            z.Parameters.Clear();
+            z.Parameters.AddWithValue("@pair", ae ?? "");
+            z.ExecuteNonQuery();
+            z.Parameters.Clear();
+
+            if (asd == null) { return 1; };
+
+            string ccc = "";
+            foreach (KeyValuePair<string, JToken> item in asd)
+            {
+                ccc = "INSERT INTO [ord] (order_id,pair,type,price_rate,amount,create_date) \r\nVALUES (@order_id,@pair,@type,@price_rate,@amount,@create_date);";
+                ccc = ccc.Replace("\r\n", " ");
+                this.z.CommandText = ccc;
+                z.Parameters.Clear();
+                z.Parameters.AddWithValue("@order_id", Convert.ToInt64(item.Key));
+                z.Parameters.AddWithValue("@pair", ae ?? "");
+                z.Parameters.AddWithValue("@type", asd[item.Key]["type"].ToString());
+                z.Parameters.AddWithValue("@price_rate", (decimal)asd[item.Key]["rate"]);
+                z.Parameters.AddWithValue("@amount", (decimal)asd[item.Key]["amount"]);
+                z.Parameters.AddWithValue("@create_date", Convert.ToInt64(asd[item.Key]["timestamp_created"].ToString()));
+
+                z.ExecuteNonQuery();
+                z.Parameters.Clear();
+
+                if (asd[item.Key]["type"].ToString() == "sell") { ai++; };
+                if (asd[item.Key]["type"].ToString() == "buy") { aj++; };
+            }
+
+
+
+            setord();
+
+            bd.Rows[bd.Rows[11].Cells[0].RowIndex].Cells[2].Value = ai;
+            bd.Rows[bd.Rows[12].Cells[0].RowIndex].Cells[2].Value = aj;
+
+            return 1;
+        }
+
+        private void setord()
+        {
+            bs.Rows.Clear();
+            bt.Rows.Clear();
+
+            this.z.CommandText = "SELECT TOP 1000 * FROM [ord] WHERE [type]='sell' AND [pair]=@pair ORDER BY [price_rate] DESC;";
+            z.Parameters.Clear();
+            z.Parameters.AddWithValue("@pair", ae ?? "");
+
+
+            aa = z.ExecuteReader();
+
+            foreach (DbDataRecord record in aa)
+            {
+
+                int ddd = Convert.ToInt32(record["create_date"]);
+                System.DateTime dtDateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+
+
+                dtDateTime = dtDateTime.AddSeconds(ddd);
+                string dt = String.Format("{0:dd/MMM HH:mm}", dtDateTime.ToLocalTime());
+
+                bs.Rows.Add(Convert.ToDecimal(record["price_rate"]).ToString(),
+                    Convert.ToDecimal(record["amount"]).ToString(),
+                    (Convert.ToDouble(record["price_rate"]) * Convert.ToDouble(record["amount"])).ToString(),
+                    dt,
+                    record["order_id"].ToString(),
+                    ddd.ToString()
+                    );
+            }
+
+
+
+            aa.Close();
+
+
+            this.z.CommandText = "SELECT TOP 1000 * FROM [ord] WHERE [type]='buy' AND [pair]=@pair ORDER BY [price_rate] DESC;";
+            z.Parameters.Clear();
+            z.Parameters.AddWithValue("@pair", ae ?? "");
+
+
+            aa = z.ExecuteReader();
+
+
+            foreach (DbDataRecord record in aa)
+            {
+
+                int ddd = Convert.ToInt32(record["create_date"]);
+                System.DateTime dtDateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+
+
+                dtDateTime = dtDateTime.AddSeconds(ddd);
+                string dt = String.Format("{0:dd/MMM HH:mm}", dtDateTime.ToLocalTime());
+
+                bt.Rows.Add(Convert.ToDecimal(record["price_rate"]).ToString(),
+                    Convert.ToDecimal(record["amount"]).ToString(),
+                    (Convert.ToDouble(record["price_rate"]) *
+                     Convert.ToDouble(record["amount"])).ToString(),
+                    dt,
+                    record["order_id"].ToString(),
+                    ddd.ToString());
+            }
+
+
+
+            aa.Close();
+            z.Parameters.Clear();
+        }
+
+
+
+        private void runScript()
+        {
+
+            using (Noesis.Javascript.JavascriptContext context = new Noesis.Javascript.JavascriptContext())
+            {
+                context.SetParameter("console", new SystemConsole());
+
+                StringBuilder jss = new StringBuilder("var b_e = new Object(); var count = new Object(); var t_r = new Object(); var here = new Object(); ");
+
+                try
+                {
+                    jss.Append(String.Format("count.ord_buy ={0}; count.ord_sell ={1};\r\n ", aj, ai));
+
+                    jss.Append(String.Format("move ={0}; t_r.move ={0}; \r\n ", ap));
+                    jss.Append(String.Format("t_r.last ={0}; \r\n ", ah));
+
+
+                    jss.Append(string.Format("here.pair ='{0}'; here.pair_slave='{1}'; here.pair_master ='{2}'; \r\n ", ae,af,ag));
+
+
+
+                        for (int i = 0; i < bq.Rows.Count; i++)
+                        {
+                            if (bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[2].Value != null)
+                            {
+
+                                if (bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[3].Value != null)
+                                {
+
+                                    var d = bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[2].Value.ToString();
+
+                                    if (d != "" && !char.IsDigit(d[0]))
+                                    {
+                                        if (bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[2].Value.ToString()!="")
+                                        {
+                                            jss.Append(string.Format("b_e.{0}={1};\r\n ",
+                                                                     bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[2].Value.ToString().ToLowerInvariant(),
+                                                                     bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[3].Value.ToString()));
+                                        }
+                                    }
+                                }
+                            }
+
+                        }
+
+
+
+                        var result = context.Run(jss.ToString().Replace("'", "\""));
+
+
+                        var result2 = context.Run(this.bw.Text);
+                        this.ha.Text = "";
+
+                }
+
+
+                catch
+               { }
+            }
+
+
+        }
+    }
+}
