@@ -332,7 +332,7 @@ namespace A
 				this.eb.SelectedIndex = -1;
 				this.dx.SelectedIndex = -1;
 				this.ea.SelectedIndex = -1;
-				this.U(Convert.ToString(this.dy.SelectedItem));
+				this.SelectPair(Convert.ToString(this.dy.SelectedItem));
 			}
 		}
 
@@ -343,7 +343,7 @@ namespace A
 				this.dy.SelectedIndex = -1;
 				this.dx.SelectedIndex = -1;
 				this.ea.SelectedIndex = -1;
-				this.U(Convert.ToString(this.eb.SelectedItem));
+				this.SelectPair(Convert.ToString(this.eb.SelectedItem));
 			}
 		}
 
@@ -354,7 +354,7 @@ namespace A
 				this.eb.SelectedIndex = -1;
 				this.dy.SelectedIndex = -1;
 				this.ea.SelectedIndex = -1;
-				this.U(Convert.ToString(this.dx.SelectedItem));
+				this.SelectPair(Convert.ToString(this.dx.SelectedItem));
 			}
 		}
 
@@ -365,7 +365,7 @@ namespace A
 				this.eb.SelectedIndex = -1;
 				this.dy.SelectedIndex = -1;
 				this.dx.SelectedIndex = -1;
-				this.U(Convert.ToString(this.ea.SelectedItem));
+				this.SelectPair(Convert.ToString(this.ea.SelectedItem));
 			}
 		}
 
@@ -503,8 +503,8 @@ namespace A
 					this.z.ExecuteNonQuery();
 					this.z.Parameters.Clear();
 					string response = this.C(command);
-					this.Y(response);
-					this.H();
+					this.readData(response);
+					this.setord();
 				}
 			}
 		}
@@ -512,21 +512,21 @@ namespace A
 		private void button11_Click(object sender, EventArgs e)
 		{
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
-			this.U(4);
+			this.HighlightSellPrice(4);
 			this.BuyAtPrice(Convert.ToDouble(this.bl.Rows[0].Cells[1].Value), 0d);
 		}
 
 		private void markdown4_LinkClicked(object sender, EventArgs e)
 		{
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
-			this.U(5);
+			this.HighlightSellPrice(5);
 			this.BuyAtPrice(Convert.ToDouble(this.bl.Rows[0].Cells[2].Value), 0d);
 		}
 
 		private void markdown5_LinkClicked(object sender, EventArgs e)
 		{
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
-			this.U(6);
+			this.HighlightSellPrice(6);
 			this.BuyAtPrice(Convert.ToDouble(this.bl.Rows[0].Cells[2].Value), 0d);
 		}
 
@@ -548,7 +548,7 @@ namespace A
 				double amount = this.Y(total / price);
 				string command = string.Format("Trade&pair={0}&type=buy&rate={1}&amount={2}", this.ae, price.ToString("0.00000000"), amount.ToString("0.00000000"));
 				string response = this.C(command);
-				this.Y(response);
+				this.readData(response);
 			}
 			catch
 			{
@@ -558,7 +558,7 @@ namespace A
 		private void markdown6_LinkClicked(object sender, EventArgs e)
 		{
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
-			this.U(8);
+			this.HighlightSellPrice(8);
 			this.BuyAtPrice(Convert.ToDouble(this.bl.Rows[0].Cells[3].Value), 0d);
 		}
 

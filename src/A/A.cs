@@ -52,7 +52,7 @@ namespace A
                 double amount = Y(targetValue / rate);
                 string parameters = string.Format("Trade&pair={0}&type=buy&rate={1}&amount={2}", ae, ce.Text, amount.ToString("0.00000000"));
                 string response = C(parameters);
-                Y(response);
+                readData(response);
             }
             catch
             {
@@ -134,7 +134,7 @@ namespace A
                     {
                         string parameters = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, ch.Text, Convert.ToString(bq.Rows[row].Cells[3].Value));
                         string response = C(parameters);
-                        Y(response);
+                        readData(response);
                     }
                 }
             }
@@ -352,10 +352,10 @@ namespace A
             bm.Rows[3].Cells[0].Value = "3";
             bm.Rows[3].Cells[1].Value = "bot stop";
             bm.Rows[2].Cells[2].Value = this.q.Replace("_", " ");
-            this.V();
+            this.loadApi();
             // The balances grid needs its rows before M and he fill it.
             bq.Rows.Add(12);
-            this.M();
+            this.setempty();
             this.he();
             try
             {
@@ -438,9 +438,9 @@ namespace A
                     this.z.ExecuteNonQuery();
                     this.z.Parameters.Clear();
                     string response = C(parameters);
-                    Y(response);
+                    readData(response);
                     // H runs after every cancel while the loop keeps reading bt by index.
-                    this.H();
+                    this.setord();
                 }
             }
         }
@@ -456,7 +456,7 @@ namespace A
             {
                 return;
             }
-            this.U(Convert.ToString(this.dy.SelectedItem));
+            this.SelectPair(Convert.ToString(this.dy.SelectedItem));
         }
 
         private void ExtraPairs_SelectedIndexChanged(object sender, EventArgs e)
@@ -468,7 +468,7 @@ namespace A
             {
                 return;
             }
-            this.U(Convert.ToString(this.dx.SelectedItem));
+            this.SelectPair(Convert.ToString(this.dx.SelectedItem));
         }
 
         private void ResetColors_Click(object sender, EventArgs e)

@@ -8,98 +8,96 @@ using System.Windows.Forms;
 using System.Data.SqlServerCe;
 using Newtonsoft.Json.Linq;
 
-namespace YobitBeepBot
+namespace A
 {
 
-    public sealed partial class MainForm : Form
+    public sealed partial class A : Form
     {
-        [DllImport("user32.dll", EntryPoint = "GetKeyState", CharSet = CharSet.Unicode)]
-        public static extern short GetKeyState(Keys key);
-
-        private string settingsPrefix = "bot_1_";
-        private string[] commandLineArgs = Environment.GetCommandLineArgs();
-        private string startupPath = Application.StartupPath;
+        private string q = "bot_1_";
+        private string[] r = Environment.GetCommandLineArgs();
+        private string s = Application.StartupPath;
         private string appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-        private string userDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-        public string dataFolder = "";
-        private int unixTime = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+        private string u = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+        public string v = "";
+        private int w = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
         private string message = "";
         private SqlCeConnection connection;
-        private SqlCeCommand command;
-        private SqlCeDataReader reader;
-        private string apiKey = "";
-        private string apiSecret = "";
+        private SqlCeCommand z;
+        private SqlCeDataReader aa;
+        private string ab = "";
+        private string ac = "";
         private string apiExtra = "";
 
-        public string pair = "";
-        private string firstCurrency = "";
-        public string secondCurrency = "";
+        public string ae = "";
+        private string af = "";
+        public string ag = "";
 
-        public double lastPrice;
-        public int sellMode;
-        public int buyMode;
+        public double ah;
+        public int ai;
+        public int aj;
         private int counter1;
         private double value1;
         private double value2;
         private double value3;
         private double value4;
-        private double value5;
+        private double ap;
         private double value6;
         private double value7;
         private double value8;
         private string text1 = "";
         private string text2 = "";
-        private string text3 = "";
-        private int buyCounter;
-        private double maxBuyPrice;
-        public string exchangeHost = "yobit.net";
+        private string av = "";
+        private string aw = "";
+        private int ax;
+        private double ay;
+        public string az = "yobit.net";
         private Random random = new Random();
 
         private System.ComponentModel.IContainer components;
         private Button button1;
-        private DataGridView gridInfo;
-        private System.Windows.Forms.Timer timerRefresh;
+        private DataGridView bd;
+        private System.Windows.Forms.Timer be;
         private DataGridViewTextBoxColumn column1;
         private DataGridViewTextBoxColumn column2;
         private DataGridViewTextBoxColumn column3;
-        private DataGridView gridDepth;
+        private DataGridView bi;
         private Label label1;
         private Label label2;
-        private DataGridView gridPrices;
-        private DataGridView gridApiKeys;
+        private DataGridView bl;
+        private DataGridView bm;
         private DataGridViewTextBoxColumn column4;
         private DataGridViewTextBoxColumn column5;
         private DataGridViewTextBoxColumn column6;
-        private DataGridView gridFunds;
+        private DataGridView bq;
         private System.Windows.Forms.Timer timerTrade;
-        private DataGridView dataGridView1;
-        private DataGridView gridOrders;
+        private DataGridView bs;
+        private DataGridView bt;
         private Label label3;
         private Label label4;
-        private TextBox txtNotes1;
+        private TextBox bw;
         private DataGridViewTextBoxColumn column7;
         private DataGridViewTextBoxColumn column8;
         private DataGridViewTextBoxColumn column9;
         private DataGridViewTextBoxColumn column10;
         private Button button2;
         private Button button3;
-        private TextBox txtSelectedPrice;
+        private TextBox ce;
         private Button button4;
         private Button button5;
-        private TextBox textBox1;
+        private TextBox ch;
         private Button button6;
         private StatusStrip statusStrip1;
         private ToolStripStatusLabel statusLabel1;
-        private TrackBar trackBar1;
-        private Label label5;
+        private TrackBar cl;
+        private Label cm;
         private System.Windows.Forms.Timer timer1;
         private ToolTip toolTip1;
         private Button button7;
         private TextBox textBox2;
-        private ComboBox cmbMaxBtc;
-        private System.Windows.Forms.Timer timer2;
+        private ComboBox cr;
+        private System.Windows.Forms.Timer cs;
         private Button button8;
-        private TextBox txtStatus;
+        private TextBox cu;
         private Label label6;
         private TextBox textBox3;
         private Button button9;
@@ -117,45 +115,45 @@ namespace YobitBeepBot
         private TextBox txtSafeFirst;
         private Label lblSafeSecond;
         private Label label11;
-        private TextBox textBox4;
+        private TextBox dm;
         private Panel panel2;
         private Label label12;
         private Label lblPrice;
         private TextBox txtMaxPrice;
         private Label label13;
-        private TextBox txtNotes2;
+        private TextBox dt;
         private Label label14;
-        public DataGridView dataGridView2;
+        public DataGridView dv;
         private Panel panel3;
-        private ComboBox comboBox1;
-        private ComboBox comboBox2;
+        private ComboBox dx;
+        private ComboBox dy;
         private Label label15;
-        private ComboBox cmbPairs2;
-        private ComboBox cmbPairs1;
-        private TextBox txtSellLimit;
+        private ComboBox ea;
+        private ComboBox eb;
+        private TextBox ec;
         private Label label16;
         private Label label17;
         private Label lblSellLimit;
         private Label label18;
         private Panel panel4;
         private Label label19;
-        private ComboBox comboBox3;
-        private ComboBox comboBox4;
+        private ComboBox ej;
+        private ComboBox ek;
         private Label label20;
         private Label label21;
         private Panel panel5;
         private Label label22;
-        private System.Windows.Forms.Timer timer3;
+        private System.Windows.Forms.Timer ep;
         private Button button15;
         private Button button16;
         private Button button17;
         private Button button18;
-        private DataGridView dataGridView3;
-        private ComboBox comboBox5;
+        private DataGridView eu;
+        private ComboBox ev;
         private Panel panel6;
-        private ComboBox comboBox6;
+        private ComboBox ex;
         private Button button19;
-        public DataGridView gridTotals;
+        public DataGridView ez;
         private DataGridViewTextBoxColumn column11;
         private DataGridViewTextBoxColumn column12;
         private DataGridViewTextBoxColumn column13;
@@ -211,92 +209,92 @@ namespace YobitBeepBot
         private DataGridViewTextBoxColumn column54;
         private ProgressBar progressBar1;
         private Label label25;
-        private TextBox textBox7;
+        private TextBox gx;
         private Label label26;
-        private ComboBox comboBox8;
-        private TextBox textBox8;
-        private TextBox textBox9;
-        private ComboBox comboBox9;
+        private ComboBox gz;
+        private TextBox ha;
+        private TextBox hb;
+        private ComboBox hc;
         private Button button24;
 
-        public MainForm()
+        public A()
         {
-            Y();
+            InitializeComponent();
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
         }
 
         private void CancelOrderButton_Click(object sender, EventArgs e)
         {
-            if (gridOrders.Rows[0].Cells[4].Value == null) return;
-            long by = Convert.ToInt64(gridOrders.Rows[0].Cells[4].Value);
+            if (bt.Rows[0].Cells[4].Value == null) return;
+            long by = Convert.ToInt64(bt.Rows[0].Cells[4].Value);
             string @do = string.Format("CancelOrder&order_id={0}", by);
-            command.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
-            command.Parameters.Clear();
-            command.Parameters.AddWithValue("@order_id", by);
-            int fr = command.ExecuteNonQuery();
-            command.Parameters.Clear();
+            z.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
+            z.Parameters.Clear();
+            z.Parameters.AddWithValue("@order_id", by);
+            int fr = z.ExecuteNonQuery();
+            z.Parameters.Clear();
             string @as = C(@do);
-            Y(@as);
-            H();
+            readData(@as);
+            setord();
         }
 
         private void SelectPair(string newPair)
         {
             if (newPair == "") return;
             System.Windows.Forms.DialogResult _dr = MessageBox.Show("LTC donation  LExampleDonationAddress000000000000");
-            gridInfo.Rows[0].Cells[2].Value = newPair;
+            bd.Rows[0].Cells[2].Value = newPair;
             string on = newPair;
             string[] separator = new string[1];
             separator[0] = "_";
             string[] or = on.Split(separator, StringSplitOptions.None);
-            pair = newPair;
-            firstCurrency = or[0];
-            secondCurrency = or[1];
-            lblPrice.Text = "price " + firstCurrency;
-            lblSafeSecond.Text = "safe " + secondCurrency;
-            lblSafeFirst.Text = "safe " + firstCurrency;
-            lblSellLimit.Text = "limit " + firstCurrency;
-            gridTotals.Columns[0].HeaderText = firstCurrency;
-            gridTotals.Columns[1].HeaderText = secondCurrency;
+            ae = newPair;
+            af = or[0];
+            ag = or[1];
+            lblPrice.Text = "price " + af;
+            lblSafeSecond.Text = "safe " + ag;
+            lblSafeFirst.Text = "safe " + af;
+            lblSellLimit.Text = "limit " + af;
+            ez.Columns[0].HeaderText = af;
+            ez.Columns[1].HeaderText = ag;
             try
             {
-                gridInfo.Rows[4].Cells[1].Value = "vol " + firstCurrency;
-                gridInfo.Rows[5].Cells[1].Value = "vol " + secondCurrency;
+                bd.Rows[4].Cells[1].Value = "vol " + af;
+                bd.Rows[5].Cells[1].Value = "vol " + ag;
             }
             catch
             {
 
             }
 
-            string _saved = this.U(settingsPrefix + "pair", 1, newPair);
+            string _saved = this.U(q + "pair", 1, newPair);
         }
 
         private void PairList2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            comboBox1.SelectedIndex = -1;
-            cmbPairs1.SelectedIndex = -1;
-            comboBox2.SelectedIndex = -1;
-            if (gridInfo.Rows[0].Cells[1].Value == null || cmbPairs2.SelectedItem == null) return;
-            this.SelectPair(cmbPairs2.SelectedItem.ToString());
+            dx.SelectedIndex = -1;
+            eb.SelectedIndex = -1;
+            dy.SelectedIndex = -1;
+            if (bd.Rows[0].Cells[1].Value == null || ea.SelectedItem == null) return;
+            this.SelectPair(ea.SelectedItem.ToString());
         }
 
         private void PairList1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            comboBox1.SelectedIndex = -1;
-            cmbPairs2.SelectedIndex = -1;
-            comboBox2.SelectedIndex = -1;
-            if (gridInfo.Rows[0].Cells[1].Value == null || cmbPairs1.SelectedItem == null) return;
-            this.SelectPair(cmbPairs1.SelectedItem.ToString());
+            dx.SelectedIndex = -1;
+            ea.SelectedIndex = -1;
+            dy.SelectedIndex = -1;
+            if (bd.Rows[0].Cells[1].Value == null || eb.SelectedItem == null) return;
+            this.SelectPair(eb.SelectedItem.ToString());
         }
 
         private void TimerRefresh_Tick(object sender, EventArgs e)
         {
-            timerRefresh.Enabled = false;
-            this.unixTime = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+            be.Enabled = false;
+            this.w = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
             this.C();
             this.K();
-            timerRefresh.Enabled = true;
-            if ((MainForm.GetKeyState(Keys.W) & 256) == 256) if ((MainForm.GetKeyState(Keys.S) & 256) == 256) cmbMaxBtc.Visible = true;
+            be.Enabled = true;
+            if ((GetKeyState(Keys.W) & 256) == 256) if ((GetKeyState(Keys.S) & 256) == 256) cr.Visible = true;
         }
 
         private void RefreshOnCell1(object sender, DataGridViewCellEventArgs e)
@@ -316,9 +314,9 @@ namespace YobitBeepBot
             {
                 if (_3 > -1)
                 {
-                    if (gridPrices.Rows[_3].Cells[_2].Value != null)
+                    if (bl.Rows[_3].Cells[_2].Value != null)
                     {
-                        txtSelectedPrice.Text = gridPrices.Rows[_3].Cells[_2].Value.ToString();
+                        ce.Text = bl.Rows[_3].Cells[_2].Value.ToString();
                     }
                 }
             }
@@ -329,37 +327,37 @@ namespace YobitBeepBot
         {
             try
             {
-                gridDepth.SelectedCells[0].Selected = false;
+                bi.SelectedCells[0].Selected = false;
             }
             catch
             {
 
             }
             int _2 = e.ColumnIndex; int _3 = e.RowIndex;
-            int _sr = gridDepth.ColumnCount; if (_3 < 0 || _2 < 0) return; for (int fr = 0; fr < _sr; fr++) gridDepth.Rows[_3].Cells[fr].Style.BackColor = Color.White; gridDepth.Rows[0].Cells[_2].Style.BackColor = Color.Yellow;
+            int _sr = bi.ColumnCount; if (_3 < 0 || _2 < 0) return; for (int fr = 0; fr < _sr; fr++) bi.Rows[_3].Cells[fr].Style.BackColor = Color.White; bi.Rows[0].Cells[_2].Style.BackColor = Color.Yellow;
         }
 
         private void PricesGrid_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             try
             {
-                gridPrices.SelectedCells[0].Selected = false;
+                bl.SelectedCells[0].Selected = false;
             }
             catch
             {
 
             }
             int _2 = e.ColumnIndex; int _3 = e.RowIndex;
-            int _sr = gridPrices.ColumnCount; if (_3 < 0 || _2 < 0) return; for (int fr = 0; fr < _sr; fr++) gridPrices.Rows[_3].Cells[fr].Style.BackColor = Color.White;
-            if (_3 == 0) gridPrices.Rows[_3].Cells[_2].Style.BackColor = Color.LightPink;
-            if (_3 == 1) gridPrices.Rows[_3].Cells[_2].Style.BackColor = Color.LightGreen;
+            int _sr = bl.ColumnCount; if (_3 < 0 || _2 < 0) return; for (int fr = 0; fr < _sr; fr++) bl.Rows[_3].Cells[fr].Style.BackColor = Color.White;
+            if (_3 == 0) bl.Rows[_3].Cells[_2].Style.BackColor = Color.LightPink;
+            if (_3 == 1) bl.Rows[_3].Cells[_2].Style.BackColor = Color.LightGreen;
         }
 
         private void HighlightSellPrice(int column)
         {
             int fr = 0;
-            while (fr < gridPrices.ColumnCount) { gridPrices.Rows[0].Cells[fr].Style.BackColor = Color.White; fr++; }
-            gridPrices.Rows[0].Cells[column].Style.BackColor = Color.LightPink;
+            while (fr < bl.ColumnCount) { bl.Rows[0].Cells[fr].Style.BackColor = Color.White; fr++; }
+            bl.Rows[0].Cells[column].Style.BackColor = Color.LightPink;
         }
 
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
@@ -372,11 +370,11 @@ namespace YobitBeepBot
             try { if (connection != null) { connection.Close(); connection.Dispose(); connection = null; } } catch { }
 
             try {
-                string _s1 = txtNotes1.Text;
-                File.WriteAllText(string.Concat(dataFolder, "\\", settingsPrefix, "bloknot1.txt"), _s1);
+                string _s1 = bw.Text;
+                File.WriteAllText(string.Concat(v, "\\", q, "bloknot1.txt"), _s1);
 
-                string _s2 = txtNotes2.Text;
-                File.WriteAllText(string.Concat(dataFolder, "\\", settingsPrefix, "bloknot2.txt"), _s2);
+                string _s2 = dt.Text;
+                File.WriteAllText(string.Concat(v, "\\", q, "bloknot2.txt"), _s2);
             } catch { }
             
         }
@@ -387,15 +385,15 @@ namespace YobitBeepBot
             if (_sc < 2) return;
             if (_sc == 2)
             {
-                if (apiKey.Length == 0x20) if (apiSecret.Length == 0x20) { gridApiKeys.Rows[3].Cells[2].Value = apiKey.Substring(0, 6); this.R(); timerTrade.Enabled = true; return; }
-                if (gridApiKeys.Rows[0].Cells[2].Value == null || gridApiKeys.Rows[1].Cells[2].Value == null) { 
+                if (ab.Length == 0x20) if (ac.Length == 0x20) { bm.Rows[3].Cells[2].Value = ab.Substring(0, 6); this.loadActiveOrders(); timerTrade.Enabled = true; return; }
+                if (bm.Rows[0].Cells[2].Value == null || bm.Rows[1].Cells[2].Value == null) { 
                     System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, наберите апи ключи с привелегиями инфо и трейдинг, не включайте привелегию на вывод!");
                     return; 
                 }
-                apiKey = gridApiKeys.Rows[0].Cells[2].Value.ToString();
-                apiSecret = gridApiKeys.Rows[1].Cells[2].Value.ToString();
-                if (apiKey.Length != 0x20 || apiSecret.Length != 0x20) { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, неправильные ключи"); apiKey = ""; apiSecret = ""; return; }
-                gridApiKeys.Rows[3].Cells[2].Value = apiKey.Substring(0, 6);
+                ab = bm.Rows[0].Cells[2].Value.ToString();
+                ac = bm.Rows[1].Cells[2].Value.ToString();
+                if (ab.Length != 0x20 || ac.Length != 0x20) { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, неправильные ключи"); ab = ""; ac = ""; return; }
+                bm.Rows[3].Cells[2].Value = ab.Substring(0, 6);
                 string _s = "getInfo";
                 string _json = this.C(_s);
                 if (_json == "") { this.Text = ""; _json = this.C(_s); }
@@ -407,24 +405,24 @@ namespace YobitBeepBot
                 catch { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("error " + _json); return; }
 
                 if ((int)_js["success"] == 0)
-                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); apiKey = ""; apiSecret = ""; return; }
+                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); ab = ""; ac = ""; return; }
 
                 if ((int)_js["return"]["rights"]["info"] == 0)
-                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); apiKey = ""; apiSecret = ""; return; }
+                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); ab = ""; ac = ""; return; }
 
                 if ((int)_js["return"]["rights"]["trade"] == 0)
-                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); apiKey = ""; apiSecret = ""; return; }
+                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); ab = ""; ac = ""; return; }
 
-                gridApiKeys.Rows[0].Cells[2].Value = "***";
-                gridApiKeys.Rows[1].Cells[2].Value = "***";
-                this.Y(_json);
-                this.R();
-                string _info = this.I();
+                bm.Rows[0].Cells[2].Value = "***";
+                bm.Rows[1].Cells[2].Value = "***";
+                this.readData(_json);
+                this.loadActiveOrders();
+                string _info = this.saveApi();
                 timerTrade.Enabled = true;
             }
             if (_sc == 3)
             {
-                V();
+                loadApi();
                 timerTrade.Enabled = false;
             }
         }
@@ -432,75 +430,75 @@ namespace YobitBeepBot
         private void TimerTrade_Tick(object sender, EventArgs e)
         {
             timerTrade.Enabled = false;
-            this.unixTime = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+            this.w = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
             string _s = this.C("getInfo"); if (_s == "") { timerTrade.Enabled = true; return; }
-            this.Y(_s);
+            this.readData(_s);
             int _hm = 0;
             double _la = 0;
             bool parsed = double.TryParse(txtSafeFirst.Text, out _la);
 
-            this.G();
-            if (acq() == 1)
+            this.runScript();
+            if (loadActiveOrders() == 1)
             {
                 int fr = 0;
-                while (fr < gridPrices.ColumnCount)
+                while (fr < bl.ColumnCount)
                     {
-                    if (gridPrices.Rows[0].Cells[fr].Style.BackColor == Color.LightPink)
+                    if (bl.Rows[0].Cells[fr].Style.BackColor == Color.LightPink)
                     {
-                        if (gridPrices.Rows[0].Cells[fr].Value != null)
+                        if (bl.Rows[0].Cells[fr].Value != null)
                         {
-                            if (gridPrices.Rows[0].Cells[fr].Value.ToString() != "sell")
+                            if (bl.Rows[0].Cells[fr].Value.ToString() != "sell")
                             {
                                 int hp = 0;
-                                while (hp < gridFunds.RowCount)
+                                while (hp < bq.RowCount)
                                 {
-                                    if (gridFunds.Rows[hp].Cells[2].Value != null)
+                                    if (bq.Rows[hp].Cells[2].Value != null)
                                     {
-                                        if (gridFunds.Rows[hp].Cells[2].Value.ToString() != "rur")
+                                        if (bq.Rows[hp].Cells[2].Value.ToString() != "rur")
                                         {
-                                            if (gridFunds.Rows[hp].Cells[2].Value.ToString() == firstCurrency)
+                                            if (bq.Rows[hp].Cells[2].Value.ToString() == af)
                                             {
-                                                if (Convert.ToDouble(gridFunds.Rows[hp].Cells[3].Value) > 0)
+                                                if (Convert.ToDouble(bq.Rows[hp].Cells[3].Value) > 0)
                                                 {
-                                                    double _lb = 0; bool ge = double.TryParse(gridFunds.Rows[hp].Cells[3].Value.ToString(), out _lb);
+                                                    double _lb = 0; bool ge = double.TryParse(bq.Rows[hp].Cells[3].Value.ToString(), out _lb);
                                                     double _la2 = _lb - _la;
                                                     if (_la2 < 0) _la2 = 0;
-                                                    if (firstCurrency != "btc" || !(_la2 < 0.0001))
+                                                    if (af != "btc" || !(_la2 < 0.0001))
                                                     {
                                                         double _lc = 0;
                                                         bool skip = false;
                                                         try {
-                                                            double minAmount = (0.0001 / lastPrice);
+                                                            double minAmount = (0.0001 / ah);
                                                             if (minAmount < 0.0001) minAmount = 0.0001;
                                                             if(minAmount <= _la2)
                                                             {
-                                                                _lc = Convert.ToDouble(txtSellLimit.Text);
+                                                                _lc = Convert.ToDouble(ec.Text);
                                                                 if (_lc > 0 && _lc < 0.0001) _lc = 0.0001;
 
-                                                                if (sellMode >= 1 && _lc > 0) skip = true;
+                                                                if (ai >= 1 && _lc > 0) skip = true;
                                                             }
                                                             else skip = true;
                                                         } catch { }
                                                         
                                                         if (!skip)
                                                         {
-                                                            if (firstCurrency == "btc")
+                                                            if (af == "btc")
                                                             {
-                                                                string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", pair, gridPrices.Rows[0].Cells[fr].Value.ToString(), _la2.ToString("0.00000000"));
-                                                                if(_lc > 0 && _lc < _la2) _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", pair, gridPrices.Rows[0].Cells[fr].Value.ToString(), _lc.ToString("0.00000000"));
+                                                                string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, bl.Rows[0].Cells[fr].Value.ToString(), _la2.ToString("0.00000000"));
+                                                                if(_lc > 0 && _lc < _la2) _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, bl.Rows[0].Cells[fr].Value.ToString(), _lc.ToString("0.00000000"));
                                                                 _s = C(_jju);
-                                                                Y(_s);
+                                                                readData(_s);
                                                                 _hm = 1;
                                                             }
-                                                            else if (firstCurrency == gridFunds.Rows[hp].Cells[2].Value.ToString())
+                                                            else if (af == bq.Rows[hp].Cells[2].Value.ToString())
                                                             {
                                                                 if(0.0001 <= _la2)
                                                                 {
 
-                                                                    string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", pair, gridPrices.Rows[0].Cells[fr].Value.ToString(), _la2.ToString());
-                                                                    if (_lc > 0 && _lc < _la2) _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", pair, gridPrices.Rows[0].Cells[fr].Value.ToString(), _lc.ToString("0.00000000"));
+                                                                    string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, bl.Rows[0].Cells[fr].Value.ToString(), _la2.ToString());
+                                                                    if (_lc > 0 && _lc < _la2) _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, bl.Rows[0].Cells[fr].Value.ToString(), _lc.ToString("0.00000000"));
                                                                     _s = C(_jju);
-                                                                    Y(_s);
+                                                                    readData(_s);
                                                                     _hm = 1;
                                                                 }
                                                                 
@@ -522,13 +520,13 @@ namespace YobitBeepBot
                 {
                     double _la4 = -1; try { _la4 = Convert.ToDouble(txtMaxPrice.Text); } catch { }
                     if (_la4 == -1) { PlaceBuyOrder(); }
-                    if (_la4 > 0 && _la4 > lastPrice) { PlaceBuyOrder(); }
+                    if (_la4 > 0 && _la4 > ah) { PlaceBuyOrder(); }
                 }
             }
-            txtStatus.Text = aco();
+            cu.Text = aco();
             try {
-                gridTotals.Rows[0].Cells[2].Value = lastPrice.ToString("0.00000000");
-                gridTotals.Rows[0].Cells[3].Value = (Convert.ToDouble(gridTotals.Rows[0].Cells[0].Value) * lastPrice + Convert.ToDouble(gridTotals.Rows[0].Cells[1].Value)).ToString("0.00000000");
+                ez.Rows[0].Cells[2].Value = ah.ToString("0.00000000");
+                ez.Rows[0].Cells[3].Value = (Convert.ToDouble(ez.Rows[0].Cells[0].Value) * ah + Convert.ToDouble(ez.Rows[0].Cells[1].Value)).ToString("0.00000000");
             } catch { }
            
             timerTrade.Enabled = true;
@@ -536,54 +534,54 @@ namespace YobitBeepBot
 
         private void PlaceBuyOrder()
         {
-            if (gridInfo.Rows[12].Cells[2].Value.ToString() == "0")
+            if (bd.Rows[12].Cells[2].Value.ToString() == "0")
             {
-                if (gridPrices.Rows[1].Cells[0].Style.BackColor != Color.LightGreen)
+                if (bl.Rows[1].Cells[0].Style.BackColor != Color.LightGreen)
                 {
                     double price = 0;
                     double buy = 0;
                     double wr_s = 0;
                     double wr_b = 0;
-                    double our_btc = Convert.ToDouble(gridInfo.Rows[9].Cells[2].Value);
-                    double max_btc = Convert.ToDouble(cmbMaxBtc.Text);
+                    double our_btc = Convert.ToDouble(bd.Rows[9].Cells[2].Value);
+                    double max_btc = Convert.ToDouble(cr.Text);
                     if (our_btc > max_btc)
                     {
                         this.Text = "";
                         return;
                     }
                     int col = 0;
-                    while (col < gridPrices.ColumnCount)
+                    while (col < bl.ColumnCount)
                     {
-                        if (gridPrices.Rows[1].Cells[col].Style.BackColor == Color.LightGreen)
+                        if (bl.Rows[1].Cells[col].Style.BackColor == Color.LightGreen)
                         {
-                            price = Convert.ToDouble(gridPrices.Rows[1].Cells[col].Value);
+                            price = Convert.ToDouble(bl.Rows[1].Cells[col].Value);
                             break;
                         }
                         col++;
                     }
                     if (price == 0) return;
                     int depthCol = 0;
-                    while (depthCol < gridDepth.ColumnCount)
+                    while (depthCol < bi.ColumnCount)
                     {
-                        if (gridDepth.Rows[0].Cells[depthCol].Style.BackColor == Color.Yellow)
+                        if (bi.Rows[0].Cells[depthCol].Style.BackColor == Color.Yellow)
                         {
-                            buy = Convert.ToDouble(gridDepth.Rows[0].Cells[depthCol].Value);
-                            wr_s = Convert.ToDouble(gridDepth.Rows[0].Cells[0].Value);
+                            buy = Convert.ToDouble(bi.Rows[0].Cells[depthCol].Value);
+                            wr_s = Convert.ToDouble(bi.Rows[0].Cells[0].Value);
                             break;
                         }
                         depthCol++;
                     }
                     if (buy < wr_s) return;
 
-                    if (maxBuyPrice < price)
+                    if (ay < price)
                     {
-                        maxBuyPrice = price; buyCounter = 10;
+                        ay = price; ax = 10;
                     }
 
                     wr_b = Y(buy / price);
-                    string _jju = string.Format("Trade&pair={0}&type=buy&rate={1}&amount={2}", pair, price.ToString("0.00000000"), wr_b.ToString("0.00000000"));
+                    string _jju = string.Format("Trade&pair={0}&type=buy&rate={1}&amount={2}", ae, price.ToString("0.00000000"), wr_b.ToString("0.00000000"));
                     string _s = C(_jju);
-                    Y(_s);
+                    readData(_s);
                 }
             }
         }
@@ -592,7 +590,7 @@ namespace YobitBeepBot
         {
             try
             {
-                gridApiKeys.ClearSelection();
+                bm.ClearSelection();
             }
             catch
             {
@@ -606,7 +604,7 @@ namespace YobitBeepBot
         {
             try
             {
-                gridFunds.ClearSelection();
+                bq.ClearSelection();
             }
             catch
             {
@@ -627,19 +625,19 @@ namespace YobitBeepBot
             try
             {
                 string _s1 = "SELECT TOP 1 [order_id] FROM [ord] WHERE [pair] = @pair AND [type] = 'sell' ORDER BY [price_rate] ASC;";
-                command.CommandText = _s1;
-                command.Parameters.Clear();
-                command.Parameters.AddWithValue("@pair", pair);
-                _s = command.ExecuteScalar().ToString();
-                command.Parameters.Clear();
+                z.CommandText = _s1;
+                z.Parameters.Clear();
+                z.Parameters.AddWithValue("@pair", ae);
+                _s = z.ExecuteScalar().ToString();
+                z.Parameters.Clear();
                 string _do = string.Format("CancelOrder&order_id={0}", _s);
-                command.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
-                command.Parameters.AddWithValue("@order_id", Convert.ToInt64(_s));
-                int fr = command.ExecuteNonQuery();
-                command.Parameters.Clear();
+                z.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
+                z.Parameters.AddWithValue("@order_id", Convert.ToInt64(_s));
+                int fr = z.ExecuteNonQuery();
+                z.Parameters.Clear();
                 string _as = C(_do);
-                Y(_as);
-                H();
+                readData(_as);
+                setord();
             }
             catch
             {
@@ -653,19 +651,19 @@ namespace YobitBeepBot
             try
             {
                 string _s1 = "SELECT TOP 1 [order_id] FROM [ord] WHERE [pair] = @pair AND [type] = 'sell' ORDER BY [price_rate] DESC;";
-                command.CommandText = _s1;
-                command.Parameters.Clear();
-                command.Parameters.AddWithValue("@pair", pair);
-                _s = command.ExecuteScalar().ToString();
-                command.Parameters.Clear();
+                z.CommandText = _s1;
+                z.Parameters.Clear();
+                z.Parameters.AddWithValue("@pair", ae);
+                _s = z.ExecuteScalar().ToString();
+                z.Parameters.Clear();
                 string _do = string.Format("CancelOrder&order_id={0}", _s);
-                command.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
-                command.Parameters.AddWithValue("@order_id", Convert.ToInt64(_s));
-                int fr = command.ExecuteNonQuery();
-                command.Parameters.Clear();
+                z.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
+                z.Parameters.AddWithValue("@order_id", Convert.ToInt64(_s));
+                int fr = z.ExecuteNonQuery();
+                z.Parameters.Clear();
                 string _as = C(_do);
-                Y(_as);
-                H();
+                readData(_as);
+                setord();
             }
             catch
             {
