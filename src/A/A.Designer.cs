@@ -27,6 +27,8 @@ namespace A
             base.Dispose(disposing);
         }
 
+        // The grids that the load code writes by row index get their blank last row as a real row:
+        // Mono keeps no value written into a grid's new row.
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
@@ -193,6 +195,8 @@ namespace A
             column3.HeaderText = "";
             column3.Width = 155;
             bd.Columns.AddRange(new DataGridViewColumn[] { column1, column2, column3 });
+            bd.AllowUserToAddRows = false;
+            bd.Rows.Add();
             bd.Location = new Point(5, 28);
             bd.Name = "bd";
             bd.RowHeadersVisible = false;
@@ -210,6 +214,8 @@ namespace A
             column6.HeaderText = "";
             column6.Width = 250;
             bm.Columns.AddRange(new DataGridViewColumn[] { column4, column5, column6 });
+            bm.AllowUserToAddRows = false;
+            bm.Rows.Add();
             bm.Location = new Point(300, 28);
             bm.Name = "bm";
             bm.RowHeadersVisible = false;
@@ -230,6 +236,8 @@ namespace A
             column10.HeaderText = "";
             column10.Width = 80;
             bq.Columns.AddRange(new DataGridViewColumn[] { column7, column8, column9, column10 });
+            bq.AllowUserToAddRows = false;
+            bq.Rows.Add();
             bq.Location = new Point(300, 145);
             bq.Name = "bq";
             bq.RowHeadersVisible = false;
@@ -249,6 +257,8 @@ namespace A
             column14.HeaderText = "total";
             column14.Width = 100;
             ez.Columns.AddRange(new DataGridViewColumn[] { column11, column12, column13, column14 });
+            ez.AllowUserToAddRows = false;
+            ez.Rows.Add();
             ez.Location = new Point(665, 28);
             ez.Name = "ez";
             ez.RowHeadersVisible = false;
@@ -277,6 +287,8 @@ namespace A
             column23.HeaderText = "100%";
             column23.Width = 94;
             bi.Columns.AddRange(new DataGridViewColumn[] { column15, column16, column17, column18, column19, column20, column21, column22, column23 });
+            bi.AllowUserToAddRows = false;
+            bi.Rows.Add();
             bi.Location = new Point(5, 400);
             bi.Name = "bi";
             bi.RowHeadersVisible = false;
@@ -307,6 +319,8 @@ namespace A
             column32.HeaderText = "8";
             column32.Width = 94;
             bl.Columns.AddRange(new DataGridViewColumn[] { column24, column25, column26, column27, column28, column29, column30, column31, column32 });
+            bl.AllowUserToAddRows = false;
+            bl.Rows.Add();
             bl.Location = new Point(5, 447);
             bl.Name = "bl";
             bl.RowHeadersVisible = false;
@@ -374,6 +388,8 @@ namespace A
             column48.HeaderText = "%";
             column48.Width = 60;
             dv.Columns.AddRange(new DataGridViewColumn[] { column45, column46, column47, column48 });
+            dv.AllowUserToAddRows = false;
+            dv.Rows.Add();
             dv.Location = new Point(870, 505);
             dv.Name = "dv";
             dv.RowHeadersVisible = false;
@@ -389,6 +405,8 @@ namespace A
             column50.HeaderText = "deposit address";
             column50.Width = 320;
             eu.Columns.AddRange(new DataGridViewColumn[] { column49, column50 });
+            eu.AllowUserToAddRows = false;
+            eu.Rows.Add();
             eu.Location = new Point(665, 112);
             eu.Name = "eu";
             eu.RowHeadersVisible = false;
@@ -820,6 +838,7 @@ namespace A
             Controls.AddRange(new Control[] { menuStrip1, bd, bm, bq, ez, bi, bl, bs, bt, dv, eu, button1, button2, button12, button11, button13, button14, button16, button17, button15, button7, button8, button5, button9, button10, button3, button6, button4, markdown4, markdown5, markdown6, ce, ch, cu, gx, txtSafeFirst, dm, ec, txtMaxPrice, bw, dt, hb, ha, lblSafeFirst, lblSafeSecond, lblSellLimit, lblPrice, label19, label20, cm, eb, ea, dy, dx, ex, gz, hc, ev, cr, ej, ek, cl });
             MainMenuStrip = menuStrip1;
             Name = "A";
+            Location = new Point(0, 0);
             StartPosition = FormStartPosition.Manual;
             Text = "yobit";
             FormClosing += new FormClosingEventHandler(MainForm_FormClosing);
