@@ -48,7 +48,7 @@ namespace A
 
                 if (numForCheck < min)
                 {
-                    G.globalObj.bl.Rows[1].Cells[numForCheck].Style.BackColor = Color.PaleGreen;
+                    G.globalObj.bl.Rows[1].Cells[numForCheck].Style.BackColor = ZY.U();
                 }
             }
 
@@ -76,7 +76,7 @@ namespace A
 
                 if (numForCheck < min)
                 {
-                    G.globalObj.bl.Rows[0].Cells[numForCheck].Style.BackColor = Color.MistyRose;
+                    G.globalObj.bl.Rows[0].Cells[numForCheck].Style.BackColor = DY.U();
                 }
             }
 
@@ -104,7 +104,7 @@ namespace A
 
                 if (numForCheck < min)
                 {
-                    G.globalObj.bi.Rows[0].Cells[numForCheck].Style.BackColor = Color.LightYellow;
+                    G.globalObj.bi.Rows[0].Cells[numForCheck].Style.BackColor = GY.U();
                 }
             }
             public void speak(string iString)
