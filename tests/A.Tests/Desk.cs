@@ -106,7 +106,12 @@ namespace A.Tests
         }
 
         public static void Click(A form, string name) { Raise(Get<object>(form, name), name.StartsWith("markdown") ? "OnLinkClicked" : "OnClick", name.StartsWith("markdown") ? new LinkLabelLinkClickedEventArgs(null) : null); }
-        public static void Tick(A form, string timer) { Raise(Get<object>(form, timer), "OnTick"); }
+        // Raises a timer's tick; the test drives time, so the timer stays off afterwards.
+        public static void Tick(object owner, string timer)
+        {
+            Raise(Get<object>(owner, timer), "OnTick");
+            Run(() => Get<System.Windows.Forms.Timer>(owner, timer).Enabled = false);
+        }
         public static void CellClick(A form, string grid, int row, int column) { Raise(Get<object>(form, grid), "OnCellClick", new DataGridViewCellEventArgs(column, row)); }
 
         public static DataGridView Grid(A form, string name) { return Get<DataGridView>(form, name); }
@@ -131,6 +136,41 @@ namespace A.Tests
         public static Newtonsoft.Json.Linq.JObject Trade(A form, string call)
         {
             return Newtonsoft.Json.Linq.JObject.Parse(Run(() => form.C(call)));
+        }
+
+        public static List<string> Items(A form, string list) { return Run(() => Get<ComboBox>(form, list).Items.Cast<object>().Select(o => o.ToString()).ToList()); }
+
+        // The account's open orders of a pair on the exchange.
+        public static List<Newtonsoft.Json.Linq.JToken> Orders(A form, string pair)
+        {
+            Newtonsoft.Json.Linq.JToken orders = Trade(form, "ActiveOrders&pair=" + pair)["return"];
+            return orders == null ? new List<Newtonsoft.Json.Linq.JToken>() : ((Newtonsoft.Json.Linq.JObject)orders).Properties().Select(p => p.Value).ToList();
+        }
+
+        public static void CancelAll(A form, string pair)
+        {
+            Newtonsoft.Json.Linq.JToken orders = Trade(form, "ActiveOrders&pair=" + pair)["return"];
+            foreach (Newtonsoft.Json.Linq.JProperty order in orders == null ? new Newtonsoft.Json.Linq.JProperty[0] : ((Newtonsoft.Json.Linq.JObject)orders).Properties().ToArray())
+            {
+                Trade(form, "CancelOrder&order_id=" + order.Name);
+            }
+        }
+
+        public static double Free(A form, string coin) { return (double)Trade(form, "getInfo")["return"]["funds"][coin]; }
+
+        // A window with the pair chosen, a market refresh done and, with keys, the bot started.
+        public static A Ready(string pair = "ltc_btc", bool bot = true)
+        {
+            A form = Open();
+            Choose(form, pair.EndsWith("_btc") ? "ea" : pair.EndsWith("_usd") ? "eb" : "dy", pair);
+            Tick(form, "be");
+            Tick(form, "be");
+            if (bot)
+            {
+                StartBot(form);
+                CancelAll(form, pair);
+            }
+            return form;
         }
 
         public static List<string> Shown() { lock (Boxes) return Boxes.ToList(); }
