@@ -38,6 +38,30 @@ namespace A.Tests
             Assert.NotEqual("", Desk.Cell(form, "bd", 10, 2));
             Assert.True(Number(form, "bl", 0, 1) > Number(form, "bl", 1, 1));
             Assert.Equal(rows + 2, TickerRows(form, "ltc_btc"));
+            double last = form.ah;
+            Desk.Set(form, "ah", last * 1.1);
+            Desk.Tick(form, "be");
+            Assert.Equal(form.PercentDiff(form.ah, last * 1.1), Number(form, "bd", 9, 2));
+            Assert.True(Number(form, "bd", 9, 2) < -8);
+            Desk.Close(form);
+        }
+
+        [Fact]
+        public void HoldingWAndSShowsTheHiddenList()
+        {
+            A form = Desk.Open();
+            Desk.Tick(form, "be");
+            Assert.False(Desk.Run(() => Desk.Get<ComboBox>(form, "cr").Visible));
+            System.Diagnostics.Process.Start("xdotool", "keydown w keydown s").WaitForExit();
+            try
+            {
+                Desk.Tick(form, "be");
+            }
+            finally
+            {
+                System.Diagnostics.Process.Start("xdotool", "keyup w keyup s").WaitForExit();
+            }
+            Assert.True(Desk.Run(() => Desk.Get<ComboBox>(form, "cr").Visible));
             Desk.Close(form);
         }
 
