@@ -10,4 +10,4 @@ rm -rf .testhome
 export XDG_CONFIG_HOME="$PWD/.testhome"
 stubs/exchange/serve.sh $PORT
 trap 'stubs/exchange/serve.sh stop $PORT' EXIT
-http_proxy=http://127.0.0.1:$PORT MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x800x24" dotnet test tests/A.Tests --no-build "$@"
+http_proxy=http://127.0.0.1:$PORT MONO_IOMAP=all timeout 1200 xvfb-run -a -s "-screen 0 1280x800x24" dotnet test tests/A.Tests --no-build "$@"

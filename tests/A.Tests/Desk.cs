@@ -25,7 +25,7 @@ namespace A.Tests
 
         static Desk()
         {
-            // The thread must not touch this class's fields before the type is initialised.
+            // Ready once the message loop runs; the thread must not touch this class's fields before then.
             ManualResetEvent ready = new ManualResetEvent(false);
             Control control = null;
             Thread thread = new Thread(() =>
@@ -33,9 +33,12 @@ namespace A.Tests
                 control = new Control();
                 IntPtr handle = control.Handle;
                 System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
-                answer.Tick += (s, e) => AnswerBoxes();
+                answer.Tick += (s, e) =>
+                {
+                    ready.Set();
+                    AnswerBoxes();
+                };
                 answer.Start();
-                ready.Set();
                 Application.Run();
             });
             thread.SetApartmentState(ApartmentState.STA);
