@@ -52,7 +52,7 @@ namespace A
             }
         }
 
-        // The market refresh of pair ae: info grid, last price, move, and a row of [ticker].
+        // The market refresh of pair ae: info grid, last price, move (0 when ah was another pair's), and a row of [ticker].
         private void K()
         {
             try
@@ -66,7 +66,8 @@ namespace A
                 {
                     bd.Rows[row].Cells[2].Value = Convert.ToDouble(ticker[fields[row - 1]]).ToString("0.00000000");
                 }
-                ap = PercentDiff(last, ah);
+                ap = PercentDiff(last, lastPricePair == ae ? ah : 0);
+                lastPricePair = ae;
                 ah = last;
                 long updated = Convert.ToInt64(ticker["updated"]);
                 bd.Rows[9].Cells[2].Value = ap;

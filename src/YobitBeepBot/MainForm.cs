@@ -33,6 +33,7 @@ namespace A
         public string ag = "";
 
         public double ah;
+        private string lastPricePair = "";
         public int ai;
         public int aj;
         private int counter1;

@@ -27,9 +27,11 @@ namespace A.Tests
         public void MarketRefreshFillsTheInfoGridThePriceRowsAndATickerRow()
         {
             A form = Desk.Open();
+            Desk.Tick(form, "be");
             Desk.Choose(form, "ea", "ltc_btc");
             long rows = TickerRows(form, "ltc_btc");
             Desk.Tick(form, "be");
+            Assert.Equal(0, Number(form, "bd", 9, 2));
             Desk.Tick(form, "be");
             Assert.True(form.ah > 0);
             Assert.Equal(form.ah.ToString("0.00000000"), Desk.Cell(form, "bd", 7, 2));
