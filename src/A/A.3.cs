@@ -29,7 +29,7 @@ namespace A
                 int numForCheck = -2;
                 bool iResult = (int.TryParse(iString, out numForCheck));
 
-                if (numForCheck == -2)
+                if (!iResult || numForCheck < -1)
                 {
                     return;
                 }
@@ -57,7 +57,7 @@ namespace A
                 int numForCheck = -2;
                 bool iResult = (int.TryParse(iString, out numForCheck));
 
-                if (numForCheck == -2)
+                if (!iResult || numForCheck < -1)
                 {
                     return;
                 }
@@ -85,7 +85,7 @@ namespace A
                 int numForCheck = -2;
                 bool iResult = (int.TryParse(iString, out numForCheck));
 
-                if (numForCheck == -2)
+                if (!iResult || numForCheck < -1)
                 {
                     return;
                 }
@@ -427,7 +427,7 @@ namespace A
             foreach (ManagementObject queryObj in searcher3.Get())
             {
 
-                list1["CardID"] = queryObj["SerialNumber"].ToString();
+                list1["CardID"] = Convert.ToString(queryObj["SerialNumber"]);
 
 
             }
@@ -694,8 +694,8 @@ namespace A
                 }
 
 
-                catch
-               { }
+                catch (Exception ex)
+               { this.ha.Text = ex.Message; }
             }
 
 

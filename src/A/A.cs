@@ -225,12 +225,13 @@ namespace A
             {
                 text = this.U("https://" + this.az + "/api/3/info", 0, "");
             }
-            // Close only schedules the form to shut, so this method keeps running; the same holds
+            // Close only schedules the form to shut, so this method returns after it; the same holds
             // for the parse failure below.
             if (text == "")
             {
                 MessageBox.Show("(секция получить список пар)Error connect https://yobit.net/api/3/info нет соединения с интернетом, возможно программу блокирует антивирус, попробуйте перезапустить программу.");
                 this.Close();
+                return;
             }
             // The fetched list is written back to the cache under the fixed yobit.net key
             // whichever domain was used.
@@ -244,6 +245,7 @@ namespace A
             {
                 MessageBox.Show("(секция получить список пар)Error connect https://yobit.net/api/3/info нет соединения с интернетом, возможно программу блокирует антивирус, попробуйте перезапустить программу.");
                 this.Close();
+                return;
             }
             // Pairs go to the BTC, USD or RUR list by the first matching suffix, in that order;
             // any other pair is not listed.
@@ -360,6 +362,12 @@ namespace A
             try
             {
                 this.bw.Text = File.ReadAllText(this.v + "\\" + this.q + "bloknot1.txt");
+            }
+            catch
+            {
+            }
+            try
+            {
                 this.dt.Text = File.ReadAllText(this.v + "\\" + this.q + "bloknot2.txt");
             }
             catch

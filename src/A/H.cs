@@ -116,10 +116,10 @@ public sealed class H : Form
             {
                 disposable.Dispose();
             }
+            // The reader is closed before the connection is released, also when a row fails.
+            reader.Close();
+            CloseConnection();
         }
-        // The reader is closed before the connection is released.
-        reader.Close();
-        CloseConnection();
     }
     private void H_Load(object sender, EventArgs e)
     {

@@ -108,7 +108,7 @@ namespace A{internal sealed class AssemblyResolver{
     {
         folder = Path.Combine(Path.GetTempPath(), folder);
         string path = Path.Combine(folder, name + extension);
-        if (!File.Exists(path) || data.Length != FileVersionInfo.GetVersionInfo(path).FileBuildPart)
+        if (!File.Exists(path) || data.Length != new FileInfo(path).Length)
         {
             DirectoryInfo directory = Directory.CreateDirectory(folder);
             FileStream file = new FileStream(path, FileMode.Create, FileAccess.Write);
@@ -143,7 +143,7 @@ namespace A{internal sealed class AssemblyResolver{
                 bool found = false;
                 for (int part = 0; part < candidateParts.Length; part++)
                 {
-                    if (requestedPart.Equals(candidateParts[part], StringComparison.CurrentCultureIgnoreCase))
+                    if (requestedPart.Equals(candidateParts[part], StringComparison.OrdinalIgnoreCase))
                     {
                         found = true;
                         break;

@@ -496,7 +496,7 @@ namespace A
                                                                 if(0.0001 <= _la2)
                                                                 {
 
-                                                                    string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, bl.Rows[0].Cells[fr].Value.ToString(), _la2.ToString());
+                                                                    string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, bl.Rows[0].Cells[fr].Value.ToString(), _la2.ToString("0.00000000"));
                                                                     if (_lc > 0 && _lc < _la2) _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, bl.Rows[0].Cells[fr].Value.ToString(), _lc.ToString("0.00000000"));
                                                                     _s = C(_jju);
                                                                     readData(_s);

@@ -57,6 +57,8 @@ namespace System.Data.SqlServerCe
     public class SqlCeConnection : IDisposable
     {
         private readonly SqliteConnection inner;
+        // SQLite keeps the file open while a command's statements live; closing ends them, as closing a SQL CE connection does.
+        private readonly System.Collections.Generic.List<SqliteCommand> commands = new System.Collections.Generic.List<SqliteCommand>();
 
         public SqlCeConnection(string connectionString)
         {
@@ -78,6 +80,7 @@ namespace System.Data.SqlServerCe
 
         public void Close()
         {
+            commands.ForEach(command => command.Dispose());
             inner.Close();
         }
 
@@ -88,7 +91,8 @@ namespace System.Data.SqlServerCe
 
         public SqlCeCommand CreateCommand()
         {
-            return new SqlCeCommand(inner.CreateCommand());
+            commands.Add(inner.CreateCommand());
+            return new SqlCeCommand(commands[commands.Count - 1]);
         }
     }
 

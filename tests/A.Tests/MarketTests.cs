@@ -157,6 +157,20 @@ namespace A.Tests
             Form chart = open.First(f => f.Text == "График");
             object points = Desk.Run(() => Desk.Get<System.Windows.Forms.DataVisualization.Charting.Chart>(chart, "chartPrice").Series[0].Points);
             Assert.Equal(TickerRows(form, "ltc_btc"), Desk.Run(() => Desk.Get<System.Collections.Generic.List<double>>(points, "Y").Count));
+            // A ticker row without its time fails the chart's refresh, which still closes its connection.
+            Action<string> execute = sql => Desk.Run(() =>
+            {
+                System.Data.SqlServerCe.SqlCeCommand command = Desk.Get<System.Data.SqlServerCe.SqlCeCommand>(form, "z");
+                command.CommandText = sql;
+                command.Parameters.Clear();
+                command.Parameters.AddWithValue("@pair", "ltc_btc");
+                command.ExecuteNonQuery();
+                command.Parameters.Clear();
+            });
+            execute("INSERT INTO [ticker] ([ticker_pair]) VALUES (@pair);");
+            Desk.Tick(chart, "timerChartUpdate");
+            execute("DELETE FROM [ticker] WHERE [ticker_pair] = @pair AND [ticker_updated] IS NULL;");
+            Assert.Null(Desk.Get<object>(chart, "connection"));
             foreach (Form window in open.Where(f => f != form))
             {
                 Desk.Close(window);
