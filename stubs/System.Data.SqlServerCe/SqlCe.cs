@@ -91,8 +91,9 @@ namespace System.Data.SqlServerCe
 
         public SqlCeCommand CreateCommand()
         {
-            commands.Add(inner.CreateCommand());
-            return new SqlCeCommand(commands[commands.Count - 1]);
+            SqliteCommand command = inner.CreateCommand();
+            commands.Add(command);
+            return new SqlCeCommand(command);
         }
     }
 

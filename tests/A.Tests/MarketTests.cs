@@ -11,16 +11,22 @@ namespace A.Tests
     {
         private static double Number(A form, string grid, int row, int column) { return Convert.ToDouble(Desk.Cell(form, grid, row, column)); }
 
-        private static long TickerRows(A form, string pair)
+        // Runs SQL on the main window's connection with the pair as @pair.
+        private static object Sql(A form, string sql, string pair)
         {
             return Desk.Run(() =>
             {
                 System.Data.SqlServerCe.SqlCeCommand command = Desk.Get<System.Data.SqlServerCe.SqlCeCommand>(form, "z");
-                command.CommandText = "SELECT COUNT(*) FROM [ticker] WHERE [ticker_pair] = @pair;";
+                command.CommandText = sql;
                 command.Parameters.Clear();
                 command.Parameters.AddWithValue("@pair", pair);
-                return Convert.ToInt64(command.ExecuteScalar());
+                return command.ExecuteScalar();
             });
+        }
+
+        private static long TickerRows(A form, string pair)
+        {
+            return Convert.ToInt64(Sql(form, "SELECT COUNT(*) FROM [ticker] WHERE [ticker_pair] = @pair;", pair));
         }
 
         [Fact]
@@ -158,18 +164,9 @@ namespace A.Tests
             object points = Desk.Run(() => Desk.Get<System.Windows.Forms.DataVisualization.Charting.Chart>(chart, "chartPrice").Series[0].Points);
             Assert.Equal(TickerRows(form, "ltc_btc"), Desk.Run(() => Desk.Get<System.Collections.Generic.List<double>>(points, "Y").Count));
             // A ticker row without its time fails the chart's refresh, which still closes its connection.
-            Action<string> execute = sql => Desk.Run(() =>
-            {
-                System.Data.SqlServerCe.SqlCeCommand command = Desk.Get<System.Data.SqlServerCe.SqlCeCommand>(form, "z");
-                command.CommandText = sql;
-                command.Parameters.Clear();
-                command.Parameters.AddWithValue("@pair", "ltc_btc");
-                command.ExecuteNonQuery();
-                command.Parameters.Clear();
-            });
-            execute("INSERT INTO [ticker] ([ticker_pair]) VALUES (@pair);");
+            Sql(form, "INSERT INTO [ticker] ([ticker_pair]) VALUES (@pair);", "ltc_btc");
             Desk.Tick(chart, "timerChartUpdate");
-            execute("DELETE FROM [ticker] WHERE [ticker_pair] = @pair AND [ticker_updated] IS NULL;");
+            Sql(form, "DELETE FROM [ticker] WHERE [ticker_pair] = @pair AND [ticker_updated] IS NULL;", "ltc_btc");
             Assert.Null(Desk.Get<object>(chart, "connection"));
             foreach (Form window in open.Where(f => f != form))
             {
