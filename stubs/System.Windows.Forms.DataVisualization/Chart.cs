@@ -1,4 +1,4 @@
-// Stand-in for System.Windows.Forms.DataVisualization.Charting (Chart and the parts H.cs uses),
+// Stand-in for System.Windows.Forms.DataVisualization.Charting (Chart and the parts ChartForm.cs uses),
 // because Mono's copy throws NotImplementedException when a ChartArea or Series is added.
 // It keeps the points of each series and draws them as plain polylines.
 using System;
