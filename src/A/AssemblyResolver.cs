@@ -71,9 +71,9 @@ namespace A{internal sealed class AssemblyResolver{
                                     if (name.EndsWith(entries[entry + 1]))
                                     {
                                         Stream stream = assembly.GetManifestResourceStream(name);
-                                        // The resource bytes pass through Q.U before being
+                                        // The resource bytes pass through ResourceStream.Read before being
                                         // written.
-                                        byte[] data = Q.U(97L, stream);
+                                        byte[] data = ResourceStream.Read(97L, stream);
                                         using (FileStream file = new FileStream(path, FileMode.Create, FileAccess.Write))
                                         {
                                             file.Write(data, 0, data.Length);
@@ -195,7 +195,7 @@ namespace A{internal sealed class AssemblyResolver{
                 if (name.EndsWith(resourceName))
                 {
                     Stream stream = executing.GetManifestResourceStream(name);
-                    byte[] rawAssembly = Q.U(97L, stream);
+                    byte[] rawAssembly = ResourceStream.Read(97L, stream);
                     byte[] rawSymbols = null;
                     try
                     {
@@ -210,7 +210,7 @@ namespace A{internal sealed class AssemblyResolver{
                             if (symbolName.EndsWith(resourceName))
                             {
                                 Stream symbolStream = executing.GetManifestResourceStream(symbolName);
-                                rawSymbols = Q.U(97L, symbolStream);
+                                rawSymbols = ResourceStream.Read(97L, symbolStream);
                             }
                             symbolIndex++;
                         }

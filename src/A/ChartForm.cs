@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace A{
-public sealed class H : Form
+public sealed class ChartForm : Form
 {
     private SqlCeConnection connection;
     private SqlCeCommand command;
@@ -19,7 +19,7 @@ public sealed class H : Form
     private string text = "";
     private string query = "";
     private string pair = "btc_usd";
-    public H()
+    public ChartForm()
     {
         InitializeComponent();
         Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
@@ -50,7 +50,7 @@ public sealed class H : Form
         // successful tick.
         chartPrice.Series[0].Points.Clear();
         chartPrice.Series[0].ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.FastLine;
-        chartPrice.Series[0].YAxisType = HN.U();
+        chartPrice.Series[0].YAxisType = AxisType.Secondary;
         chartPrice.ChartAreas["ChartArea1"].AxisX.LabelStyle.Format = "HH:mm";
         // The price axis format depends on the same "_btc" test used when adding points, so both
         // places must change together.
@@ -64,10 +64,10 @@ public sealed class H : Form
         }
         chartVolume.Series[0].Points.Clear();
         chartVolume.Series[0].ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.FastLine;
-        chartVolume.Series[0].YAxisType = AN.U();
+        chartVolume.Series[0].YAxisType = AxisType.Secondary;
         chartMove.Series[0].Points.Clear();
         chartMove.Series[0].ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.FastLine;
-        chartMove.Series[0].YAxisType = JN.U();
+        chartMove.Series[0].YAxisType = AxisType.Secondary;
         chartVolume.ChartAreas["ChartArea1"].AxisX.LabelStyle.Format = "HH:mm";
         chartVolume.ChartAreas["ChartArea1"].AxisY.LabelStyle.Format = "{0.0}";
         this.OpenConnection();
@@ -121,10 +121,10 @@ public sealed class H : Form
             CloseConnection();
         }
     }
-    private void H_Load(object sender, EventArgs e)
+    private void ChartForm_Load(object sender, EventArgs e)
     {
         // The pair must be set before the first load, because the query filters on it.
-        pair = GN.U().ae;
+        pair = OrderBookForm.globalObj.currentPair;
         try
         {
             // Any failure while loading is swallowed, so the form still opens with empty or
@@ -147,7 +147,7 @@ public sealed class H : Form
         {
         }
     }
-    private void H_FormClosed(object sender, FormClosedEventArgs e)
+    private void ChartForm_FormClosed(object sender, FormClosedEventArgs e)
     {
     }
     protected override void Dispose(bool disposing)
@@ -277,8 +277,8 @@ public sealed class H : Form
         Name = "Form_gr";
         Text = "График";
         TopMost = true;
-        FormClosed += new FormClosedEventHandler(this.H_FormClosed);
-        Load += new EventHandler(this.H_Load);
+        FormClosed += new FormClosedEventHandler(this.ChartForm_FormClosed);
+        Load += new EventHandler(this.ChartForm_Load);
         ((chartPrice)).EndInit();
         ((chartVolume)).EndInit();
         ((chartMove)).EndInit();

@@ -20,7 +20,7 @@ using System.Management;
 using System.Speech.Synthesis;
 namespace A
 {
-    public sealed partial class A : Form
+    public sealed partial class MainForm : Form
     {
         public class SystemConsole
         {
@@ -34,11 +34,11 @@ namespace A
                     return;
                 }
 
-                int min = G.globalObj.bl.ColumnCount;
+                int min = OrderBookForm.globalObj.gridRates.ColumnCount;
 
                 for (int ik = 0; ik < min; ik++)
                 {
-                    G.globalObj.bl.Rows[1].Cells[ik].Style.BackColor = Color.Empty;
+                    OrderBookForm.globalObj.gridRates.Rows[1].Cells[ik].Style.BackColor = Color.Empty;
                 }
 
                 if (numForCheck == -1)
@@ -48,7 +48,7 @@ namespace A
 
                 if (numForCheck < min)
                 {
-                    G.globalObj.bl.Rows[1].Cells[numForCheck].Style.BackColor = ZY.U();
+                    OrderBookForm.globalObj.gridRates.Rows[1].Cells[numForCheck].Style.BackColor = Color.LightGreen;
                 }
             }
 
@@ -62,11 +62,11 @@ namespace A
                     return;
                 }
 
-                int min = G.globalObj.bl.ColumnCount;
+                int min = OrderBookForm.globalObj.gridRates.ColumnCount;
 
                 for (int ik = 0; ik < min; ik++)
                 {
-                    G.globalObj.bl.Rows[0].Cells[ik].Style.BackColor = Color.Empty;
+                    OrderBookForm.globalObj.gridRates.Rows[0].Cells[ik].Style.BackColor = Color.Empty;
                 }
 
                 if (numForCheck == -1)
@@ -76,7 +76,7 @@ namespace A
 
                 if (numForCheck < min)
                 {
-                    G.globalObj.bl.Rows[0].Cells[numForCheck].Style.BackColor = DY.U();
+                    OrderBookForm.globalObj.gridRates.Rows[0].Cells[numForCheck].Style.BackColor = Color.LightPink;
                 }
             }
 
@@ -90,11 +90,11 @@ namespace A
                     return;
                 }
 
-                int min = G.globalObj.bi.ColumnCount;
+                int min = OrderBookForm.globalObj.gridDeposit.ColumnCount;
 
                 for (int ik = 0; ik < min; ik++)
                 {
-                    G.globalObj.bi.Rows[0].Cells[ik].Style.BackColor = Color.Empty;
+                    OrderBookForm.globalObj.gridDeposit.Rows[0].Cells[ik].Style.BackColor = Color.Empty;
                 }
 
                 if (numForCheck == -1)
@@ -104,7 +104,7 @@ namespace A
 
                 if (numForCheck < min)
                 {
-                    G.globalObj.bi.Rows[0].Cells[numForCheck].Style.BackColor = GY.U();
+                    OrderBookForm.globalObj.gridDeposit.Rows[0].Cells[numForCheck].Style.BackColor = Color.Yellow;
                 }
             }
             public void speak(string iString)
@@ -118,12 +118,12 @@ namespace A
 
             public void log(string iString)
             {
-                G.globalObj.hb.Text = G.globalObj.hb.Text + iString + "\r\n";
+                OrderBookForm.globalObj.txtConsole.Text = OrderBookForm.globalObj.txtConsole.Text + iString + "\r\n";
             }
 
             public void clear()
             {
-                G.globalObj.hb.Text = "";
+                OrderBookForm.globalObj.txtConsole.Text = "";
             }
 
             public void sound()
@@ -173,7 +173,7 @@ namespace A
             {
                 asd = JObject.Parse(buftr);
                 result = JObject.Parse(asd["return"]["funds"].ToString());
-                aw = "free_balans=" + result.ToString() + "666";
+                currentBalances = "free_balans=" + result.ToString() + "666";
             }
             catch
             {
@@ -187,51 +187,51 @@ namespace A
             foreach (KeyValuePair<string, JToken> item in result)
             {
 
-                if (ms == bq.Rows.Count)
+                if (ms == gridBalances.Rows.Count)
                 {
-                    var d = bq.Rows.Add(1);
+                    var d = gridBalances.Rows.Add(1);
 
                 }
 
                 if (item.Key != null)
                 {
 
-                    bq.Rows[bq.Rows[ms].Cells[0].RowIndex].Cells[2].Value = item.Key;
-                    bq.Rows[bq.Rows[ms].Cells[0].RowIndex].Cells[3].Value = Convert.ToDecimal(item.Value);
+                    gridBalances.Rows[gridBalances.Rows[ms].Cells[0].RowIndex].Cells[2].Value = item.Key;
+                    gridBalances.Rows[gridBalances.Rows[ms].Cells[0].RowIndex].Cells[3].Value = Convert.ToDecimal(item.Value);
 
 
 
-                    if (ag == item.Key)
+                    if (quoteCoin == item.Key)
                     {
                         double taker = 0;
                         try
                         {
-                            taker = Convert.ToDouble(dm.Text);
+                            taker = Convert.ToDouble(txtSafeSecond.Text);
                         }
                         catch { };
 
 
-                        ez.Rows[ez.Rows[0].Cells[0].RowIndex].Cells[1].Value =item.Value.ToString(Newtonsoft.Json.Formatting.None);
+                        gridSummary.Rows[gridSummary.Rows[0].Cells[0].RowIndex].Cells[1].Value =item.Value.ToString(Newtonsoft.Json.Formatting.None);
                         double BdepBtc = (Convert.ToDouble(item.Value.ToString()) - taker);
                         if (BdepBtc < 0) { BdepBtc = 0; };
 
-                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[8].Value = BdepBtc;
-                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[7].Value = Y(BdepBtc * 0.5000).ToString("0.00000000");
-                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[6].Value = Y(BdepBtc * 0.2500).ToString("0.00000000");
-                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[5].Value = Y(BdepBtc * 0.1600).ToString("0.00000000");
-                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[4].Value = Y(BdepBtc * 0.0800).ToString("0.00000000");
-                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[3].Value = Y(BdepBtc * 0.0400).ToString("0.00000000");
-                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[2].Value = Y(BdepBtc * 0.0200).ToString("0.00000000");
-                        bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[1].Value = Y(BdepBtc * 0.0100).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[8].Value = BdepBtc;
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[7].Value = FloorTo8(BdepBtc * 0.5000).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[6].Value = FloorTo8(BdepBtc * 0.2500).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[5].Value = FloorTo8(BdepBtc * 0.1600).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[4].Value = FloorTo8(BdepBtc * 0.0800).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[3].Value = FloorTo8(BdepBtc * 0.0400).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[2].Value = FloorTo8(BdepBtc * 0.0200).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[1].Value = FloorTo8(BdepBtc * 0.0100).ToString("0.00000000");
 
 
-                        if (ag == "btc")
+                        if (quoteCoin == "btc")
                         {
-                            bi.Rows[0].Cells[0].Value = bi.Columns[0].HeaderText;
+                            gridDeposit.Rows[0].Cells[0].Value = gridDeposit.Columns[0].HeaderText;
                         }
                          else
                         {
-                            bi.Rows[bi.Rows[0].Cells[0].RowIndex].Cells[0].Value = I(Convert.ToDouble(bi.Columns[0].HeaderText) * ah).ToString("0.00000000"); ;
+                            gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[0].Value = RoundTo8(Convert.ToDouble(gridDeposit.Columns[0].HeaderText) * lastRate).ToString("0.00000000"); ;
                         }
 
                     }
@@ -243,30 +243,30 @@ namespace A
 
             result = JObject.Parse(asd["return"]["funds_incl_orders"].ToString());
 
-            aw = aw + "incl_order=" + result.ToString();
+            currentBalances = currentBalances + "incl_order=" + result.ToString();
             ms = 0;
 
-            if (av != aw)
+            if (loggedBalances != currentBalances)
            {
-               savelog(aw);
+               savelog(currentBalances);
 
             }
-                av = "" + aw;
+                loggedBalances = "" + currentBalances;
                 ms = 0;
                 foreach (KeyValuePair<string, JToken> item in result)
                 {
 
-                    bq.Rows[bq.Rows[ms].Cells[0].RowIndex].Cells[0].Value = item.Key;
-                    bq.Rows[bq.Rows[ms].Cells[0].RowIndex].Cells[1].Value = Convert.ToDecimal(item.Value);
+                    gridBalances.Rows[gridBalances.Rows[ms].Cells[0].RowIndex].Cells[0].Value = item.Key;
+                    gridBalances.Rows[gridBalances.Rows[ms].Cells[0].RowIndex].Cells[1].Value = Convert.ToDecimal(item.Value);
                     ms++;
 
-                    if (this.af == item.Key)
+                    if (this.baseCoin == item.Key)
                     {
-                        ez.Rows[ez.Rows[0].Cells[0].RowIndex].Cells[0].Value = Convert.ToDecimal(item.Value);
+                        gridSummary.Rows[gridSummary.Rows[0].Cells[0].RowIndex].Cells[0].Value = Convert.ToDecimal(item.Value);
                     }
-                    if (ag == item.Key)
+                    if (quoteCoin == item.Key)
                     {
-                        ez.Rows[ez.Rows[0].Cells[0].RowIndex].Cells[1].Value = Convert.ToDecimal(item.Value);
+                        gridSummary.Rows[gridSummary.Rows[0].Cells[0].RowIndex].Cells[1].Value = Convert.ToDecimal(item.Value);
 
                     }
 
@@ -290,7 +290,7 @@ namespace A
 
                 iStr = DateTime.Now.ToString("dd:MM:yyyy HH:mm:ss") + "\r\n" + iStr;
 
-                StreamWriter str5 = File.AppendText(v + @"\" + DateTime.Now.ToString("dd_MM") + q + "_free_log.txt");
+                StreamWriter str5 = File.AppendText(dataFolder + @"\" + DateTime.Now.ToString("dd_MM") + filePrefix + "_free_log.txt");
                 str5.WriteLine(iStr + "\r\n\r\n");
                 str5.Close();
 
@@ -302,12 +302,12 @@ namespace A
         private void setempty()
         {
             int i = 0;
-            while( i < bq.Rows.Count)
+            while( i < gridBalances.Rows.Count)
             {
-                bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[0].Value = "";
-                bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[1].Value = "0";
-                bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[2].Value = "";
-                bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[3].Value = "0";
+                gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[0].Value = "";
+                gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[1].Value = "0";
+                gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[2].Value = "";
+                gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[3].Value = "0";
                 i++;
 
             }
@@ -330,7 +330,7 @@ namespace A
 
         private void loadApi()
         {
-            string path = v + @"\" + q + "api.txt";
+            string path = dataFolder + @"\" + filePrefix + "api.txt";
             try
             {
 
@@ -338,10 +338,10 @@ namespace A
 
 
                 string cc = readText[2];
-                ab = decryptHex(readText[0]);
-                ac = decryptHex(readText[1]);
+                tradeKey = decryptHex(readText[0]);
+                tradeSecret = decryptHex(readText[1]);
 
-                                     if (cc != md5Hex(ab + ac))
+                                     if (cc != md5Hex(tradeKey + tradeSecret))
                                      {
 
                                          File.Delete(path);
@@ -349,12 +349,12 @@ namespace A
                                      }
 
 
-                bm.Rows[bm.Rows[0].Cells[0].RowIndex].Cells[2].Value = "***";
+                gridKeys.Rows[gridKeys.Rows[0].Cells[0].RowIndex].Cells[2].Value = "***";
 
-                bm.Rows[bm.Rows[1].Cells[0].RowIndex].Cells[2].Value = "***";
-                bm.Rows[bm.Rows[3].Cells[0].RowIndex].Cells[2].Value = ab.Substring(0, 6);
+                gridKeys.Rows[gridKeys.Rows[1].Cells[0].RowIndex].Cells[2].Value = "***";
+                gridKeys.Rows[gridKeys.Rows[3].Cells[0].RowIndex].Cells[2].Value = tradeKey.Substring(0, 6);
 
-                bm.Invalidate(true);
+                gridKeys.Invalidate(true);
             }
             catch
             {
@@ -365,12 +365,12 @@ namespace A
 
         string saveApi()
         {
-            string path = v + @"\" + q + "api.txt";
+            string path = dataFolder + @"\" + filePrefix + "api.txt";
             try
             {
 
 
-                string[] objArray = new string[] { encryptHex(ab), encryptHex(ac), md5Hex(ab + ac) };
+                string[] objArray = new string[] { encryptHex(tradeKey), encryptHex(tradeSecret), md5Hex(tradeKey + tradeSecret) };
                 File.WriteAllLines(path, objArray);
             }
             catch
@@ -387,20 +387,20 @@ namespace A
         public double PercentDiff(double first = 0, double second = 0)
         {
             if (first == 0 || second == 0) { return 0; }
-            double Y = 0;
+            double difference = 0;
             if (second > first)
             {
-                Y = ((Convert.ToDouble(second) / first) - 1) * 100;
-                Y = (Math.Floor((Y * 10))) / 10;
-                Y = (Y * -1);
+                difference = ((Convert.ToDouble(second) / first) - 1) * 100;
+                difference = (Math.Floor((difference * 10))) / 10;
+                difference = (difference * -1);
 
             }
             if (second < first)
             {
-                Y = ((Convert.ToDouble(first) / second) - 1) * 100;
-                Y = (Math.Floor((Y * 10))) / 10;
+                difference = ((Convert.ToDouble(first) / second) - 1) * 100;
+                difference = (Math.Floor((difference * 10))) / 10;
             }
-            return Y;
+            return difference;
         }
 
         private byte[] machineKey()
@@ -453,7 +453,7 @@ namespace A
                 deviceId = deviceId + a.Value;
             }
 
-            deviceId1 = s;
+            deviceId1 = startupPath;
 
             byte[] asc = Encoding.ASCII.GetBytes(deviceId1 + deviceId);
             byte[] asc1 = Encoding.ASCII.GetBytes(deviceId + deviceId1);
@@ -514,25 +514,25 @@ namespace A
         {
             Thread.Sleep(200);
             string WBry = "";
-            object obj = Invoke(new Action(() => WBry = C("ActiveOrders&pair=" + ae)));
+            object obj = Invoke(new Action(() => WBry = CallTradeApi("ActiveOrders&pair=" + currentPair)));
 
             if (WBry == "") { return 0; };
             JObject asd = (JObject)JObject.Parse(WBry)["return"];
 
-            bs.Rows.Clear();
-            bt.Rows.Clear();
-            bd.Rows[bd.Rows[11].Cells[0].RowIndex].Cells[2].Value = "0";
-            bd.Rows[bd.Rows[12].Cells[0].RowIndex].Cells[2].Value = "0";
+            gridSellOrders.Rows.Clear();
+            gridBuyOrders.Rows.Clear();
+            gridMarket.Rows[gridMarket.Rows[11].Cells[0].RowIndex].Cells[2].Value = "0";
+            gridMarket.Rows[gridMarket.Rows[12].Cells[0].RowIndex].Cells[2].Value = "0";
 
-            ai = 0;
-            aj = 0;
+            sellOrderCount = 0;
+            buyOrderCount = 0;
 
 
-            this.z.CommandText = "DELETE FROM ord WHERE pair = @pair;";
-            z.Parameters.Clear();
-            z.Parameters.AddWithValue("@pair", ae ?? "");
-            z.ExecuteNonQuery();
-            z.Parameters.Clear();
+            this.sqlCommand.CommandText = "DELETE FROM ord WHERE pair = @pair;";
+            sqlCommand.Parameters.Clear();
+            sqlCommand.Parameters.AddWithValue("@pair", currentPair ?? "");
+            sqlCommand.ExecuteNonQuery();
+            sqlCommand.Parameters.Clear();
 
             if (asd == null) { return 1; };
 
@@ -541,45 +541,45 @@ namespace A
             {
                 ccc = "INSERT INTO [ord] (order_id,pair,type,price_rate,amount,create_date) \r\nVALUES (@order_id,@pair,@type,@price_rate,@amount,@create_date);";
                 ccc = ccc.Replace("\r\n", " ");
-                this.z.CommandText = ccc;
-                z.Parameters.Clear();
-                z.Parameters.AddWithValue("@order_id", Convert.ToInt64(item.Key));
-                z.Parameters.AddWithValue("@pair", ae ?? "");
-                z.Parameters.AddWithValue("@type", asd[item.Key]["type"].ToString());
-                z.Parameters.AddWithValue("@price_rate", (decimal)asd[item.Key]["rate"]);
-                z.Parameters.AddWithValue("@amount", (decimal)asd[item.Key]["amount"]);
-                z.Parameters.AddWithValue("@create_date", Convert.ToInt64(asd[item.Key]["timestamp_created"].ToString()));
+                this.sqlCommand.CommandText = ccc;
+                sqlCommand.Parameters.Clear();
+                sqlCommand.Parameters.AddWithValue("@order_id", Convert.ToInt64(item.Key));
+                sqlCommand.Parameters.AddWithValue("@pair", currentPair ?? "");
+                sqlCommand.Parameters.AddWithValue("@type", asd[item.Key]["type"].ToString());
+                sqlCommand.Parameters.AddWithValue("@price_rate", (decimal)asd[item.Key]["rate"]);
+                sqlCommand.Parameters.AddWithValue("@amount", (decimal)asd[item.Key]["amount"]);
+                sqlCommand.Parameters.AddWithValue("@create_date", Convert.ToInt64(asd[item.Key]["timestamp_created"].ToString()));
 
-                z.ExecuteNonQuery();
-                z.Parameters.Clear();
+                sqlCommand.ExecuteNonQuery();
+                sqlCommand.Parameters.Clear();
 
-                if (asd[item.Key]["type"].ToString() == "sell") { ai++; };
-                if (asd[item.Key]["type"].ToString() == "buy") { aj++; };
+                if (asd[item.Key]["type"].ToString() == "sell") { sellOrderCount++; };
+                if (asd[item.Key]["type"].ToString() == "buy") { buyOrderCount++; };
             }
 
 
 
             setord();
 
-            bd.Rows[bd.Rows[11].Cells[0].RowIndex].Cells[2].Value = ai;
-            bd.Rows[bd.Rows[12].Cells[0].RowIndex].Cells[2].Value = aj;
+            gridMarket.Rows[gridMarket.Rows[11].Cells[0].RowIndex].Cells[2].Value = sellOrderCount;
+            gridMarket.Rows[gridMarket.Rows[12].Cells[0].RowIndex].Cells[2].Value = buyOrderCount;
 
             return 1;
         }
 
         private void setord()
         {
-            bs.Rows.Clear();
-            bt.Rows.Clear();
+            gridSellOrders.Rows.Clear();
+            gridBuyOrders.Rows.Clear();
 
-            this.z.CommandText = "SELECT TOP 1000 * FROM [ord] WHERE [type]='sell' AND [pair]=@pair ORDER BY [price_rate] DESC;";
-            z.Parameters.Clear();
-            z.Parameters.AddWithValue("@pair", ae ?? "");
+            this.sqlCommand.CommandText = "SELECT TOP 1000 * FROM [ord] WHERE [type]='sell' AND [pair]=@pair ORDER BY [price_rate] DESC;";
+            sqlCommand.Parameters.Clear();
+            sqlCommand.Parameters.AddWithValue("@pair", currentPair ?? "");
 
 
-            aa = z.ExecuteReader();
+            sqlReader = sqlCommand.ExecuteReader();
 
-            foreach (DbDataRecord record in aa)
+            foreach (DbDataRecord record in sqlReader)
             {
 
                 int ddd = Convert.ToInt32(record["create_date"]);
@@ -587,12 +587,12 @@ namespace A
 
 
                 dtDateTime = dtDateTime.AddSeconds(ddd);
-                string dt = String.Format("{0:dd/MMM HH:mm}", dtDateTime.ToLocalTime());
+                string txtNotes = String.Format("{0:dd/MMM HH:mm}", dtDateTime.ToLocalTime());
 
-                bs.Rows.Add(Convert.ToDecimal(record["price_rate"]).ToString(),
+                gridSellOrders.Rows.Add(Convert.ToDecimal(record["price_rate"]).ToString(),
                     Convert.ToDecimal(record["amount"]).ToString(),
                     (Convert.ToDouble(record["price_rate"]) * Convert.ToDouble(record["amount"])).ToString(),
-                    dt,
+                    txtNotes,
                     record["order_id"].ToString(),
                     ddd.ToString()
                     );
@@ -600,18 +600,18 @@ namespace A
 
 
 
-            aa.Close();
+            sqlReader.Close();
 
 
-            this.z.CommandText = "SELECT TOP 1000 * FROM [ord] WHERE [type]='buy' AND [pair]=@pair ORDER BY [price_rate] DESC;";
-            z.Parameters.Clear();
-            z.Parameters.AddWithValue("@pair", ae ?? "");
+            this.sqlCommand.CommandText = "SELECT TOP 1000 * FROM [ord] WHERE [type]='buy' AND [pair]=@pair ORDER BY [price_rate] DESC;";
+            sqlCommand.Parameters.Clear();
+            sqlCommand.Parameters.AddWithValue("@pair", currentPair ?? "");
 
 
-            aa = z.ExecuteReader();
+            sqlReader = sqlCommand.ExecuteReader();
 
 
-            foreach (DbDataRecord record in aa)
+            foreach (DbDataRecord record in sqlReader)
             {
 
                 int ddd = Convert.ToInt32(record["create_date"]);
@@ -619,21 +619,21 @@ namespace A
 
 
                 dtDateTime = dtDateTime.AddSeconds(ddd);
-                string dt = String.Format("{0:dd/MMM HH:mm}", dtDateTime.ToLocalTime());
+                string txtNotes = String.Format("{0:dd/MMM HH:mm}", dtDateTime.ToLocalTime());
 
-                bt.Rows.Add(Convert.ToDecimal(record["price_rate"]).ToString(),
+                gridBuyOrders.Rows.Add(Convert.ToDecimal(record["price_rate"]).ToString(),
                     Convert.ToDecimal(record["amount"]).ToString(),
                     (Convert.ToDouble(record["price_rate"]) *
                      Convert.ToDouble(record["amount"])).ToString(),
-                    dt,
+                    txtNotes,
                     record["order_id"].ToString(),
                     ddd.ToString());
             }
 
 
 
-            aa.Close();
-            z.Parameters.Clear();
+            sqlReader.Close();
+            sqlCommand.Parameters.Clear();
         }
 
 
@@ -649,33 +649,33 @@ namespace A
 
                 try
                 {
-                    jss.Append(String.Format("count.ord_buy ={0}; count.ord_sell ={1};\r\n ", aj, ai));
+                    jss.Append(String.Format("count.ord_buy ={0}; count.ord_sell ={1};\r\n ", buyOrderCount, sellOrderCount));
 
-                    jss.Append(String.Format("move ={0}; t_r.move ={0}; \r\n ", ap));
-                    jss.Append(String.Format("t_r.last ={0}; \r\n ", ah));
-
-
-                    jss.Append(string.Format("here.pair ='{0}'; here.pair_slave='{1}'; here.pair_master ='{2}'; \r\n ", ae,af,ag));
+                    jss.Append(String.Format("move ={0}; t_r.move ={0}; \r\n ", priceMove));
+                    jss.Append(String.Format("t_r.last ={0}; \r\n ", lastRate));
 
 
+                    jss.Append(string.Format("here.pair ='{0}'; here.pair_slave='{1}'; here.pair_master ='{2}'; \r\n ", currentPair,baseCoin,quoteCoin));
 
-                        for (int i = 0; i < bq.Rows.Count; i++)
+
+
+                        for (int i = 0; i < gridBalances.Rows.Count; i++)
                         {
-                            if (bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[2].Value != null)
+                            if (gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[2].Value != null)
                             {
 
-                                if (bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[3].Value != null)
+                                if (gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[3].Value != null)
                                 {
 
-                                    var d = bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[2].Value.ToString();
+                                    var d = gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[2].Value.ToString();
 
                                     if (d != "" && !char.IsDigit(d[0]))
                                     {
-                                        if (bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[2].Value.ToString()!="")
+                                        if (gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[2].Value.ToString()!="")
                                         {
                                             jss.Append(string.Format("b_e.{0}={1};\r\n ",
-                                                                     bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[2].Value.ToString().ToLowerInvariant(),
-                                                                     bq.Rows[bq.Rows[i].Cells[0].RowIndex].Cells[3].Value.ToString()));
+                                                                     gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[2].Value.ToString().ToLowerInvariant(),
+                                                                     gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[3].Value.ToString()));
                                         }
                                     }
                                 }
@@ -688,14 +688,14 @@ namespace A
                         var result = context.Run(jss.ToString().Replace("'", "\""));
 
 
-                        var result2 = context.Run(this.bw.Text);
-                        this.ha.Text = "";
+                        var result2 = context.Run(this.txtScript.Text);
+                        this.txtScriptError.Text = "";
 
                 }
 
 
                 catch (Exception ex)
-               { this.ha.Text = ex.Message; }
+               { this.txtScriptError.Text = ex.Message; }
             }
 
 

@@ -1,52 +1,49 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
+using System.Drawing;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 
 namespace A
 {
-	public sealed partial class A : Form
+	public sealed partial class MainForm : Form
 	{
-		[DllImport("user32.dll", CharSet = CharSet.Unicode, EntryPoint = "GetKeyState")]
-		public static extern short U(Keys vkey);
-
 		private void button9_Click(object sender, EventArgs e)
 		{
-			A.b request = new A.b();
-			request.jd = this;
+			LivecoinTicker request = new LivecoinTicker();
+			request.owner = this;
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
-			request.jc = "";
+			request.answer = "";
 			int found = 0;
-			this.Invoke(new Action(request.U));
-			if (request.jc == "")
+			this.Invoke(new Action(request.Fetch));
+			if (request.answer == "")
 			{
-				this.dv.Rows[4].Cells[2].Value = "error";
-				this.dv.Rows[4].Cells[3].Value = "-";
+				this.gridCompare.Rows[4].Cells[2].Value = "error";
+				this.gridCompare.Rows[4].Cells[3].Value = "-";
 				return;
 			}
-			request.jc = request.jc.ToLower().Replace("/", "_").Replace("usdt", "usd");
+			request.answer = request.answer.ToLower().Replace("/", "_").Replace("usdt", "usd");
 			try
 			{
-				foreach (JToken ticker in JArray.Parse(request.jc))
+				foreach (JToken ticker in JArray.Parse(request.answer))
 				{
-					if (this.ae == Convert.ToString(ticker["symbol"]))
+					if (this.currentPair == Convert.ToString(ticker["symbol"]))
 					{
 						double price = Convert.ToDouble(ticker["last"]);
 						if (price != 0d)
 						{
 							double percent;
-							if (this.ah > price)
+							if (this.lastRate > price)
 							{
-								percent = (this.ah / price - 1d) * 100d;
-								this.dv.Rows[4].Cells[3].Value = "-" + percent.ToString("0.0");
+								percent = (this.lastRate / price - 1d) * 100d;
+								this.gridCompare.Rows[4].Cells[3].Value = "-" + percent.ToString("0.0");
 							}
-							if (this.ah < price)
+							if (this.lastRate < price)
 							{
-								percent = (price / this.ah - 1d) * 100d;
-								this.dv.Rows[4].Cells[3].Value = percent.ToString("0.0");
+								percent = (price / this.lastRate - 1d) * 100d;
+								this.gridCompare.Rows[4].Cells[3].Value = percent.ToString("0.0");
 							}
-							this.dv.Rows[4].Cells[2].Value = price.ToString("0.00000000");
+							this.gridCompare.Rows[4].Cells[2].Value = price.ToString("0.00000000");
 							found = 1;
 							break;
 						}
@@ -58,46 +55,46 @@ namespace A
 			}
 			if (found == 0)
 			{
-				this.dv.Rows[4].Cells[2].Value = "no pair";
-				this.dv.Rows[4].Cells[3].Value = "-";
+				this.gridCompare.Rows[4].Cells[2].Value = "no pair";
+				this.gridCompare.Rows[4].Cells[3].Value = "-";
 			}
 		}
 
 		private void button8_Click(object sender, EventArgs e)
 		{
-			A.c request = new A.c();
-			request.jf = this;
+			PoloniexTicker request = new PoloniexTicker();
+			request.owner = this;
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
-			request.je = "";
+			request.answer = "";
 			int found = 0;
-			this.Invoke(new Action(request.U));
-			if (request.je == "")
+			this.Invoke(new Action(request.Fetch));
+			if (request.answer == "")
 			{
-				this.dv.Rows[2].Cells[2].Value = "error";
-				this.dv.Rows[2].Cells[3].Value = "-";
+				this.gridCompare.Rows[2].Cells[2].Value = "error";
+				this.gridCompare.Rows[2].Cells[3].Value = "-";
 				return;
 			}
-			request.je = request.je.ToLower().Replace("usdt", "usd");
+			request.answer = request.answer.ToLower().Replace("usdt", "usd");
 			try
 			{
-				JObject tickers = JObject.Parse(request.je);
+				JObject tickers = JObject.Parse(request.answer);
 				foreach (KeyValuePair<string, JToken> pair in tickers)
 				{
-					if (this.ag + "_" + this.af == Convert.ToString(pair.Key))
+					if (this.quoteCoin + "_" + this.baseCoin == Convert.ToString(pair.Key))
 					{
 						double price = Convert.ToDouble(tickers[pair.Key]["last"]);
 						double percent;
-						if (this.ah > price)
+						if (this.lastRate > price)
 						{
-							percent = (this.ah / price - 1d) * 100d;
-							this.dv.Rows[2].Cells[3].Value = "-" + percent.ToString("0.0");
+							percent = (this.lastRate / price - 1d) * 100d;
+							this.gridCompare.Rows[2].Cells[3].Value = "-" + percent.ToString("0.0");
 						}
-						if (this.ah < price)
+						if (this.lastRate < price)
 						{
-							percent = (price / this.ah - 1d) * 100d;
-							this.dv.Rows[2].Cells[3].Value = percent.ToString("0.0");
+							percent = (price / this.lastRate - 1d) * 100d;
+							this.gridCompare.Rows[2].Cells[3].Value = percent.ToString("0.0");
 						}
-						this.dv.Rows[2].Cells[2].Value = price.ToString("0.00000000");
+						this.gridCompare.Rows[2].Cells[2].Value = price.ToString("0.00000000");
 						found = 1;
 						break;
 					}
@@ -108,46 +105,46 @@ namespace A
 			}
 			if (found == 0)
 			{
-				this.dv.Rows[2].Cells[2].Value = "no pair";
-				this.dv.Rows[2].Cells[3].Value = "-";
+				this.gridCompare.Rows[2].Cells[2].Value = "no pair";
+				this.gridCompare.Rows[2].Cells[3].Value = "-";
 			}
 		}
 
-		private void buttonXX3_Click(object sender, EventArgs e)
+		private void button10_Click(object sender, EventArgs e)
 		{
-			A.d request = new A.d();
-			request.jh = this;
+			ExmoTicker request = new ExmoTicker();
+			request.owner = this;
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
-			request.jg = "";
+			request.answer = "";
 			int found = 0;
-			this.Invoke(new Action(request.U));
-			if (request.jg == "")
+			this.Invoke(new Action(request.Fetch));
+			if (request.answer == "")
 			{
-				this.dv.Rows[5].Cells[2].Value = "error";
-				this.dv.Rows[5].Cells[3].Value = "-";
+				this.gridCompare.Rows[5].Cells[2].Value = "error";
+				this.gridCompare.Rows[5].Cells[3].Value = "-";
 				return;
 			}
-			request.jg = request.jg.ToLower().Replace("rub", "rur");
+			request.answer = request.answer.ToLower().Replace("rub", "rur");
 			try
 			{
-				JObject tickers = JObject.Parse(request.jg);
+				JObject tickers = JObject.Parse(request.answer);
 				foreach (KeyValuePair<string, JToken> pair in tickers)
 				{
-					if (this.ae == Convert.ToString(pair.Key))
+					if (this.currentPair == Convert.ToString(pair.Key))
 					{
 						double price = Convert.ToDouble(tickers[pair.Key]["last_trade"]);
 						double percent;
-						if (this.ah > price)
+						if (this.lastRate > price)
 						{
-							percent = (this.ah / price - 1d) * 100d;
-							this.dv.Rows[5].Cells[3].Value = "-" + percent.ToString("0.0");
+							percent = (this.lastRate / price - 1d) * 100d;
+							this.gridCompare.Rows[5].Cells[3].Value = "-" + percent.ToString("0.0");
 						}
-						if (this.ah < price)
+						if (this.lastRate < price)
 						{
-							percent = (price / this.ah - 1d) * 100d;
-							this.dv.Rows[5].Cells[3].Value = percent.ToString("0.0");
+							percent = (price / this.lastRate - 1d) * 100d;
+							this.gridCompare.Rows[5].Cells[3].Value = percent.ToString("0.0");
 						}
-						this.dv.Rows[5].Cells[2].Value = price.ToString("0.00000000");
+						this.gridCompare.Rows[5].Cells[2].Value = price.ToString("0.00000000");
 						found = 1;
 						break;
 					}
@@ -158,45 +155,45 @@ namespace A
 			}
 			if (found == 0)
 			{
-				this.dv.Rows[5].Cells[2].Value = "no pair";
-				this.dv.Rows[5].Cells[3].Value = "-";
+				this.gridCompare.Rows[5].Cells[2].Value = "no pair";
+				this.gridCompare.Rows[5].Cells[3].Value = "-";
 			}
 		}
 
 		private void button3_Click(object sender, EventArgs e)
 		{
-			A.e request = new A.e();
-			request.jj = this;
+			CryptopiaTicker request = new CryptopiaTicker();
+			request.owner = this;
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
-			request.ji = "";
+			request.answer = "";
 			int found = 0;
-			this.Invoke(new Action(request.U));
-			if (request.ji == "")
+			this.Invoke(new Action(request.Fetch));
+			if (request.answer == "")
 			{
-				this.dv.Rows[6].Cells[2].Value = "error";
-				this.dv.Rows[6].Cells[3].Value = "-";
+				this.gridCompare.Rows[6].Cells[2].Value = "error";
+				this.gridCompare.Rows[6].Cells[3].Value = "-";
 				return;
 			}
-			request.ji = request.ji.ToLower().Replace("/", "_").Replace("usdt", "usd");
+			request.answer = request.answer.ToLower().Replace("/", "_").Replace("usdt", "usd");
 			try
 			{
-				foreach (JToken ticker in JObject.Parse(request.ji)["data"])
+				foreach (JToken ticker in JObject.Parse(request.answer)["data"])
 				{
-					if (this.af + "_" + this.ag == Convert.ToString(ticker["label"]))
+					if (this.baseCoin + "_" + this.quoteCoin == Convert.ToString(ticker["label"]))
 					{
 						double price = Convert.ToDouble(ticker["lastprice"]);
 						double percent;
-						if (this.ah > price)
+						if (this.lastRate > price)
 						{
-							percent = (this.ah / price - 1d) * 100d;
-							this.dv.Rows[6].Cells[3].Value = "-" + percent.ToString("0.0");
+							percent = (this.lastRate / price - 1d) * 100d;
+							this.gridCompare.Rows[6].Cells[3].Value = "-" + percent.ToString("0.0");
 						}
-						if (this.ah < price)
+						if (this.lastRate < price)
 						{
-							percent = (price / this.ah - 1d) * 100d;
-							this.dv.Rows[6].Cells[3].Value = percent.ToString("0.0");
+							percent = (price / this.lastRate - 1d) * 100d;
+							this.gridCompare.Rows[6].Cells[3].Value = percent.ToString("0.0");
 						}
-						this.dv.Rows[6].Cells[2].Value = price.ToString("0.00000000");
+						this.gridCompare.Rows[6].Cells[2].Value = price.ToString("0.00000000");
 						found = 1;
 						break;
 					}
@@ -207,45 +204,45 @@ namespace A
 			}
 			if (found == 0)
 			{
-				this.dv.Rows[6].Cells[2].Value = "no pair";
-				this.dv.Rows[6].Cells[3].Value = "-";
+				this.gridCompare.Rows[6].Cells[2].Value = "no pair";
+				this.gridCompare.Rows[6].Cells[3].Value = "-";
 			}
 		}
 
 		private void button4_Click(object sender, EventArgs e)
 		{
-			A.f request = new A.f();
-			request.jl = this;
-			request.jk = "";
+			CcexTicker request = new CcexTicker();
+			request.owner = this;
+			request.answer = "";
 			int found = 0;
-			this.Invoke(new Action(request.U));
-			if (request.jk == "")
+			this.Invoke(new Action(request.Fetch));
+			if (request.answer == "")
 			{
-				this.dv.Rows[7].Cells[2].Value = "error";
-				this.dv.Rows[7].Cells[3].Value = "-";
+				this.gridCompare.Rows[7].Cells[2].Value = "error";
+				this.gridCompare.Rows[7].Cells[3].Value = "-";
 				return;
 			}
-			request.jk = request.jk.ToLower().Replace("-", "_");
+			request.answer = request.answer.ToLower().Replace("-", "_");
 			try
 			{
-				JObject tickers = JObject.Parse(request.jk);
+				JObject tickers = JObject.Parse(request.answer);
 				foreach (KeyValuePair<string, JToken> pair in tickers)
 				{
-					if (this.ae == Convert.ToString(pair.Key))
+					if (this.currentPair == Convert.ToString(pair.Key))
 					{
 						double price = Convert.ToDouble(tickers[pair.Key]["lastprice"]);
 						double percent;
-						if (this.ah > price)
+						if (this.lastRate > price)
 						{
-							percent = (this.ah / price - 1d) * 100d;
-							this.dv.Rows[7].Cells[3].Value = "-" + percent.ToString("0.0");
+							percent = (this.lastRate / price - 1d) * 100d;
+							this.gridCompare.Rows[7].Cells[3].Value = "-" + percent.ToString("0.0");
 						}
-						if (this.ah < price)
+						if (this.lastRate < price)
 						{
-							percent = (price / this.ah - 1d) * 100d;
-							this.dv.Rows[7].Cells[3].Value = percent.ToString("0.0");
+							percent = (price / this.lastRate - 1d) * 100d;
+							this.gridCompare.Rows[7].Cells[3].Value = percent.ToString("0.0");
 						}
-						this.dv.Rows[7].Cells[2].Value = price.ToString("0.00000000");
+						this.gridCompare.Rows[7].Cells[2].Value = price.ToString("0.00000000");
 						found = 1;
 						break;
 					}
@@ -256,47 +253,47 @@ namespace A
 			}
 			if (found == 0)
 			{
-				this.dv.Rows[7].Cells[2].Value = "no pair";
-				this.dv.Rows[7].Cells[3].Value = "-";
+				this.gridCompare.Rows[7].Cells[2].Value = "no pair";
+				this.gridCompare.Rows[7].Cells[3].Value = "-";
 			}
 		}
 
 		private void button5_Click(object sender, EventArgs e)
 		{
-			A.g request = new A.g();
-			request.jt = this;
+			HitbtcTicker request = new HitbtcTicker();
+			request.owner = this;
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
-			request.js = "";
+			request.answer = "";
 			int found = 0;
-			this.Invoke(new Action(request.U));
-			if (request.js == "")
+			this.Invoke(new Action(request.Fetch));
+			if (request.answer == "")
 			{
-				this.dv.Rows[3].Cells[2].Value = "error";
-				this.dv.Rows[3].Cells[3].Value = "-";
+				this.gridCompare.Rows[3].Cells[2].Value = "error";
+				this.gridCompare.Rows[3].Cells[3].Value = "-";
 				return;
 			}
-			request.js = request.js.ToLower();
-			string pairName = this.ae.Replace("_", "");
+			request.answer = request.answer.ToLower();
+			string pairName = this.currentPair.Replace("_", "");
 			try
 			{
-				JObject tickers = JObject.Parse(request.js);
+				JObject tickers = JObject.Parse(request.answer);
 				foreach (KeyValuePair<string, JToken> pair in tickers)
 				{
 					if (pairName == Convert.ToString(pair.Key))
 					{
 						double price = Convert.ToDouble(tickers[pair.Key]["last"]);
 						double percent;
-						if (this.ah > price)
+						if (this.lastRate > price)
 						{
-							percent = (this.ah / price - 1d) * 100d;
-							this.dv.Rows[3].Cells[3].Value = "-" + percent.ToString("0.0");
+							percent = (this.lastRate / price - 1d) * 100d;
+							this.gridCompare.Rows[3].Cells[3].Value = "-" + percent.ToString("0.0");
 						}
-						if (this.ah < price)
+						if (this.lastRate < price)
 						{
-							percent = (price / this.ah - 1d) * 100d;
-							this.dv.Rows[3].Cells[3].Value = percent.ToString("0.0");
+							percent = (price / this.lastRate - 1d) * 100d;
+							this.gridCompare.Rows[3].Cells[3].Value = percent.ToString("0.0");
 						}
-						this.dv.Rows[3].Cells[2].Value = Convert.ToString(tickers[pair.Key]["last"]);
+						this.gridCompare.Rows[3].Cells[2].Value = Convert.ToString(tickers[pair.Key]["last"]);
 						found = 1;
 						break;
 					}
@@ -307,8 +304,8 @@ namespace A
 			}
 			if (found == 0)
 			{
-				this.dv.Rows[3].Cells[2].Value = "no pair";
-				this.dv.Rows[3].Cells[3].Value = "-";
+				this.gridCompare.Rows[3].Cells[2].Value = "no pair";
+				this.gridCompare.Rows[3].Cells[3].Value = "-";
 			}
 		}
 
@@ -320,56 +317,56 @@ namespace A
 		{
 		}
 
-		private void dNewMaxField_Validating(object sender, EventArgs e)
+		private void txtStatusLine_Validating(object sender, EventArgs e)
 		{
-			this.ch.Text = this.cu.Text;
+			this.txtAveragePrice.Text = this.txtStatusLine.Text;
 		}
 
-		private void dy_SelectedIndexChanged(object sender, EventArgs e)
+		private void cmbRurPairs_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (this.dy.SelectedIndex != -1)
+			if (this.cmbRurPairs.SelectedIndex != -1)
 			{
-				this.eb.SelectedIndex = -1;
-				this.dx.SelectedIndex = -1;
-				this.ea.SelectedIndex = -1;
-				this.SelectPair(Convert.ToString(this.dy.SelectedItem));
+				this.cmbUsdPairs.SelectedIndex = -1;
+				this.cmbOtherPairs.SelectedIndex = -1;
+				this.cmbBtcPairs.SelectedIndex = -1;
+				this.SelectPair(Convert.ToString(this.cmbRurPairs.SelectedItem));
 			}
 		}
 
-		private void eb_SelectedIndexChanged(object sender, EventArgs e)
+		private void cmbUsdPairs_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (this.eb.SelectedIndex != -1)
+			if (this.cmbUsdPairs.SelectedIndex != -1)
 			{
-				this.dy.SelectedIndex = -1;
-				this.dx.SelectedIndex = -1;
-				this.ea.SelectedIndex = -1;
-				this.SelectPair(Convert.ToString(this.eb.SelectedItem));
+				this.cmbRurPairs.SelectedIndex = -1;
+				this.cmbOtherPairs.SelectedIndex = -1;
+				this.cmbBtcPairs.SelectedIndex = -1;
+				this.SelectPair(Convert.ToString(this.cmbUsdPairs.SelectedItem));
 			}
 		}
 
-		private void dx_SelectedIndexChanged(object sender, EventArgs e)
+		private void cmbOtherPairs_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (this.dx.SelectedIndex != -1)
+			if (this.cmbOtherPairs.SelectedIndex != -1)
 			{
-				this.eb.SelectedIndex = -1;
-				this.dy.SelectedIndex = -1;
-				this.ea.SelectedIndex = -1;
-				this.SelectPair(Convert.ToString(this.dx.SelectedItem));
+				this.cmbUsdPairs.SelectedIndex = -1;
+				this.cmbRurPairs.SelectedIndex = -1;
+				this.cmbBtcPairs.SelectedIndex = -1;
+				this.SelectPair(Convert.ToString(this.cmbOtherPairs.SelectedItem));
 			}
 		}
 
-		private void ea_SelectedIndexChanged(object sender, EventArgs e)
+		private void cmbBtcPairs_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (this.ea.SelectedIndex != -1)
+			if (this.cmbBtcPairs.SelectedIndex != -1)
 			{
-				this.eb.SelectedIndex = -1;
-				this.dy.SelectedIndex = -1;
-				this.dx.SelectedIndex = -1;
-				this.SelectPair(Convert.ToString(this.ea.SelectedItem));
+				this.cmbUsdPairs.SelectedIndex = -1;
+				this.cmbRurPairs.SelectedIndex = -1;
+				this.cmbOtherPairs.SelectedIndex = -1;
+				this.SelectPair(Convert.ToString(this.cmbBtcPairs.SelectedItem));
 			}
 		}
 
-		private void pL_KeyPress(object sender, KeyPressEventArgs e)
+		private void txtMaxPrice_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			if (e.KeyChar == '.')
 			{
@@ -384,7 +381,7 @@ namespace A
 			}
 		}
 
-		private void pL1_KeyPress(object sender, KeyPressEventArgs e)
+		private void txtSellLimitAmount_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			if (e.KeyChar == '.')
 			{
@@ -399,7 +396,7 @@ namespace A
 			}
 		}
 
-		private void dNewCountField_KeyPress(object sender, KeyPressEventArgs e)
+		private void txtStatusLine_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			if (e.KeyChar == '.')
 			{
@@ -414,7 +411,7 @@ namespace A
 			}
 		}
 
-		private void amountField_KeyPress(object sender, KeyPressEventArgs e)
+		private void txtAveragePrice_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			if (e.KeyChar == '.')
 			{
@@ -429,80 +426,80 @@ namespace A
 			}
 		}
 
-		private void pL1_Leave(object sender, EventArgs e)
+		private void txtSellLimitAmount_Leave(object sender, EventArgs e)
 		{
-			double amount = 0.0001 / this.ah;
+			double amount = 0.0001 / this.lastRate;
 			if (amount < 0.0001)
 			{
 				amount = 0.0001;
 			}
-			this.ec.Text = amount.ToString("0.00000000");
+			this.txtSellLimitAmount.Text = amount.ToString("0.00000000");
 		}
 
-		private void ej_SelectedIndexChanged(object sender, EventArgs e)
+		private void cmbCancelBuysAfter_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (this.ej.Text == "никогда")
+			if (this.cmbCancelBuysAfter.Text == "никогда")
 			{
-				this.cs.Enabled = false;
+				this.timerCancelBuys.Enabled = false;
 				return;
 			}
-			if (!this.cs.Enabled)
+			if (!this.timerCancelBuys.Enabled)
 			{
-				this.cs.Enabled = true;
-			}
-		}
-
-		private void ek_SelectedIndexChanged(object sender, EventArgs e)
-		{
-			if (this.ek.Text == "никогда")
-			{
-				this.ep.Enabled = false;
-				return;
-			}
-			if (!this.ep.Enabled)
-			{
-				this.ep.Enabled = true;
+				this.timerCancelBuys.Enabled = true;
 			}
 		}
 
-		private void ep_Tick(object sender, EventArgs e)
+		private void cmbCancelSellsAfter_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (this.bs.Rows.Count == -1)
+			if (this.cmbCancelSellsAfter.Text == "никогда")
+			{
+				this.timerCancelSells.Enabled = false;
+				return;
+			}
+			if (!this.timerCancelSells.Enabled)
+			{
+				this.timerCancelSells.Enabled = true;
+			}
+		}
+
+		private void timerCancelSells_Tick(object sender, EventArgs e)
+		{
+			if (this.gridSellOrders.Rows.Count == -1)
 			{
 				return;
 			}
-			int cutoff = this.w;
-			string interval = this.ek.Text;
+			int cutoff = this.nowSeconds;
+			string interval = this.cmbCancelSellsAfter.Text;
 			if (interval.IndexOf(" h") != -1)
 			{
 				interval = interval.Replace(" h", "");
-				cutoff = this.w - Convert.ToInt32(interval) * 3600;
+				cutoff = this.nowSeconds - Convert.ToInt32(interval) * 3600;
 			}
 			if (interval.IndexOf(" min") != -1)
 			{
 				interval = interval.Replace(" min", "");
-				cutoff = this.w - Convert.ToInt32(interval) * 60;
+				cutoff = this.nowSeconds - Convert.ToInt32(interval) * 60;
 			}
-			for (int row = 0; row < this.bs.Rows.Count - 1; row++)
+			for (int row = 0; row < this.gridSellOrders.Rows.Count - 1; row++)
 			{
-				if (this.bs.Rows[row].Cells[4].Value == null)
+				if (this.gridSellOrders.Rows[row].Cells[4].Value == null)
 				{
 					return;
 				}
-				if (this.bs.Rows[row].Cells[5].Value == null)
+				if (this.gridSellOrders.Rows[row].Cells[5].Value == null)
 				{
 					return;
 				}
-				if (Convert.ToInt32(this.bs.Rows[row].Cells[5].Value) < cutoff)
+				if (Convert.ToInt32(this.gridSellOrders.Rows[row].Cells[5].Value) < cutoff)
 				{
-					long orderId = Convert.ToInt64(this.bs.Rows[row].Cells[4].Value);
+					long orderId = Convert.ToInt64(this.gridSellOrders.Rows[row].Cells[4].Value);
 					string command = string.Format("CancelOrder&order_id={0}", (object)orderId);
-					this.z.Parameters.Clear();
-					this.z.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
-					this.z.Parameters.AddWithValue("@order_id", orderId);
-					this.z.ExecuteNonQuery();
-					this.z.Parameters.Clear();
-					string response = this.C(command);
+					this.sqlCommand.Parameters.Clear();
+					this.sqlCommand.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
+					this.sqlCommand.Parameters.AddWithValue("@order_id", orderId);
+					this.sqlCommand.ExecuteNonQuery();
+					this.sqlCommand.Parameters.Clear();
+					string response = this.CallTradeApi(command);
 					this.readData(response);
 					this.setord();
 				}
@@ -513,21 +510,21 @@ namespace A
 		{
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
 			this.HighlightSellPrice(4);
-			this.BuyAtPrice(Convert.ToDouble(this.bl.Rows[0].Cells[1].Value), 0d);
+			this.BuyAtPrice(Convert.ToDouble(this.gridRates.Rows[0].Cells[1].Value), 0d);
 		}
 
 		private void markdown4_LinkClicked(object sender, EventArgs e)
 		{
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
 			this.HighlightSellPrice(5);
-			this.BuyAtPrice(Convert.ToDouble(this.bl.Rows[0].Cells[2].Value), 0d);
+			this.BuyAtPrice(Convert.ToDouble(this.gridRates.Rows[0].Cells[2].Value), 0d);
 		}
 
 		private void markdown5_LinkClicked(object sender, EventArgs e)
 		{
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
 			this.HighlightSellPrice(6);
-			this.BuyAtPrice(Convert.ToDouble(this.bl.Rows[0].Cells[2].Value), 0d);
+			this.BuyAtPrice(Convert.ToDouble(this.gridRates.Rows[0].Cells[2].Value), 0d);
 		}
 
 		private void BuyAtPrice(double price = 0d, double total = 0d)
@@ -536,18 +533,18 @@ namespace A
 			{
 				if (total == 0d)
 				{
-					for (int column = 0; column < this.bi.ColumnCount; column++)
+					for (int column = 0; column < this.gridDeposit.ColumnCount; column++)
 					{
-						if (this.bi.Rows[0].Cells[column].Style.BackColor == GY.U())
+						if (this.gridDeposit.Rows[0].Cells[column].Style.BackColor == Color.Yellow)
 						{
-							total = Convert.ToDouble(this.bi.Rows[0].Cells[column].Value);
+							total = Convert.ToDouble(this.gridDeposit.Rows[0].Cells[column].Value);
 							break;
 						}
 					}
 				}
-				double amount = this.Y(total / price);
-				string command = string.Format("Trade&pair={0}&type=buy&rate={1}&amount={2}", this.ae, price.ToString("0.00000000"), amount.ToString("0.00000000"));
-				string response = this.C(command);
+				double amount = this.FloorTo8(total / price);
+				string command = string.Format("Trade&pair={0}&type=buy&rate={1}&amount={2}", this.currentPair, price.ToString("0.00000000"), amount.ToString("0.00000000"));
+				string response = this.CallTradeApi(command);
 				this.readData(response);
 			}
 			catch
@@ -559,28 +556,28 @@ namespace A
 		{
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
 			this.HighlightSellPrice(8);
-			this.BuyAtPrice(Convert.ToDouble(this.bl.Rows[0].Cells[3].Value), 0d);
+			this.BuyAtPrice(Convert.ToDouble(this.gridRates.Rows[0].Cells[3].Value), 0d);
 		}
 
-		private void prevPrice_CellToolTipTextNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
+		private void gridRates_CellToolTipTextNeeded(object sender, DataGridViewCellToolTipTextNeededEventArgs e)
 		{
 		}
 
-		private void table2_CellContentClick(object sender, DataGridViewCellEventArgs e)
+		private void gridCompare_CellContentClick(object sender, DataGridViewCellEventArgs e)
 		{
 		}
 
-		private void table_CellClick(object sender, DataGridViewCellEventArgs e)
+		private void gridDepositAddresses_CellClick(object sender, DataGridViewCellEventArgs e)
 		{
 			if (e.RowIndex >= 0)
 			{
-				if (this.eu.Rows[e.RowIndex].Cells[1].Value != null)
+				if (this.gridDepositAddresses.Rows[e.RowIndex].Cells[1].Value != null)
 				{
-					Clipboard.SetText(Convert.ToString(this.eu.Rows[e.RowIndex].Cells[1].Value));
+					Clipboard.SetText(Convert.ToString(this.gridDepositAddresses.Rows[e.RowIndex].Cells[1].Value));
 					return;
 				}
-				string command = string.Format("GetDepositAddress&coinName={0}", RF.U(Convert.ToString(this.eu.Rows[e.RowIndex].Cells[0].Value)));
-				string response = this.C(command);
+				string command = string.Format("GetDepositAddress&coinName={0}", Convert.ToString(this.gridDepositAddresses.Rows[e.RowIndex].Cells[0].Value).Trim().ToUpperInvariant());
+				string response = this.CallTradeApi(command);
 				if (response == "")
 				{
 					this.Text = "";
@@ -589,8 +586,8 @@ namespace A
 				try
 				{
 					JObject result = JObject.Parse(response);
-					this.eu.Rows[e.RowIndex].Cells[1].Value = Convert.ToString(result["return"]["address"]);
-					Clipboard.SetText(Convert.ToString(this.eu.Rows[e.RowIndex].Cells[1].Value));
+					this.gridDepositAddresses.Rows[e.RowIndex].Cells[1].Value = Convert.ToString(result["return"]["address"]);
+					Clipboard.SetText(Convert.ToString(this.gridDepositAddresses.Rows[e.RowIndex].Cells[1].Value));
 				}
 				catch
 				{
@@ -599,9 +596,9 @@ namespace A
 			}
 		}
 
-		private void ev_TextChanged(object sender, EventArgs e)
+		private void cmbRateHeader_TextChanged(object sender, EventArgs e)
 		{
-			this.bl.Columns[6].HeaderText = this.ev.Text;
+			this.gridRates.Columns[6].HeaderText = this.cmbRateHeader.Text;
 		}
 
 		private void chartMenu_Click(object sender, EventArgs e)
@@ -619,10 +616,10 @@ namespace A
 			{
 				return;
 			}
-			this.BeginInvoke(new Action(A.h.ju.U));
+			this.BeginInvoke(new Action(WindowOpener.Instance.OpenChart));
 		}
 
-		private void control_MouseClick(object sender, MouseEventArgs e)
+		private void txtConsole_MouseClick(object sender, MouseEventArgs e)
 		{
 		}
 
@@ -639,7 +636,7 @@ namespace A
 			}
 			if (isOpen == 0)
 			{
-				new G().Show();
+				new OrderBookForm().Show();
 			}
 		}
 
@@ -656,7 +653,7 @@ namespace A
 			}
 			if (isOpen == 0)
 			{
-				new E().Show();
+				new TradeHistoryForm().Show();
 			}
 		}
 
@@ -675,44 +672,44 @@ namespace A
 			{
 				return;
 			}
-			this.BeginInvoke(new Action(A.h.ju.I));
+			this.BeginInvoke(new Action(WindowOpener.Instance.OpenTelegram));
 		}
 
 		private void button6_Click(object sender, EventArgs e)
 		{
-			A.i request = new A.i();
-			request.jz = this;
+			WexTicker request = new WexTicker();
+			request.owner = this;
 			MessageBox.Show("LTC donation  LTC-DONATION-ADDRESS");
-			request.jy = "";
+			request.answer = "";
 			int found = 0;
-			this.Invoke(new Action(request.U));
-			if (request.jy == "")
+			this.Invoke(new Action(request.Fetch));
+			if (request.answer == "")
 			{
-				this.dv.Rows[7].Cells[2].Value = "error";
-				this.dv.Rows[7].Cells[3].Value = "-";
+				this.gridCompare.Rows[7].Cells[2].Value = "error";
+				this.gridCompare.Rows[7].Cells[3].Value = "-";
 				return;
 			}
-			request.jy = request.jy.ToLower().Replace("dsh", "dash").Replace("bch", "bcc");
+			request.answer = request.answer.ToLower().Replace("dsh", "dash").Replace("bch", "bcc");
 			try
 			{
-				JObject tickers = JObject.Parse(request.jy);
+				JObject tickers = JObject.Parse(request.answer);
 				foreach (KeyValuePair<string, JToken> pair in tickers)
 				{
-					if (this.ae == Convert.ToString(pair.Key))
+					if (this.currentPair == Convert.ToString(pair.Key))
 					{
 						double price = Convert.ToDouble(tickers[pair.Key]["last"]);
 						double percent;
-						if (this.ah > price)
+						if (this.lastRate > price)
 						{
-							percent = (this.ah / price - 1d) * 100d;
-							this.dv.Rows[7].Cells[3].Value = "-" + percent.ToString("0.0");
+							percent = (this.lastRate / price - 1d) * 100d;
+							this.gridCompare.Rows[7].Cells[3].Value = "-" + percent.ToString("0.0");
 						}
-						if (this.ah < price)
+						if (this.lastRate < price)
 						{
-							percent = (price / this.ah - 1d) * 100d;
-							this.dv.Rows[7].Cells[3].Value = percent.ToString("0.0");
+							percent = (price / this.lastRate - 1d) * 100d;
+							this.gridCompare.Rows[7].Cells[3].Value = percent.ToString("0.0");
 						}
-						this.dv.Rows[7].Cells[2].Value = price.ToString("0.00000000");
+						this.gridCompare.Rows[7].Cells[2].Value = price.ToString("0.00000000");
 						found = 1;
 						break;
 					}
@@ -723,8 +720,8 @@ namespace A
 			}
 			if (found == 0)
 			{
-				this.dv.Rows[7].Cells[2].Value = "no pair";
-				this.dv.Rows[7].Cells[3].Value = "-";
+				this.gridCompare.Rows[7].Cells[2].Value = "no pair";
+				this.gridCompare.Rows[7].Cells[3].Value = "-";
 			}
 		}
 	}

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace A
 {
-    public sealed partial class A : Form
+    public sealed partial class MainForm : Form
     {
         private MenuStrip menuStrip1;
         private ToolStripMenuItem chartMenu;
@@ -37,25 +37,25 @@ namespace A
             orderBookMenu = new ToolStripMenuItem();
             tradeHistoryMenu = new ToolStripMenuItem();
             telegramMenu = new ToolStripMenuItem();
-            bd = new DataGridView();
+            gridMarket = new DataGridView();
             column1 = new DataGridViewTextBoxColumn();
             column2 = new DataGridViewTextBoxColumn();
             column3 = new DataGridViewTextBoxColumn();
-            bm = new DataGridView();
+            gridKeys = new DataGridView();
             column4 = new DataGridViewTextBoxColumn();
             column5 = new DataGridViewTextBoxColumn();
             column6 = new DataGridViewTextBoxColumn();
-            bq = new DataGridView();
+            gridBalances = new DataGridView();
             column7 = new DataGridViewTextBoxColumn();
             column8 = new DataGridViewTextBoxColumn();
             column9 = new DataGridViewTextBoxColumn();
             column10 = new DataGridViewTextBoxColumn();
-            ez = new DataGridView();
+            gridSummary = new DataGridView();
             column11 = new DataGridViewTextBoxColumn();
             column12 = new DataGridViewTextBoxColumn();
             column13 = new DataGridViewTextBoxColumn();
             column14 = new DataGridViewTextBoxColumn();
-            bi = new DataGridView();
+            gridDeposit = new DataGridView();
             column15 = new DataGridViewTextBoxColumn();
             column16 = new DataGridViewTextBoxColumn();
             column17 = new DataGridViewTextBoxColumn();
@@ -65,7 +65,7 @@ namespace A
             column21 = new DataGridViewTextBoxColumn();
             column22 = new DataGridViewTextBoxColumn();
             column23 = new DataGridViewTextBoxColumn();
-            bl = new DataGridView();
+            gridRates = new DataGridView();
             column24 = new DataGridViewTextBoxColumn();
             column25 = new DataGridViewTextBoxColumn();
             column26 = new DataGridViewTextBoxColumn();
@@ -75,26 +75,26 @@ namespace A
             column30 = new DataGridViewTextBoxColumn();
             column31 = new DataGridViewTextBoxColumn();
             column32 = new DataGridViewTextBoxColumn();
-            bs = new DataGridView();
+            gridSellOrders = new DataGridView();
             column33 = new DataGridViewTextBoxColumn();
             column34 = new DataGridViewTextBoxColumn();
             column35 = new DataGridViewTextBoxColumn();
             column36 = new DataGridViewTextBoxColumn();
             column37 = new DataGridViewTextBoxColumn();
             column38 = new DataGridViewTextBoxColumn();
-            bt = new DataGridView();
+            gridBuyOrders = new DataGridView();
             column39 = new DataGridViewTextBoxColumn();
             column40 = new DataGridViewTextBoxColumn();
             column41 = new DataGridViewTextBoxColumn();
             column42 = new DataGridViewTextBoxColumn();
             column43 = new DataGridViewTextBoxColumn();
             column44 = new DataGridViewTextBoxColumn();
-            dv = new DataGridView();
+            gridCompare = new DataGridView();
             column45 = new DataGridViewTextBoxColumn();
             column46 = new DataGridViewTextBoxColumn();
             column47 = new DataGridViewTextBoxColumn();
             column48 = new DataGridViewTextBoxColumn();
-            eu = new DataGridView();
+            gridDepositAddresses = new DataGridView();
             column49 = new DataGridViewTextBoxColumn();
             column50 = new DataGridViewTextBoxColumn();
             button1 = new Button();
@@ -117,53 +117,53 @@ namespace A
             markdown4 = new LinkLabel();
             markdown5 = new LinkLabel();
             markdown6 = new LinkLabel();
-            ce = new TextBox();
-            ch = new TextBox();
-            cu = new TextBox();
-            gx = new TextBox();
+            txtBuyRate = new TextBox();
+            txtAveragePrice = new TextBox();
+            txtStatusLine = new TextBox();
+            txtVersion = new TextBox();
             txtSafeFirst = new TextBox();
-            dm = new TextBox();
-            ec = new TextBox();
+            txtSafeSecond = new TextBox();
+            txtSellLimitAmount = new TextBox();
             txtMaxPrice = new TextBox();
-            bw = new TextBox();
-            dt = new TextBox();
-            hb = new TextBox();
-            ha = new TextBox();
+            txtScript = new TextBox();
+            txtNotes = new TextBox();
+            txtConsole = new TextBox();
+            txtScriptError = new TextBox();
             lblSafeFirst = new Label();
             lblSafeSecond = new Label();
             lblSellLimit = new Label();
             lblPrice = new Label();
             label19 = new Label();
             label20 = new Label();
-            cm = new Label();
-            eb = new ComboBox();
-            ea = new ComboBox();
-            dy = new ComboBox();
-            dx = new ComboBox();
-            ex = new ComboBox();
-            gz = new ComboBox();
-            hc = new ComboBox();
-            ev = new ComboBox();
-            cr = new ComboBox();
-            ej = new ComboBox();
-            ek = new ComboBox();
-            cl = new TrackBar();
-            be = new System.Windows.Forms.Timer(components);
+            lblPercent = new Label();
+            cmbUsdPairs = new ComboBox();
+            cmbBtcPairs = new ComboBox();
+            cmbRurPairs = new ComboBox();
+            cmbOtherPairs = new ComboBox();
+            comboBox6 = new ComboBox();
+            comboBox8 = new ComboBox();
+            comboBox9 = new ComboBox();
+            cmbRateHeader = new ComboBox();
+            cmbMaxMove = new ComboBox();
+            cmbCancelBuysAfter = new ComboBox();
+            cmbCancelSellsAfter = new ComboBox();
+            trackBarPercent = new TrackBar();
+            timerMarket = new System.Windows.Forms.Timer(components);
             timerTrade = new System.Windows.Forms.Timer(components);
             timer1 = new System.Windows.Forms.Timer(components);
-            cs = new System.Windows.Forms.Timer(components);
-            ep = new System.Windows.Forms.Timer(components);
-            ((System.ComponentModel.ISupportInitialize)(bd)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(bm)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(bq)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(ez)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(bi)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(bl)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(bs)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(bt)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(dv)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(eu)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(cl)).BeginInit();
+            timerCancelBuys = new System.Windows.Forms.Timer(components);
+            timerCancelSells = new System.Windows.Forms.Timer(components);
+            ((System.ComponentModel.ISupportInitialize)(gridMarket)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(gridKeys)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(gridBalances)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(gridSummary)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(gridDeposit)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(gridRates)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(gridSellOrders)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(gridBuyOrders)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(gridCompare)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(gridDepositAddresses)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(trackBarPercent)).BeginInit();
             menuStrip1.SuspendLayout();
             SuspendLayout();
             //
@@ -186,7 +186,7 @@ namespace A
             telegramMenu.Text = "telegram";
             telegramMenu.Click += new EventHandler(telegramMenu_Click);
             //
-            // bd
+            // gridMarket
             //
             column1.HeaderText = "#";
             column1.Width = 25;
@@ -194,18 +194,18 @@ namespace A
             column2.Width = 90;
             column3.HeaderText = "";
             column3.Width = 155;
-            bd.Columns.AddRange(new DataGridViewColumn[] { column1, column2, column3 });
-            bd.AllowUserToAddRows = false;
-            bd.Rows.Add();
-            bd.Location = new Point(5, 28);
-            bd.Name = "bd";
-            bd.RowHeadersVisible = false;
-            bd.RowTemplate.Height = 18;
-            bd.ColumnHeadersHeight = 20;
-            bd.Size = new Size(290, 280);
-            bd.CellMouseEnter += new DataGridViewCellEventHandler(RefreshOnCell1);
+            gridMarket.Columns.AddRange(new DataGridViewColumn[] { column1, column2, column3 });
+            gridMarket.AllowUserToAddRows = false;
+            gridMarket.Rows.Add();
+            gridMarket.Location = new Point(5, 28);
+            gridMarket.Name = "gridMarket";
+            gridMarket.RowHeadersVisible = false;
+            gridMarket.RowTemplate.Height = 18;
+            gridMarket.ColumnHeadersHeight = 20;
+            gridMarket.Size = new Size(290, 280);
+            gridMarket.CellMouseEnter += new DataGridViewCellEventHandler(RefreshOnCell1);
             //
-            // bm
+            // gridKeys
             //
             column4.HeaderText = "#";
             column4.Width = 25;
@@ -213,19 +213,19 @@ namespace A
             column5.Width = 70;
             column6.HeaderText = "";
             column6.Width = 250;
-            bm.Columns.AddRange(new DataGridViewColumn[] { column4, column5, column6 });
-            bm.AllowUserToAddRows = false;
-            bm.Rows.Add();
-            bm.Location = new Point(300, 28);
-            bm.Name = "bm";
-            bm.RowHeadersVisible = false;
-            bm.RowTemplate.Height = 18;
-            bm.ColumnHeadersHeight = 20;
-            bm.Size = new Size(360, 112);
-            bm.CellClick += new DataGridViewCellEventHandler(ApiKeysGrid_CellClick);
-            bm.CellLeave += new DataGridViewCellEventHandler(ApiKeysGrid_ClearSelection);
+            gridKeys.Columns.AddRange(new DataGridViewColumn[] { column4, column5, column6 });
+            gridKeys.AllowUserToAddRows = false;
+            gridKeys.Rows.Add();
+            gridKeys.Location = new Point(300, 28);
+            gridKeys.Name = "gridKeys";
+            gridKeys.RowHeadersVisible = false;
+            gridKeys.RowTemplate.Height = 18;
+            gridKeys.ColumnHeadersHeight = 20;
+            gridKeys.Size = new Size(360, 112);
+            gridKeys.CellClick += new DataGridViewCellEventHandler(ApiKeysGrid_CellClick);
+            gridKeys.CellLeave += new DataGridViewCellEventHandler(ApiKeysGrid_ClearSelection);
             //
-            // bq
+            // gridBalances
             //
             column7.HeaderText = "all";
             column7.Width = 80;
@@ -235,18 +235,18 @@ namespace A
             column9.Width = 80;
             column10.HeaderText = "";
             column10.Width = 80;
-            bq.Columns.AddRange(new DataGridViewColumn[] { column7, column8, column9, column10 });
-            bq.AllowUserToAddRows = false;
-            bq.Rows.Add();
-            bq.Location = new Point(300, 145);
-            bq.Name = "bq";
-            bq.RowHeadersVisible = false;
-            bq.RowTemplate.Height = 18;
-            bq.ColumnHeadersHeight = 20;
-            bq.Size = new Size(360, 250);
-            bq.CellEnter += new DataGridViewCellEventHandler(FundsGrid_ClearSelection);
+            gridBalances.Columns.AddRange(new DataGridViewColumn[] { column7, column8, column9, column10 });
+            gridBalances.AllowUserToAddRows = false;
+            gridBalances.Rows.Add();
+            gridBalances.Location = new Point(300, 145);
+            gridBalances.Name = "gridBalances";
+            gridBalances.RowHeadersVisible = false;
+            gridBalances.RowTemplate.Height = 18;
+            gridBalances.ColumnHeadersHeight = 20;
+            gridBalances.Size = new Size(360, 250);
+            gridBalances.CellEnter += new DataGridViewCellEventHandler(FundsGrid_ClearSelection);
             //
-            // ez
+            // gridSummary
             //
             column11.HeaderText = "";
             column11.Width = 90;
@@ -256,17 +256,17 @@ namespace A
             column13.Width = 100;
             column14.HeaderText = "total";
             column14.Width = 100;
-            ez.Columns.AddRange(new DataGridViewColumn[] { column11, column12, column13, column14 });
-            ez.AllowUserToAddRows = false;
-            ez.Rows.Add();
-            ez.Location = new Point(665, 28);
-            ez.Name = "ez";
-            ez.RowHeadersVisible = false;
-            ez.RowTemplate.Height = 18;
-            ez.ColumnHeadersHeight = 20;
-            ez.Size = new Size(400, 80);
+            gridSummary.Columns.AddRange(new DataGridViewColumn[] { column11, column12, column13, column14 });
+            gridSummary.AllowUserToAddRows = false;
+            gridSummary.Rows.Add();
+            gridSummary.Location = new Point(665, 28);
+            gridSummary.Name = "gridSummary";
+            gridSummary.RowHeadersVisible = false;
+            gridSummary.RowTemplate.Height = 18;
+            gridSummary.ColumnHeadersHeight = 20;
+            gridSummary.Size = new Size(400, 80);
             //
-            // bi
+            // gridDeposit
             //
             column15.HeaderText = "0.0001";
             column15.Width = 94;
@@ -286,19 +286,19 @@ namespace A
             column22.Width = 94;
             column23.HeaderText = "100%";
             column23.Width = 94;
-            bi.Columns.AddRange(new DataGridViewColumn[] { column15, column16, column17, column18, column19, column20, column21, column22, column23 });
-            bi.AllowUserToAddRows = false;
-            bi.Rows.Add();
-            bi.Location = new Point(5, 400);
-            bi.Name = "bi";
-            bi.RowHeadersVisible = false;
-            bi.RowTemplate.Height = 18;
-            bi.ColumnHeadersHeight = 20;
-            bi.Size = new Size(860, 42);
-            bi.CellClick += new DataGridViewCellEventHandler(DepthGrid_CellClick);
-            bi.CellMouseEnter += new DataGridViewCellEventHandler(RefreshOnCell2);
+            gridDeposit.Columns.AddRange(new DataGridViewColumn[] { column15, column16, column17, column18, column19, column20, column21, column22, column23 });
+            gridDeposit.AllowUserToAddRows = false;
+            gridDeposit.Rows.Add();
+            gridDeposit.Location = new Point(5, 400);
+            gridDeposit.Name = "gridDeposit";
+            gridDeposit.RowHeadersVisible = false;
+            gridDeposit.RowTemplate.Height = 18;
+            gridDeposit.ColumnHeadersHeight = 20;
+            gridDeposit.Size = new Size(860, 42);
+            gridDeposit.CellClick += new DataGridViewCellEventHandler(DepthGrid_CellClick);
+            gridDeposit.CellMouseEnter += new DataGridViewCellEventHandler(RefreshOnCell2);
             //
-            // bl
+            // gridRates
             //
             column24.HeaderText = "";
             column24.Width = 94;
@@ -318,20 +318,20 @@ namespace A
             column31.Width = 94;
             column32.HeaderText = "8";
             column32.Width = 94;
-            bl.Columns.AddRange(new DataGridViewColumn[] { column24, column25, column26, column27, column28, column29, column30, column31, column32 });
-            bl.AllowUserToAddRows = false;
-            bl.Rows.Add();
-            bl.Location = new Point(5, 447);
-            bl.Name = "bl";
-            bl.RowHeadersVisible = false;
-            bl.RowTemplate.Height = 18;
-            bl.ColumnHeadersHeight = 20;
-            bl.Size = new Size(860, 78);
-            bl.CellClick += new DataGridViewCellEventHandler(PricesGrid_CellClick);
-            bl.CellMouseEnter += new DataGridViewCellEventHandler(PricesGrid_CellMouseEnter);
-            bl.CellToolTipTextNeeded += new DataGridViewCellToolTipTextNeededEventHandler(prevPrice_CellToolTipTextNeeded);
+            gridRates.Columns.AddRange(new DataGridViewColumn[] { column24, column25, column26, column27, column28, column29, column30, column31, column32 });
+            gridRates.AllowUserToAddRows = false;
+            gridRates.Rows.Add();
+            gridRates.Location = new Point(5, 447);
+            gridRates.Name = "gridRates";
+            gridRates.RowHeadersVisible = false;
+            gridRates.RowTemplate.Height = 18;
+            gridRates.ColumnHeadersHeight = 20;
+            gridRates.Size = new Size(860, 78);
+            gridRates.CellClick += new DataGridViewCellEventHandler(PricesGrid_CellClick);
+            gridRates.CellMouseEnter += new DataGridViewCellEventHandler(PricesGrid_CellMouseEnter);
+            gridRates.CellToolTipTextNeeded += new DataGridViewCellToolTipTextNeededEventHandler(gridRates_CellToolTipTextNeeded);
             //
-            // bs
+            // gridSellOrders
             //
             column33.HeaderText = "sell price";
             column33.Width = 75;
@@ -345,16 +345,16 @@ namespace A
             column37.Width = 60;
             column38.HeaderText = "time";
             column38.Width = 50;
-            bs.Columns.AddRange(new DataGridViewColumn[] { column33, column34, column35, column36, column37, column38 });
-            bs.Location = new Point(5, 530);
-            bs.Name = "bs";
-            bs.RowHeadersVisible = false;
-            bs.RowTemplate.Height = 18;
-            bs.ColumnHeadersHeight = 20;
-            bs.Size = new Size(425, 130);
-            bs.CellContentClick += new DataGridViewCellEventHandler(EmptyCellHandler);
+            gridSellOrders.Columns.AddRange(new DataGridViewColumn[] { column33, column34, column35, column36, column37, column38 });
+            gridSellOrders.Location = new Point(5, 530);
+            gridSellOrders.Name = "gridSellOrders";
+            gridSellOrders.RowHeadersVisible = false;
+            gridSellOrders.RowTemplate.Height = 18;
+            gridSellOrders.ColumnHeadersHeight = 20;
+            gridSellOrders.Size = new Size(425, 130);
+            gridSellOrders.CellContentClick += new DataGridViewCellEventHandler(EmptyCellHandler);
             //
-            // bt
+            // gridBuyOrders
             //
             column39.HeaderText = "buy price";
             column39.Width = 75;
@@ -368,16 +368,16 @@ namespace A
             column43.Width = 60;
             column44.HeaderText = "time";
             column44.Width = 50;
-            bt.Columns.AddRange(new DataGridViewColumn[] { column39, column40, column41, column42, column43, column44 });
-            bt.Location = new Point(435, 530);
-            bt.Name = "bt";
-            bt.RowHeadersVisible = false;
-            bt.RowTemplate.Height = 18;
-            bt.ColumnHeadersHeight = 20;
-            bt.Size = new Size(425, 130);
-            bt.CellContentClick += new DataGridViewCellEventHandler(nothing1);
+            gridBuyOrders.Columns.AddRange(new DataGridViewColumn[] { column39, column40, column41, column42, column43, column44 });
+            gridBuyOrders.Location = new Point(435, 530);
+            gridBuyOrders.Name = "gridBuyOrders";
+            gridBuyOrders.RowHeadersVisible = false;
+            gridBuyOrders.RowTemplate.Height = 18;
+            gridBuyOrders.ColumnHeadersHeight = 20;
+            gridBuyOrders.Size = new Size(425, 130);
+            gridBuyOrders.CellContentClick += new DataGridViewCellEventHandler(nothing1);
             //
-            // dv
+            // gridCompare
             //
             column45.HeaderText = "#";
             column45.Width = 25;
@@ -387,33 +387,33 @@ namespace A
             column47.Width = 130;
             column48.HeaderText = "%";
             column48.Width = 60;
-            dv.Columns.AddRange(new DataGridViewColumn[] { column45, column46, column47, column48 });
-            dv.AllowUserToAddRows = false;
-            dv.Rows.Add();
-            dv.Location = new Point(870, 505);
-            dv.Name = "dv";
-            dv.RowHeadersVisible = false;
-            dv.RowTemplate.Height = 18;
-            dv.ColumnHeadersHeight = 20;
-            dv.Size = new Size(395, 182);
-            dv.CellContentClick += new DataGridViewCellEventHandler(table2_CellContentClick);
+            gridCompare.Columns.AddRange(new DataGridViewColumn[] { column45, column46, column47, column48 });
+            gridCompare.AllowUserToAddRows = false;
+            gridCompare.Rows.Add();
+            gridCompare.Location = new Point(870, 505);
+            gridCompare.Name = "gridCompare";
+            gridCompare.RowHeadersVisible = false;
+            gridCompare.RowTemplate.Height = 18;
+            gridCompare.ColumnHeadersHeight = 20;
+            gridCompare.Size = new Size(395, 182);
+            gridCompare.CellContentClick += new DataGridViewCellEventHandler(gridCompare_CellContentClick);
             //
-            // eu
+            // gridDepositAddresses
             //
             column49.HeaderText = "coin";
             column49.Width = 50;
             column50.HeaderText = "deposit address";
             column50.Width = 320;
-            eu.Columns.AddRange(new DataGridViewColumn[] { column49, column50 });
-            eu.AllowUserToAddRows = false;
-            eu.Rows.Add();
-            eu.Location = new Point(665, 112);
-            eu.Name = "eu";
-            eu.RowHeadersVisible = false;
-            eu.RowTemplate.Height = 18;
-            eu.ColumnHeadersHeight = 20;
-            eu.Size = new Size(400, 185);
-            eu.CellClick += new DataGridViewCellEventHandler(table_CellClick);
+            gridDepositAddresses.Columns.AddRange(new DataGridViewColumn[] { column49, column50 });
+            gridDepositAddresses.AllowUserToAddRows = false;
+            gridDepositAddresses.Rows.Add();
+            gridDepositAddresses.Location = new Point(665, 112);
+            gridDepositAddresses.Name = "gridDepositAddresses";
+            gridDepositAddresses.RowHeadersVisible = false;
+            gridDepositAddresses.RowTemplate.Height = 18;
+            gridDepositAddresses.ColumnHeadersHeight = 20;
+            gridDepositAddresses.Size = new Size(400, 185);
+            gridDepositAddresses.CellClick += new DataGridViewCellEventHandler(gridDepositAddresses_CellClick);
             //
             // button1
             //
@@ -525,7 +525,7 @@ namespace A
             button10.Name = "button10";
             button10.Size = new Size(95, 23);
             button10.Text = "exmo";
-            button10.Click += new EventHandler(buttonXX3_Click);
+            button10.Click += new EventHandler(button10_Click);
             //
             // button3
             //
@@ -575,34 +575,34 @@ namespace A
             markdown6.Text = "3 > 8";
             markdown6.LinkClicked += new LinkLabelLinkClickedEventHandler(markdown6_LinkClicked);
             //
-            // ce
+            // txtBuyRate
             //
-            ce.Location = new Point(870, 400);
-            ce.Name = "ce";
-            ce.Size = new Size(100, 20);
-            ce.KeyPress += new KeyPressEventHandler(PriceTextBox_KeyPress);
+            txtBuyRate.Location = new Point(870, 400);
+            txtBuyRate.Name = "txtBuyRate";
+            txtBuyRate.Size = new Size(100, 20);
+            txtBuyRate.KeyPress += new KeyPressEventHandler(PriceTextBox_KeyPress);
             //
-            // ch
+            // txtAveragePrice
             //
-            ch.Location = new Point(870, 425);
-            ch.Name = "ch";
-            ch.Size = new Size(100, 20);
-            ch.KeyPress += new KeyPressEventHandler(amountField_KeyPress);
+            txtAveragePrice.Location = new Point(870, 425);
+            txtAveragePrice.Name = "txtAveragePrice";
+            txtAveragePrice.Size = new Size(100, 20);
+            txtAveragePrice.KeyPress += new KeyPressEventHandler(txtAveragePrice_KeyPress);
             //
-            // cu
+            // txtStatusLine
             //
-            cu.Location = new Point(870, 480);
-            cu.Name = "cu";
-            cu.Size = new Size(390, 20);
-            cu.KeyPress += new KeyPressEventHandler(dNewCountField_KeyPress);
-            cu.Validating += new System.ComponentModel.CancelEventHandler(dNewMaxField_Validating);
+            txtStatusLine.Location = new Point(870, 480);
+            txtStatusLine.Name = "txtStatusLine";
+            txtStatusLine.Size = new Size(390, 20);
+            txtStatusLine.KeyPress += new KeyPressEventHandler(txtStatusLine_KeyPress);
+            txtStatusLine.Validating += new System.ComponentModel.CancelEventHandler(txtStatusLine_Validating);
             //
-            // gx
+            // txtVersion
             //
-            gx.Location = new Point(1070, 28);
-            gx.Name = "gx";
-            gx.Size = new Size(190, 20);
-            gx.TextChanged += new EventHandler(nothing2);
+            txtVersion.Location = new Point(1070, 28);
+            txtVersion.Name = "txtVersion";
+            txtVersion.Size = new Size(190, 20);
+            txtVersion.TextChanged += new EventHandler(nothing2);
             //
             // txtSafeFirst
             //
@@ -611,58 +611,58 @@ namespace A
             txtSafeFirst.Size = new Size(95, 20);
             txtSafeFirst.KeyPress += new KeyPressEventHandler(NumericTextBox_KeyPress);
             //
-            // dm
+            // txtSafeSecond
             //
-            dm.Location = new Point(1165, 177);
-            dm.Name = "dm";
-            dm.Size = new Size(95, 20);
-            dm.KeyPress += new KeyPressEventHandler(AmountTextBox_KeyPress);
+            txtSafeSecond.Location = new Point(1165, 177);
+            txtSafeSecond.Name = "txtSafeSecond";
+            txtSafeSecond.Size = new Size(95, 20);
+            txtSafeSecond.KeyPress += new KeyPressEventHandler(AmountTextBox_KeyPress);
             //
-            // ec
+            // txtSellLimitAmount
             //
-            ec.Location = new Point(1165, 202);
-            ec.Name = "ec";
-            ec.Size = new Size(95, 20);
-            ec.KeyPress += new KeyPressEventHandler(pL1_KeyPress);
-            ec.Leave += new EventHandler(pL1_Leave);
+            txtSellLimitAmount.Location = new Point(1165, 202);
+            txtSellLimitAmount.Name = "txtSellLimitAmount";
+            txtSellLimitAmount.Size = new Size(95, 20);
+            txtSellLimitAmount.KeyPress += new KeyPressEventHandler(txtSellLimitAmount_KeyPress);
+            txtSellLimitAmount.Leave += new EventHandler(txtSellLimitAmount_Leave);
             //
             // txtMaxPrice
             //
             txtMaxPrice.Location = new Point(1165, 227);
             txtMaxPrice.Name = "txtMaxPrice";
             txtMaxPrice.Size = new Size(95, 20);
-            txtMaxPrice.KeyPress += new KeyPressEventHandler(pL_KeyPress);
+            txtMaxPrice.KeyPress += new KeyPressEventHandler(txtMaxPrice_KeyPress);
             //
-            // bw
+            // txtScript
             //
-            bw.Location = new Point(5, 690);
-            bw.Multiline = true;
-            bw.ScrollBars = ScrollBars.Vertical;
-            bw.Name = "bw";
-            bw.Size = new Size(300, 75);
+            txtScript.Location = new Point(5, 690);
+            txtScript.Multiline = true;
+            txtScript.ScrollBars = ScrollBars.Vertical;
+            txtScript.Name = "txtScript";
+            txtScript.Size = new Size(300, 75);
             //
-            // dt
+            // txtNotes
             //
-            dt.Location = new Point(310, 690);
-            dt.Multiline = true;
-            dt.ScrollBars = ScrollBars.Vertical;
-            dt.Name = "dt";
-            dt.Size = new Size(250, 75);
+            txtNotes.Location = new Point(310, 690);
+            txtNotes.Multiline = true;
+            txtNotes.ScrollBars = ScrollBars.Vertical;
+            txtNotes.Name = "txtNotes";
+            txtNotes.Size = new Size(250, 75);
             //
-            // hb
+            // txtConsole
             //
-            hb.Location = new Point(565, 690);
-            hb.Multiline = true;
-            hb.ScrollBars = ScrollBars.Vertical;
-            hb.Name = "hb";
-            hb.Size = new Size(300, 50);
-            hb.MouseClick += new MouseEventHandler(control_MouseClick);
+            txtConsole.Location = new Point(565, 690);
+            txtConsole.Multiline = true;
+            txtConsole.ScrollBars = ScrollBars.Vertical;
+            txtConsole.Name = "txtConsole";
+            txtConsole.Size = new Size(300, 50);
+            txtConsole.MouseClick += new MouseEventHandler(txtConsole_MouseClick);
             //
-            // ha
+            // txtScriptError
             //
-            ha.Location = new Point(565, 745);
-            ha.Name = "ha";
-            ha.Size = new Size(300, 20);
+            txtScriptError.Location = new Point(565, 745);
+            txtScriptError.Name = "txtScriptError";
+            txtScriptError.Size = new Size(300, 20);
             //
             // lblSafeFirst
             //
@@ -706,107 +706,107 @@ namespace A
             label20.Name = "label20";
             label20.Text = "cancel sell after";
             //
-            // cm
+            // lblPercent
             //
-            cm.AutoSize = true;
-            cm.Location = new Point(1070, 130);
-            cm.Name = "cm";
-            cm.Text = "0.5 %";
+            lblPercent.AutoSize = true;
+            lblPercent.Location = new Point(1070, 130);
+            lblPercent.Name = "lblPercent";
+            lblPercent.Text = "0.5 %";
             //
-            // eb
+            // cmbUsdPairs
             //
-            eb.Location = new Point(5, 312);
-            eb.Name = "eb";
-            eb.Size = new Size(95, 21);
-            eb.SelectedIndexChanged += new EventHandler(eb_SelectedIndexChanged);
+            cmbUsdPairs.Location = new Point(5, 312);
+            cmbUsdPairs.Name = "cmbUsdPairs";
+            cmbUsdPairs.Size = new Size(95, 21);
+            cmbUsdPairs.SelectedIndexChanged += new EventHandler(cmbUsdPairs_SelectedIndexChanged);
             //
-            // ea
+            // cmbBtcPairs
             //
-            ea.Location = new Point(100, 312);
-            ea.Name = "ea";
-            ea.Size = new Size(95, 21);
-            ea.SelectedIndexChanged += new EventHandler(ea_SelectedIndexChanged);
+            cmbBtcPairs.Location = new Point(100, 312);
+            cmbBtcPairs.Name = "cmbBtcPairs";
+            cmbBtcPairs.Size = new Size(95, 21);
+            cmbBtcPairs.SelectedIndexChanged += new EventHandler(cmbBtcPairs_SelectedIndexChanged);
             //
-            // dy
+            // cmbRurPairs
             //
-            dy.Location = new Point(195, 312);
-            dy.Name = "dy";
-            dy.Size = new Size(95, 21);
-            dy.SelectedIndexChanged += new EventHandler(dy_SelectedIndexChanged);
+            cmbRurPairs.Location = new Point(195, 312);
+            cmbRurPairs.Name = "cmbRurPairs";
+            cmbRurPairs.Size = new Size(95, 21);
+            cmbRurPairs.SelectedIndexChanged += new EventHandler(cmbRurPairs_SelectedIndexChanged);
             //
-            // dx
+            // cmbOtherPairs
             //
-            dx.Location = new Point(5, 338);
-            dx.Name = "dx";
-            dx.Size = new Size(95, 21);
-            dx.SelectedIndexChanged += new EventHandler(dx_SelectedIndexChanged);
+            cmbOtherPairs.Location = new Point(5, 338);
+            cmbOtherPairs.Name = "cmbOtherPairs";
+            cmbOtherPairs.Size = new Size(95, 21);
+            cmbOtherPairs.SelectedIndexChanged += new EventHandler(cmbOtherPairs_SelectedIndexChanged);
             //
-            // ex
+            // comboBox6
             //
-            ex.Location = new Point(100, 338);
-            ex.Name = "ex";
-            ex.Size = new Size(95, 21);
+            comboBox6.Location = new Point(100, 338);
+            comboBox6.Name = "comboBox6";
+            comboBox6.Size = new Size(95, 21);
             //
-            // gz
+            // comboBox8
             //
-            gz.Location = new Point(195, 338);
-            gz.Name = "gz";
-            gz.Size = new Size(95, 21);
+            comboBox8.Location = new Point(195, 338);
+            comboBox8.Name = "comboBox8";
+            comboBox8.Size = new Size(95, 21);
             //
-            // hc
+            // comboBox9
             //
-            hc.Location = new Point(5, 364);
-            hc.Name = "hc";
-            hc.Size = new Size(95, 21);
+            comboBox9.Location = new Point(5, 364);
+            comboBox9.Name = "comboBox9";
+            comboBox9.Size = new Size(95, 21);
             //
-            // ev
+            // cmbRateHeader
             //
-            ev.Location = new Point(100, 364);
-            ev.Name = "ev";
-            ev.Size = new Size(95, 21);
-            ev.TextChanged += new EventHandler(ev_TextChanged);
+            cmbRateHeader.Location = new Point(100, 364);
+            cmbRateHeader.Name = "cmbRateHeader";
+            cmbRateHeader.Size = new Size(95, 21);
+            cmbRateHeader.TextChanged += new EventHandler(cmbRateHeader_TextChanged);
             //
-            // cr
+            // cmbMaxMove
             //
-            cr.Items.AddRange(new object[] { "1", "2", "3", "5", "10", "100" });
-            cr.Location = new Point(195, 364);
-            cr.Name = "cr";
-            cr.Size = new Size(95, 21);
-            cr.SelectedIndex = 4;
-            cr.Visible = false;
+            cmbMaxMove.Items.AddRange(new object[] { "1", "2", "3", "5", "10", "100" });
+            cmbMaxMove.Location = new Point(195, 364);
+            cmbMaxMove.Name = "cmbMaxMove";
+            cmbMaxMove.Size = new Size(95, 21);
+            cmbMaxMove.SelectedIndex = 4;
+            cmbMaxMove.Visible = false;
             //
-            // ej
+            // cmbCancelBuysAfter
             //
-            ej.Items.AddRange(new object[] { "никогда", "15 min", "30 min", "1 h", "6 h", "24 h" });
-            ej.Location = new Point(1165, 252);
-            ej.Name = "ej";
-            ej.Size = new Size(95, 21);
-            ej.SelectedIndexChanged += new EventHandler(ej_SelectedIndexChanged);
+            cmbCancelBuysAfter.Items.AddRange(new object[] { "никогда", "15 min", "30 min", "1 h", "6 h", "24 h" });
+            cmbCancelBuysAfter.Location = new Point(1165, 252);
+            cmbCancelBuysAfter.Name = "cmbCancelBuysAfter";
+            cmbCancelBuysAfter.Size = new Size(95, 21);
+            cmbCancelBuysAfter.SelectedIndexChanged += new EventHandler(cmbCancelBuysAfter_SelectedIndexChanged);
             //
-            // ek
+            // cmbCancelSellsAfter
             //
-            ek.Items.AddRange(new object[] { "никогда", "15 min", "30 min", "1 h", "6 h", "24 h" });
-            ek.Location = new Point(1165, 277);
-            ek.Name = "ek";
-            ek.Size = new Size(95, 21);
-            ek.SelectedIndexChanged += new EventHandler(ek_SelectedIndexChanged);
+            cmbCancelSellsAfter.Items.AddRange(new object[] { "никогда", "15 min", "30 min", "1 h", "6 h", "24 h" });
+            cmbCancelSellsAfter.Location = new Point(1165, 277);
+            cmbCancelSellsAfter.Name = "cmbCancelSellsAfter";
+            cmbCancelSellsAfter.Size = new Size(95, 21);
+            cmbCancelSellsAfter.SelectedIndexChanged += new EventHandler(cmbCancelSellsAfter_SelectedIndexChanged);
             //
-            // cl
+            // trackBarPercent
             //
-            cl.LargeChange = 50;
-            cl.Location = new Point(1070, 85);
-            cl.Maximum = 1000;
-            cl.Minimum = 1;
-            cl.Name = "cl";
-            cl.Size = new Size(190, 45);
-            cl.TickFrequency = 50;
-            cl.Value = 50;
-            cl.Scroll += new EventHandler(PercentTrackBar_Scroll);
+            trackBarPercent.LargeChange = 50;
+            trackBarPercent.Location = new Point(1070, 85);
+            trackBarPercent.Maximum = 1000;
+            trackBarPercent.Minimum = 1;
+            trackBarPercent.Name = "trackBarPercent";
+            trackBarPercent.Size = new Size(190, 45);
+            trackBarPercent.TickFrequency = 50;
+            trackBarPercent.Value = 50;
+            trackBarPercent.Scroll += new EventHandler(PercentTrackBar_Scroll);
             //
-            // be
+            // timerMarket
             //
-            be.Interval = 15000;
-            be.Tick += new EventHandler(TimerRefresh_Tick);
+            timerMarket.Interval = 15000;
+            timerMarket.Tick += new EventHandler(TimerRefresh_Tick);
             //
             // timerTrade
             //
@@ -819,23 +819,23 @@ namespace A
             timer1.Interval = 1000;
             timer1.Tick += new EventHandler(CooldownTimer_Tick);
             //
-            // cs
+            // timerCancelBuys
             //
-            cs.Interval = 60000;
-            cs.Tick += new EventHandler(CancelOldOrders_Click);
+            timerCancelBuys.Interval = 60000;
+            timerCancelBuys.Tick += new EventHandler(timerCancelBuys_Tick);
             //
-            // ep
+            // timerCancelSells
             //
-            ep.Interval = 60000;
-            ep.Tick += new EventHandler(ep_Tick);
-            ej.SelectedIndex = 0;
-            ek.SelectedIndex = 0;
+            timerCancelSells.Interval = 60000;
+            timerCancelSells.Tick += new EventHandler(timerCancelSells_Tick);
+            cmbCancelBuysAfter.SelectedIndex = 0;
+            cmbCancelSellsAfter.SelectedIndex = 0;
             //
-            // A
+            // MainForm
             //
             AutoScaleMode = AutoScaleMode.None;
             ClientSize = new Size(1270, 770);
-            Controls.AddRange(new Control[] { menuStrip1, bd, bm, bq, ez, bi, bl, bs, bt, dv, eu, button1, button2, button12, button11, button13, button14, button16, button17, button15, button7, button8, button5, button9, button10, button3, button6, button4, markdown4, markdown5, markdown6, ce, ch, cu, gx, txtSafeFirst, dm, ec, txtMaxPrice, bw, dt, hb, ha, lblSafeFirst, lblSafeSecond, lblSellLimit, lblPrice, label19, label20, cm, eb, ea, dy, dx, ex, gz, hc, ev, cr, ej, ek, cl });
+            Controls.AddRange(new Control[] { menuStrip1, gridMarket, gridKeys, gridBalances, gridSummary, gridDeposit, gridRates, gridSellOrders, gridBuyOrders, gridCompare, gridDepositAddresses, button1, button2, button12, button11, button13, button14, button16, button17, button15, button7, button8, button5, button9, button10, button3, button6, button4, markdown4, markdown5, markdown6, txtBuyRate, txtAveragePrice, txtStatusLine, txtVersion, txtSafeFirst, txtSafeSecond, txtSellLimitAmount, txtMaxPrice, txtScript, txtNotes, txtConsole, txtScriptError, lblSafeFirst, lblSafeSecond, lblSellLimit, lblPrice, label19, label20, lblPercent, cmbUsdPairs, cmbBtcPairs, cmbRurPairs, cmbOtherPairs, comboBox6, comboBox8, comboBox9, cmbRateHeader, cmbMaxMove, cmbCancelBuysAfter, cmbCancelSellsAfter, trackBarPercent });
             MainMenuStrip = menuStrip1;
             Name = "A";
             Location = new Point(0, 0);
@@ -844,17 +844,17 @@ namespace A
             FormClosing += new FormClosingEventHandler(MainForm_FormClosing);
             FormClosed += new FormClosedEventHandler(MainForm_FormClosed);
             Load += new EventHandler(MainForm_Load);
-            ((System.ComponentModel.ISupportInitialize)(bd)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(bm)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(bq)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(ez)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(bi)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(bl)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(bs)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(bt)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(dv)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(eu)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(cl)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(gridMarket)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(gridKeys)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(gridBalances)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(gridSummary)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(gridDeposit)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(gridRates)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(gridSellOrders)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(gridBuyOrders)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(gridCompare)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(gridDepositAddresses)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(trackBarPercent)).EndInit();
             menuStrip1.ResumeLayout(false);
             ResumeLayout(false);
             PerformLayout();

@@ -10,24 +10,24 @@ using Newtonsoft.Json.Linq;
 
 namespace A
 {
-    public sealed partial class A : Form
+    public sealed partial class MainForm : Form
     {
-        // The trade API: POST https://{az}/tapi/ signed with the secret; "" when the request fails.
-        public string C(string call)
+        // The trade API: POST https://{exchangeDomain}/tapi/ signed with the secret; "" when the request fails.
+        public string CallTradeApi(string call)
         {
             try
             {
-                long nonce = Convert.ToInt64("0" + U(q + "nonce", 0, "")) + 1;
-                U(q + "nonce", 1, nonce.ToString());
+                long nonce = Convert.ToInt64("0" + Setting(filePrefix + "nonce", 0, "")) + 1;
+                Setting(filePrefix + "nonce", 1, nonce.ToString());
                 string body = "method=" + call + "&nonce=" + nonce;
-                HMACSHA512 hmac = new HMACSHA512(Encoding.UTF8.GetBytes(ac));
+                HMACSHA512 hmac = new HMACSHA512(Encoding.UTF8.GetBytes(tradeSecret));
                 string sign = BitConverter.ToString(hmac.ComputeHash(Encoding.UTF8.GetBytes(body))).Replace("-", "").ToLowerInvariant();
                 using (WebClient client = new WebClient())
                 {
-                    client.Headers.Add("Key", ab);
+                    client.Headers.Add("Key", tradeKey);
                     client.Headers.Add("Sign", sign);
                     client.Headers.Add(HttpRequestHeader.ContentType, "application/x-www-form-urlencoded");
-                    return client.UploadString("https://" + az + "/tapi/", body);
+                    return client.UploadString("https://" + exchangeDomain + "/tapi/", body);
                 }
             }
             catch
@@ -36,7 +36,7 @@ namespace A
             }
         }
 
-        public string acn(string url)
+        public string Download(string url)
         {
             try
             {
@@ -52,35 +52,35 @@ namespace A
             }
         }
 
-        // The market refresh of pair ae: info grid, last price, move (0 when ah was another pair's), and a row of [ticker].
-        private void K()
+        // The market refresh of currentPair: info grid, last price, move (0 when lastRate was another pair's), and a row of [ticker].
+        private void RefreshMarket()
         {
             try
             {
-                string text = acn("https://" + az + "/api/3/ticker/" + ae);
+                string text = Download("https://" + exchangeDomain + "/api/3/ticker/" + currentPair);
                 if (text == "") return;
-                JToken ticker = JObject.Parse(text)[ae];
+                JToken ticker = JObject.Parse(text)[currentPair];
                 double last = Convert.ToDouble(ticker["last"]);
                 string[] fields = { "high", "avg", "low", "vol_cur", "vol", "sell", "last", "buy" };
                 for (int row = 1; row <= 8; row++)
                 {
-                    bd.Rows[row].Cells[2].Value = Convert.ToDouble(ticker[fields[row - 1]]).ToString("0.00000000");
+                    gridMarket.Rows[row].Cells[2].Value = Convert.ToDouble(ticker[fields[row - 1]]).ToString("0.00000000");
                 }
-                ap = PercentDiff(last, lastPricePair == ae ? ah : 0);
-                lastPricePair = ae;
-                ah = last;
+                priceMove = PercentDiff(last, lastPricePair == currentPair ? lastRate : 0);
+                lastPricePair = currentPair;
+                lastRate = last;
                 long updated = Convert.ToInt64(ticker["updated"]);
-                bd.Rows[9].Cells[2].Value = ap;
-                bd.Rows[10].Cells[2].Value = new DateTime(1970, 1, 1).AddSeconds(updated).ToLocalTime().ToString("HH:mm:ss");
-                z.CommandText = "INSERT INTO [ticker] (ticker_pair,ticker_updated,ticker_last,ticker_vol_cur,ticker_vanga) VALUES (@pair,@updated,@last,@vol_cur,@vanga);";
-                z.Parameters.Clear();
-                z.Parameters.AddWithValue("@pair", ae);
-                z.Parameters.AddWithValue("@updated", updated);
-                z.Parameters.AddWithValue("@last", (decimal)last);
-                z.Parameters.AddWithValue("@vol_cur", Convert.ToDecimal(ticker["vol_cur"]));
-                z.Parameters.AddWithValue("@vanga", (decimal)ap);
-                z.ExecuteNonQuery();
-                z.Parameters.Clear();
+                gridMarket.Rows[9].Cells[2].Value = priceMove;
+                gridMarket.Rows[10].Cells[2].Value = new DateTime(1970, 1, 1).AddSeconds(updated).ToLocalTime().ToString("HH:mm:ss");
+                sqlCommand.CommandText = "INSERT INTO [ticker] (ticker_pair,ticker_updated,ticker_last,ticker_vol_cur,ticker_vanga) VALUES (@pair,@updated,@last,@vol_cur,@vanga);";
+                sqlCommand.Parameters.Clear();
+                sqlCommand.Parameters.AddWithValue("@pair", currentPair);
+                sqlCommand.Parameters.AddWithValue("@updated", updated);
+                sqlCommand.Parameters.AddWithValue("@last", (decimal)last);
+                sqlCommand.Parameters.AddWithValue("@vol_cur", Convert.ToDecimal(ticker["vol_cur"]));
+                sqlCommand.Parameters.AddWithValue("@vanga", (decimal)priceMove);
+                sqlCommand.ExecuteNonQuery();
+                sqlCommand.Parameters.Clear();
             }
             catch
             {
@@ -88,20 +88,20 @@ namespace A
         }
 
         // The price rows: each column one step of the trackbar's percent further from the last price.
-        private void C()
+        private void FillRates()
         {
-            double step = cl.Value / 100.0 / 100.0;
+            double step = trackBarPercent.Value / 100.0 / 100.0;
             for (int column = 1; column < 9; column++)
             {
-                bl.Rows[0].Cells[column].Value = I(ah * (1 + step * column)).ToString("0.00000000");
-                bl.Rows[1].Cells[column].Value = I(ah * (1 - step * column)).ToString("0.00000000");
+                gridRates.Rows[0].Cells[column].Value = RoundTo8(lastRate * (1 + step * column)).ToString("0.00000000");
+                gridRates.Rows[1].Cells[column].Value = RoundTo8(lastRate * (1 - step * column)).ToString("0.00000000");
             }
         }
 
         // Settings and cached answers: mode 1 stores the value, mode 0 reads it ("" when missing).
-        private string U(string key, int mode, string value)
+        private string Setting(string key, int mode, string value)
         {
-            string path = v + "\\" + Regex.Replace(key, "[^A-Za-z0-9_.]", "_") + ".txt";
+            string path = dataFolder + "\\" + Regex.Replace(key, "[^A-Za-z0-9_.]", "_") + ".txt";
             try
             {
                 if (mode == 1)
@@ -117,14 +117,14 @@ namespace A
             }
         }
 
-        private void W()
+        private void CreateBotFolder()
         {
-            Directory.CreateDirectory(v);
+            Directory.CreateDirectory(dataFolder);
         }
 
-        private void J()
+        private void OpenDatabase()
         {
-            string file = v + "\\y_2018.sdf";
+            string file = dataFolder + "\\y_2018.sdf";
             string connectionString = "Data Source='" + file + "'; LCID=1033; Encrypt = false;  flush interval  = 10;";
             bool created = !File.Exists(file);
             if (created)
@@ -133,102 +133,102 @@ namespace A
             }
             connection = new SqlCeConnection(connectionString);
             connection.Open();
-            z = connection.CreateCommand();
+            sqlCommand = connection.CreateCommand();
             if (created)
             {
-                z.CommandText = "CREATE TABLE [ord] ([order_id] bigint NOT NULL, [pair] nvarchar(20), [type] nvarchar(10), [price_rate] numeric(18,8), [amount] numeric(18,8), [create_date] bigint);";
-                z.ExecuteNonQuery();
-                z.CommandText = "CREATE TABLE [ticker] ([ticker_id] int IDENTITY(1,1) PRIMARY KEY, [ticker_pair] nvarchar(20), [ticker_updated] bigint, [ticker_last] numeric(18,8), [ticker_vol_cur] numeric(18,8), [ticker_vanga] numeric(18,8));";
-                z.ExecuteNonQuery();
+                sqlCommand.CommandText = "CREATE TABLE [ord] ([order_id] bigint NOT NULL, [pair] nvarchar(20), [type] nvarchar(10), [price_rate] numeric(18,8), [amount] numeric(18,8), [create_date] bigint);";
+                sqlCommand.ExecuteNonQuery();
+                sqlCommand.CommandText = "CREATE TABLE [ticker] ([ticker_id] int IDENTITY(1,1) PRIMARY KEY, [ticker_pair] nvarchar(20), [ticker_updated] bigint, [ticker_last] numeric(18,8), [ticker_vol_cur] numeric(18,8), [ticker_vanga] numeric(18,8));";
+                sqlCommand.ExecuteNonQuery();
             }
         }
 
         // Shows the balances at start when loadApi found saved keys.
-        private void he()
+        private void ShowSavedBalances()
         {
-            if (ab.Length == 0x20 && ac.Length == 0x20)
+            if (tradeKey.Length == 0x20 && tradeSecret.Length == 0x20)
             {
-                readData(C("getInfo"));
+                readData(CallTradeApi("getInfo"));
             }
         }
 
-        private string aco()
+        private string StatusLine()
         {
-            return DateTime.Now.ToString("HH:mm:ss") + " sell " + ai + " buy " + aj + " last " + ah.ToString("0.00000000");
+            return DateTime.Now.ToString("HH:mm:ss") + " sell " + sellOrderCount + " buy " + buyOrderCount + " last " + lastRate.ToString("0.00000000");
         }
 
         // Cut down to 8 decimals, so an order never asks for more than there is.
-        private double Y(double value)
+        private double FloorTo8(double value)
         {
             return (double)(Math.Floor((decimal)value * 100000000m) / 100000000m);
         }
 
-        private double I(double value)
+        private double RoundTo8(double value)
         {
             return Math.Round(value, 8);
         }
 
-        public sealed class a
+        public sealed class BittrexTicker
         {
-            public A jb;
-            public string ja;
-            public void U() { ja = jb.acn("https://bittrex.com/api/v1.1/public/getmarketsummaries"); }
+            public MainForm owner;
+            public string answer;
+            public void Fetch() { answer = owner.Download("https://bittrex.com/api/v1.1/public/getmarketsummaries"); }
         }
 
-        public sealed class b
+        public sealed class LivecoinTicker
         {
-            public A jd;
-            public string jc;
-            public void U() { jc = jd.acn("https://api.livecoin.net/exchange/ticker"); }
+            public MainForm owner;
+            public string answer;
+            public void Fetch() { answer = owner.Download("https://api.livecoin.net/exchange/ticker"); }
         }
 
-        public sealed class c
+        public sealed class PoloniexTicker
         {
-            public A jf;
-            public string je;
-            public void U() { je = jf.acn("https://poloniex.com/public?command=returnTicker"); }
+            public MainForm owner;
+            public string answer;
+            public void Fetch() { answer = owner.Download("https://poloniex.com/public?command=returnTicker"); }
         }
 
-        public sealed class d
+        public sealed class ExmoTicker
         {
-            public A jh;
-            public string jg;
-            public void U() { jg = jh.acn("https://api.exmo.com/v1/ticker/"); }
+            public MainForm owner;
+            public string answer;
+            public void Fetch() { answer = owner.Download("https://api.exmo.com/v1/ticker/"); }
         }
 
-        public sealed class e
+        public sealed class CryptopiaTicker
         {
-            public A jj;
-            public string ji;
-            public void U() { ji = jj.acn("https://www.cryptopia.co.nz/api/GetMarkets"); }
+            public MainForm owner;
+            public string answer;
+            public void Fetch() { answer = owner.Download("https://www.cryptopia.co.nz/api/GetMarkets"); }
         }
 
-        public sealed class f
+        public sealed class CcexTicker
         {
-            public A jl;
-            public string jk;
-            public void U() { jk = jl.acn("https://c-cex.com/t/prices.json"); }
+            public MainForm owner;
+            public string answer;
+            public void Fetch() { answer = owner.Download("https://c-cex.com/t/prices.json"); }
         }
 
-        public sealed class g
+        public sealed class HitbtcTicker
         {
-            public A jt;
-            public string js;
-            public void U() { js = jt.acn("https://api.hitbtc.com/api/1/public/ticker"); }
+            public MainForm owner;
+            public string answer;
+            public void Fetch() { answer = owner.Download("https://api.hitbtc.com/api/1/public/ticker"); }
         }
 
-        public sealed class i
+        public sealed class WexTicker
         {
-            public A jz;
-            public string jy;
-            public void U() { jy = jz.acn("https://wex.nz/api/3/ticker/" + jz.ae.Replace("dash", "dsh").Replace("bcc", "bch")); }
+            public MainForm owner;
+            public string answer;
+            public void Fetch() { answer = owner.Download("https://wex.nz/api/3/ticker/" + owner.currentPair.Replace("dash", "dsh").Replace("bcc", "bch")); }
         }
 
-        public sealed class h
+        public sealed class WindowOpener
         {
-            public static readonly h ju = new h();
-            public void U() { new H().Show(); }
-            public void I() { new F().Show(); }
+            public static readonly WindowOpener Instance = new WindowOpener();
+            public void OpenChart() { new ChartForm().Show(); }
+            public void OpenTelegram() { new TelegramForm().Show(); }
         }
     }
 }

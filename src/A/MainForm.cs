@@ -11,94 +11,94 @@ using Newtonsoft.Json.Linq;
 namespace A
 {
 
-    public sealed partial class A : Form
+    public sealed partial class MainForm : Form
     {
-        private string q = "bot_1_";
-        private string[] r = Environment.GetCommandLineArgs();
-        private string s = Application.StartupPath;
+        private string filePrefix = "bot_1_";
+        private string[] commandLineArgs = Environment.GetCommandLineArgs();
+        private string startupPath = Application.StartupPath;
         private string appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-        private string u = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-        public string v = "";
-        private int w = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+        private string userDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+        public string dataFolder = "";
+        private int nowSeconds = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
         private string message = "";
         private SqlCeConnection connection;
-        private SqlCeCommand z;
-        private SqlCeDataReader aa;
-        private string ab = "";
-        private string ac = "";
+        private SqlCeCommand sqlCommand;
+        private SqlCeDataReader sqlReader;
+        private string tradeKey = "";
+        private string tradeSecret = "";
         private string apiExtra = "";
 
-        public string ae = "";
-        private string af = "";
-        public string ag = "";
+        public string currentPair = "";
+        private string baseCoin = "";
+        public string quoteCoin = "";
 
-        public double ah;
+        public double lastRate;
         private string lastPricePair = "";
-        public int ai;
-        public int aj;
+        public int sellOrderCount;
+        public int buyOrderCount;
         private int counter1;
         private double value1;
         private double value2;
         private double value3;
         private double value4;
-        private double ap;
+        private double priceMove;
         private double value6;
         private double value7;
         private double value8;
         private string text1 = "";
         private string text2 = "";
-        private string av = "";
-        private string aw = "";
-        private int ax;
-        private double ay;
-        public string az = "yobit.net";
+        private string loggedBalances = "";
+        private string currentBalances = "";
+        private int buyCooldown;
+        private double cooldownBuyRate;
+        public string exchangeDomain = "yobit.net";
         private Random random = new Random();
 
         private System.ComponentModel.IContainer components;
         private Button button1;
-        private DataGridView bd;
-        private System.Windows.Forms.Timer be;
+        private DataGridView gridMarket;
+        private System.Windows.Forms.Timer timerMarket;
         private DataGridViewTextBoxColumn column1;
         private DataGridViewTextBoxColumn column2;
         private DataGridViewTextBoxColumn column3;
-        private DataGridView bi;
+        private DataGridView gridDeposit;
         private Label label1;
         private Label label2;
-        private DataGridView bl;
-        private DataGridView bm;
+        private DataGridView gridRates;
+        private DataGridView gridKeys;
         private DataGridViewTextBoxColumn column4;
         private DataGridViewTextBoxColumn column5;
         private DataGridViewTextBoxColumn column6;
-        private DataGridView bq;
+        private DataGridView gridBalances;
         private System.Windows.Forms.Timer timerTrade;
-        private DataGridView bs;
-        private DataGridView bt;
+        private DataGridView gridSellOrders;
+        private DataGridView gridBuyOrders;
         private Label label3;
         private Label label4;
-        private TextBox bw;
+        private TextBox txtScript;
         private DataGridViewTextBoxColumn column7;
         private DataGridViewTextBoxColumn column8;
         private DataGridViewTextBoxColumn column9;
         private DataGridViewTextBoxColumn column10;
         private Button button2;
         private Button button3;
-        private TextBox ce;
+        private TextBox txtBuyRate;
         private Button button4;
         private Button button5;
-        private TextBox ch;
+        private TextBox txtAveragePrice;
         private Button button6;
         private StatusStrip statusStrip1;
         private ToolStripStatusLabel statusLabel1;
-        private TrackBar cl;
-        private Label cm;
+        private TrackBar trackBarPercent;
+        private Label lblPercent;
         private System.Windows.Forms.Timer timer1;
         private ToolTip toolTip1;
         private Button button7;
         private TextBox textBox2;
-        private ComboBox cr;
-        private System.Windows.Forms.Timer cs;
+        private ComboBox cmbMaxMove;
+        private System.Windows.Forms.Timer timerCancelBuys;
         private Button button8;
-        private TextBox cu;
+        private TextBox txtStatusLine;
         private Label label6;
         private TextBox textBox3;
         private Button button9;
@@ -116,45 +116,45 @@ namespace A
         private TextBox txtSafeFirst;
         private Label lblSafeSecond;
         private Label label11;
-        private TextBox dm;
+        private TextBox txtSafeSecond;
         private Panel panel2;
         private Label label12;
         private Label lblPrice;
         private TextBox txtMaxPrice;
         private Label label13;
-        private TextBox dt;
+        private TextBox txtNotes;
         private Label label14;
-        public DataGridView dv;
+        public DataGridView gridCompare;
         private Panel panel3;
-        private ComboBox dx;
-        private ComboBox dy;
+        private ComboBox cmbOtherPairs;
+        private ComboBox cmbRurPairs;
         private Label label15;
-        private ComboBox ea;
-        private ComboBox eb;
-        private TextBox ec;
+        private ComboBox cmbBtcPairs;
+        private ComboBox cmbUsdPairs;
+        private TextBox txtSellLimitAmount;
         private Label label16;
         private Label label17;
         private Label lblSellLimit;
         private Label label18;
         private Panel panel4;
         private Label label19;
-        private ComboBox ej;
-        private ComboBox ek;
+        private ComboBox cmbCancelBuysAfter;
+        private ComboBox cmbCancelSellsAfter;
         private Label label20;
         private Label label21;
         private Panel panel5;
         private Label label22;
-        private System.Windows.Forms.Timer ep;
+        private System.Windows.Forms.Timer timerCancelSells;
         private Button button15;
         private Button button16;
         private Button button17;
         private Button button18;
-        private DataGridView eu;
-        private ComboBox ev;
+        private DataGridView gridDepositAddresses;
+        private ComboBox cmbRateHeader;
         private Panel panel6;
-        private ComboBox ex;
+        private ComboBox comboBox6;
         private Button button19;
-        public DataGridView ez;
+        public DataGridView gridSummary;
         private DataGridViewTextBoxColumn column11;
         private DataGridViewTextBoxColumn column12;
         private DataGridViewTextBoxColumn column13;
@@ -210,15 +210,15 @@ namespace A
         private DataGridViewTextBoxColumn column54;
         private ProgressBar progressBar1;
         private Label label25;
-        private TextBox gx;
+        private TextBox txtVersion;
         private Label label26;
-        private ComboBox gz;
-        private TextBox ha;
-        private TextBox hb;
-        private ComboBox hc;
+        private ComboBox comboBox8;
+        private TextBox txtScriptError;
+        private TextBox txtConsole;
+        private ComboBox comboBox9;
         private Button button24;
 
-        public A()
+        public MainForm()
         {
             InitializeComponent();
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
@@ -226,15 +226,15 @@ namespace A
 
         private void CancelOrderButton_Click(object sender, EventArgs e)
         {
-            if (bt.Rows[0].Cells[4].Value == null) return;
-            long by = Convert.ToInt64(bt.Rows[0].Cells[4].Value);
+            if (gridBuyOrders.Rows[0].Cells[4].Value == null) return;
+            long by = Convert.ToInt64(gridBuyOrders.Rows[0].Cells[4].Value);
             string @do = string.Format("CancelOrder&order_id={0}", by);
-            z.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
-            z.Parameters.Clear();
-            z.Parameters.AddWithValue("@order_id", by);
-            int fr = z.ExecuteNonQuery();
-            z.Parameters.Clear();
-            string @as = C(@do);
+            sqlCommand.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
+            sqlCommand.Parameters.Clear();
+            sqlCommand.Parameters.AddWithValue("@order_id", by);
+            int fr = sqlCommand.ExecuteNonQuery();
+            sqlCommand.Parameters.Clear();
+            string @as = CallTradeApi(@do);
             readData(@as);
             setord();
         }
@@ -243,69 +243,69 @@ namespace A
         {
             if (newPair == "") return;
             System.Windows.Forms.DialogResult _dr = MessageBox.Show("LTC donation  LExampleDonationAddress000000000000");
-            bd.Rows[0].Cells[2].Value = newPair;
+            gridMarket.Rows[0].Cells[2].Value = newPair;
             string on = newPair;
             string[] separator = new string[1];
             separator[0] = "_";
             string[] or = on.Split(separator, StringSplitOptions.None);
-            ae = newPair;
-            af = or[0];
-            ag = or[1];
-            lblPrice.Text = "price " + af;
-            lblSafeSecond.Text = "safe " + ag;
-            lblSafeFirst.Text = "safe " + af;
-            lblSellLimit.Text = "limit " + af;
-            ez.Columns[0].HeaderText = af;
-            ez.Columns[1].HeaderText = ag;
+            currentPair = newPair;
+            baseCoin = or[0];
+            quoteCoin = or[1];
+            lblPrice.Text = "price " + baseCoin;
+            lblSafeSecond.Text = "safe " + quoteCoin;
+            lblSafeFirst.Text = "safe " + baseCoin;
+            lblSellLimit.Text = "limit " + baseCoin;
+            gridSummary.Columns[0].HeaderText = baseCoin;
+            gridSummary.Columns[1].HeaderText = quoteCoin;
             try
             {
-                bd.Rows[4].Cells[1].Value = "vol " + af;
-                bd.Rows[5].Cells[1].Value = "vol " + ag;
+                gridMarket.Rows[4].Cells[1].Value = "vol " + baseCoin;
+                gridMarket.Rows[5].Cells[1].Value = "vol " + quoteCoin;
             }
             catch
             {
 
             }
 
-            string _saved = this.U(q + "pair", 1, newPair);
+            string _saved = this.Setting(filePrefix + "pair", 1, newPair);
         }
 
         private void PairList2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            dx.SelectedIndex = -1;
-            eb.SelectedIndex = -1;
-            dy.SelectedIndex = -1;
-            if (bd.Rows[0].Cells[1].Value == null || ea.SelectedItem == null) return;
-            this.SelectPair(ea.SelectedItem.ToString());
+            cmbOtherPairs.SelectedIndex = -1;
+            cmbUsdPairs.SelectedIndex = -1;
+            cmbRurPairs.SelectedIndex = -1;
+            if (gridMarket.Rows[0].Cells[1].Value == null || cmbBtcPairs.SelectedItem == null) return;
+            this.SelectPair(cmbBtcPairs.SelectedItem.ToString());
         }
 
         private void PairList1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            dx.SelectedIndex = -1;
-            ea.SelectedIndex = -1;
-            dy.SelectedIndex = -1;
-            if (bd.Rows[0].Cells[1].Value == null || eb.SelectedItem == null) return;
-            this.SelectPair(eb.SelectedItem.ToString());
+            cmbOtherPairs.SelectedIndex = -1;
+            cmbBtcPairs.SelectedIndex = -1;
+            cmbRurPairs.SelectedIndex = -1;
+            if (gridMarket.Rows[0].Cells[1].Value == null || cmbUsdPairs.SelectedItem == null) return;
+            this.SelectPair(cmbUsdPairs.SelectedItem.ToString());
         }
 
         private void TimerRefresh_Tick(object sender, EventArgs e)
         {
-            be.Enabled = false;
-            this.w = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
-            this.C();
-            this.K();
-            be.Enabled = true;
-            if ((GetKeyState(Keys.W) & 256) == 256) if ((GetKeyState(Keys.S) & 256) == 256) cr.Visible = true;
+            timerMarket.Enabled = false;
+            this.nowSeconds = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+            this.FillRates();
+            this.RefreshMarket();
+            timerMarket.Enabled = true;
+            if ((GetKeyState(Keys.W) & 256) == 256) if ((GetKeyState(Keys.S) & 256) == 256) cmbMaxMove.Visible = true;
         }
 
         private void RefreshOnCell1(object sender, DataGridViewCellEventArgs e)
         {
-            this.C();
+            this.FillRates();
         }
 
         private void RefreshOnCell2(object sender, DataGridViewCellEventArgs e)
         {
-            this.C();
+            this.FillRates();
         }
 
         private void PricesGrid_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
@@ -315,50 +315,50 @@ namespace A
             {
                 if (_3 > -1)
                 {
-                    if (bl.Rows[_3].Cells[_2].Value != null)
+                    if (gridRates.Rows[_3].Cells[_2].Value != null)
                     {
-                        ce.Text = bl.Rows[_3].Cells[_2].Value.ToString();
+                        txtBuyRate.Text = gridRates.Rows[_3].Cells[_2].Value.ToString();
                     }
                 }
             }
-            this.C();
+            this.FillRates();
         }
 
         private void DepthGrid_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             try
             {
-                bi.SelectedCells[0].Selected = false;
+                gridDeposit.SelectedCells[0].Selected = false;
             }
             catch
             {
 
             }
             int _2 = e.ColumnIndex; int _3 = e.RowIndex;
-            int _sr = bi.ColumnCount; if (_3 < 0 || _2 < 0) return; for (int fr = 0; fr < _sr; fr++) bi.Rows[_3].Cells[fr].Style.BackColor = Color.White; bi.Rows[0].Cells[_2].Style.BackColor = Color.Yellow;
+            int _sr = gridDeposit.ColumnCount; if (_3 < 0 || _2 < 0) return; for (int fr = 0; fr < _sr; fr++) gridDeposit.Rows[_3].Cells[fr].Style.BackColor = Color.White; gridDeposit.Rows[0].Cells[_2].Style.BackColor = Color.Yellow;
         }
 
         private void PricesGrid_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             try
             {
-                bl.SelectedCells[0].Selected = false;
+                gridRates.SelectedCells[0].Selected = false;
             }
             catch
             {
 
             }
             int _2 = e.ColumnIndex; int _3 = e.RowIndex;
-            int _sr = bl.ColumnCount; if (_3 < 0 || _2 < 0) return; for (int fr = 0; fr < _sr; fr++) bl.Rows[_3].Cells[fr].Style.BackColor = Color.White;
-            if (_3 == 0) bl.Rows[_3].Cells[_2].Style.BackColor = Color.LightPink;
-            if (_3 == 1) bl.Rows[_3].Cells[_2].Style.BackColor = Color.LightGreen;
+            int _sr = gridRates.ColumnCount; if (_3 < 0 || _2 < 0) return; for (int fr = 0; fr < _sr; fr++) gridRates.Rows[_3].Cells[fr].Style.BackColor = Color.White;
+            if (_3 == 0) gridRates.Rows[_3].Cells[_2].Style.BackColor = Color.LightPink;
+            if (_3 == 1) gridRates.Rows[_3].Cells[_2].Style.BackColor = Color.LightGreen;
         }
 
         private void HighlightSellPrice(int column)
         {
             int fr = 0;
-            while (fr < bl.ColumnCount) { bl.Rows[0].Cells[fr].Style.BackColor = Color.White; fr++; }
-            bl.Rows[0].Cells[column].Style.BackColor = Color.LightPink;
+            while (fr < gridRates.ColumnCount) { gridRates.Rows[0].Cells[fr].Style.BackColor = Color.White; fr++; }
+            gridRates.Rows[0].Cells[column].Style.BackColor = Color.LightPink;
         }
 
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
@@ -371,11 +371,11 @@ namespace A
             try { if (connection != null) { connection.Close(); connection.Dispose(); connection = null; } } catch { }
 
             try {
-                string _s1 = bw.Text;
-                File.WriteAllText(string.Concat(v, "\\", q, "bloknot1.txt"), _s1);
+                string _s1 = txtScript.Text;
+                File.WriteAllText(string.Concat(dataFolder, "\\", filePrefix, "bloknot1.txt"), _s1);
 
-                string _s2 = dt.Text;
-                File.WriteAllText(string.Concat(v, "\\", q, "bloknot2.txt"), _s2);
+                string _s2 = txtNotes.Text;
+                File.WriteAllText(string.Concat(dataFolder, "\\", filePrefix, "bloknot2.txt"), _s2);
             } catch { }
             
         }
@@ -386,18 +386,18 @@ namespace A
             if (_sc < 2) return;
             if (_sc == 2)
             {
-                if (ab.Length == 0x20) if (ac.Length == 0x20) { bm.Rows[3].Cells[2].Value = ab.Substring(0, 6); this.loadActiveOrders(); timerTrade.Enabled = true; return; }
-                if (bm.Rows[0].Cells[2].Value == null || bm.Rows[1].Cells[2].Value == null) { 
+                if (tradeKey.Length == 0x20) if (tradeSecret.Length == 0x20) { gridKeys.Rows[3].Cells[2].Value = tradeKey.Substring(0, 6); this.loadActiveOrders(); timerTrade.Enabled = true; return; }
+                if (gridKeys.Rows[0].Cells[2].Value == null || gridKeys.Rows[1].Cells[2].Value == null) { 
                     System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, наберите апи ключи с привелегиями инфо и трейдинг, не включайте привелегию на вывод!");
                     return; 
                 }
-                ab = bm.Rows[0].Cells[2].Value.ToString();
-                ac = bm.Rows[1].Cells[2].Value.ToString();
-                if (ab.Length != 0x20 || ac.Length != 0x20) { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, неправильные ключи"); ab = ""; ac = ""; return; }
-                bm.Rows[3].Cells[2].Value = ab.Substring(0, 6);
+                tradeKey = gridKeys.Rows[0].Cells[2].Value.ToString();
+                tradeSecret = gridKeys.Rows[1].Cells[2].Value.ToString();
+                if (tradeKey.Length != 0x20 || tradeSecret.Length != 0x20) { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, неправильные ключи"); tradeKey = ""; tradeSecret = ""; return; }
+                gridKeys.Rows[3].Cells[2].Value = tradeKey.Substring(0, 6);
                 string _s = "getInfo";
-                string _json = this.C(_s);
-                if (_json == "") { this.Text = ""; _json = this.C(_s); }
+                string _json = this.CallTradeApi(_s);
+                if (_json == "") { this.Text = ""; _json = this.CallTradeApi(_s); }
                 JObject _js = null;
                 try
                 {
@@ -406,16 +406,16 @@ namespace A
                 catch { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("error " + _json); return; }
 
                 if ((int)_js["success"] == 0)
-                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); ab = ""; ac = ""; return; }
+                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); tradeKey = ""; tradeSecret = ""; return; }
 
                 if ((int)_js["return"]["rights"]["info"] == 0)
-                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); ab = ""; ac = ""; return; }
+                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); tradeKey = ""; tradeSecret = ""; return; }
 
                 if ((int)_js["return"]["rights"]["trade"] == 0)
-                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); ab = ""; ac = ""; return; }
+                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); tradeKey = ""; tradeSecret = ""; return; }
 
-                bm.Rows[0].Cells[2].Value = "***";
-                bm.Rows[1].Cells[2].Value = "***";
+                gridKeys.Rows[0].Cells[2].Value = "***";
+                gridKeys.Rows[1].Cells[2].Value = "***";
                 this.readData(_json);
                 this.loadActiveOrders();
                 string _info = this.saveApi();
@@ -431,8 +431,8 @@ namespace A
         private void TimerTrade_Tick(object sender, EventArgs e)
         {
             timerTrade.Enabled = false;
-            this.w = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
-            string _s = this.C("getInfo"); if (_s == "") { timerTrade.Enabled = true; return; }
+            this.nowSeconds = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
+            string _s = this.CallTradeApi("getInfo"); if (_s == "") { timerTrade.Enabled = true; return; }
             this.readData(_s);
             int _hm = 0;
             double _la = 0;
@@ -442,63 +442,63 @@ namespace A
             if (loadActiveOrders() == 1)
             {
                 int fr = 0;
-                while (fr < bl.ColumnCount)
+                while (fr < gridRates.ColumnCount)
                     {
-                    if (bl.Rows[0].Cells[fr].Style.BackColor == Color.LightPink)
+                    if (gridRates.Rows[0].Cells[fr].Style.BackColor == Color.LightPink)
                     {
-                        if (bl.Rows[0].Cells[fr].Value != null)
+                        if (gridRates.Rows[0].Cells[fr].Value != null)
                         {
-                            if (bl.Rows[0].Cells[fr].Value.ToString() != "sell")
+                            if (gridRates.Rows[0].Cells[fr].Value.ToString() != "sell")
                             {
                                 int hp = 0;
-                                while (hp < bq.RowCount)
+                                while (hp < gridBalances.RowCount)
                                 {
-                                    if (bq.Rows[hp].Cells[2].Value != null)
+                                    if (gridBalances.Rows[hp].Cells[2].Value != null)
                                     {
-                                        if (bq.Rows[hp].Cells[2].Value.ToString() != "rur")
+                                        if (gridBalances.Rows[hp].Cells[2].Value.ToString() != "rur")
                                         {
-                                            if (bq.Rows[hp].Cells[2].Value.ToString() == af)
+                                            if (gridBalances.Rows[hp].Cells[2].Value.ToString() == baseCoin)
                                             {
-                                                if (Convert.ToDouble(bq.Rows[hp].Cells[3].Value) > 0)
+                                                if (Convert.ToDouble(gridBalances.Rows[hp].Cells[3].Value) > 0)
                                                 {
-                                                    double _lb = 0; bool ge = double.TryParse(bq.Rows[hp].Cells[3].Value.ToString(), out _lb);
+                                                    double _lb = 0; bool ge = double.TryParse(gridBalances.Rows[hp].Cells[3].Value.ToString(), out _lb);
                                                     double _la2 = _lb - _la;
                                                     if (_la2 < 0) _la2 = 0;
-                                                    if (af != "btc" || !(_la2 < 0.0001))
+                                                    if (baseCoin != "btc" || !(_la2 < 0.0001))
                                                     {
                                                         double _lc = 0;
                                                         bool skip = false;
                                                         try {
-                                                            double minAmount = (0.0001 / ah);
+                                                            double minAmount = (0.0001 / lastRate);
                                                             if (minAmount < 0.0001) minAmount = 0.0001;
                                                             if(minAmount <= _la2)
                                                             {
-                                                                _lc = Convert.ToDouble(ec.Text);
+                                                                _lc = Convert.ToDouble(txtSellLimitAmount.Text);
                                                                 if (_lc > 0 && _lc < 0.0001) _lc = 0.0001;
 
-                                                                if (ai >= 1 && _lc > 0) skip = true;
+                                                                if (sellOrderCount >= 1 && _lc > 0) skip = true;
                                                             }
                                                             else skip = true;
                                                         } catch { }
                                                         
                                                         if (!skip)
                                                         {
-                                                            if (af == "btc")
+                                                            if (baseCoin == "btc")
                                                             {
-                                                                string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, bl.Rows[0].Cells[fr].Value.ToString(), _la2.ToString("0.00000000"));
-                                                                if(_lc > 0 && _lc < _la2) _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, bl.Rows[0].Cells[fr].Value.ToString(), _lc.ToString("0.00000000"));
-                                                                _s = C(_jju);
+                                                                string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[fr].Value.ToString(), _la2.ToString("0.00000000"));
+                                                                if(_lc > 0 && _lc < _la2) _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[fr].Value.ToString(), _lc.ToString("0.00000000"));
+                                                                _s = CallTradeApi(_jju);
                                                                 readData(_s);
                                                                 _hm = 1;
                                                             }
-                                                            else if (af == bq.Rows[hp].Cells[2].Value.ToString())
+                                                            else if (baseCoin == gridBalances.Rows[hp].Cells[2].Value.ToString())
                                                             {
                                                                 if(0.0001 <= _la2)
                                                                 {
 
-                                                                    string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, bl.Rows[0].Cells[fr].Value.ToString(), _la2.ToString("0.00000000"));
-                                                                    if (_lc > 0 && _lc < _la2) _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", ae, bl.Rows[0].Cells[fr].Value.ToString(), _lc.ToString("0.00000000"));
-                                                                    _s = C(_jju);
+                                                                    string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[fr].Value.ToString(), _la2.ToString("0.00000000"));
+                                                                    if (_lc > 0 && _lc < _la2) _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[fr].Value.ToString(), _lc.ToString("0.00000000"));
+                                                                    _s = CallTradeApi(_jju);
                                                                     readData(_s);
                                                                     _hm = 1;
                                                                 }
@@ -521,13 +521,13 @@ namespace A
                 {
                     double _la4 = -1; try { _la4 = Convert.ToDouble(txtMaxPrice.Text); } catch { }
                     if (_la4 == -1) { PlaceBuyOrder(); }
-                    if (_la4 > 0 && _la4 > ah) { PlaceBuyOrder(); }
+                    if (_la4 > 0 && _la4 > lastRate) { PlaceBuyOrder(); }
                 }
             }
-            cu.Text = aco();
+            txtStatusLine.Text = StatusLine();
             try {
-                ez.Rows[0].Cells[2].Value = ah.ToString("0.00000000");
-                ez.Rows[0].Cells[3].Value = (Convert.ToDouble(ez.Rows[0].Cells[0].Value) * ah + Convert.ToDouble(ez.Rows[0].Cells[1].Value)).ToString("0.00000000");
+                gridSummary.Rows[0].Cells[2].Value = lastRate.ToString("0.00000000");
+                gridSummary.Rows[0].Cells[3].Value = (Convert.ToDouble(gridSummary.Rows[0].Cells[0].Value) * lastRate + Convert.ToDouble(gridSummary.Rows[0].Cells[1].Value)).ToString("0.00000000");
             } catch { }
            
             timerTrade.Enabled = true;
@@ -535,53 +535,53 @@ namespace A
 
         private void PlaceBuyOrder()
         {
-            if (bd.Rows[12].Cells[2].Value.ToString() == "0")
+            if (gridMarket.Rows[12].Cells[2].Value.ToString() == "0")
             {
-                if (bl.Rows[1].Cells[0].Style.BackColor != Color.LightGreen)
+                if (gridRates.Rows[1].Cells[0].Style.BackColor != Color.LightGreen)
                 {
                     double price = 0;
                     double buy = 0;
                     double wr_s = 0;
                     double wr_b = 0;
-                    double our_btc = Convert.ToDouble(bd.Rows[9].Cells[2].Value);
-                    double max_btc = Convert.ToDouble(cr.Text);
+                    double our_btc = Convert.ToDouble(gridMarket.Rows[9].Cells[2].Value);
+                    double max_btc = Convert.ToDouble(cmbMaxMove.Text);
                     if (our_btc > max_btc)
                     {
                         this.Text = "";
                         return;
                     }
                     int col = 0;
-                    while (col < bl.ColumnCount)
+                    while (col < gridRates.ColumnCount)
                     {
-                        if (bl.Rows[1].Cells[col].Style.BackColor == Color.LightGreen)
+                        if (gridRates.Rows[1].Cells[col].Style.BackColor == Color.LightGreen)
                         {
-                            price = Convert.ToDouble(bl.Rows[1].Cells[col].Value);
+                            price = Convert.ToDouble(gridRates.Rows[1].Cells[col].Value);
                             break;
                         }
                         col++;
                     }
                     if (price == 0) return;
                     int depthCol = 0;
-                    while (depthCol < bi.ColumnCount)
+                    while (depthCol < gridDeposit.ColumnCount)
                     {
-                        if (bi.Rows[0].Cells[depthCol].Style.BackColor == Color.Yellow)
+                        if (gridDeposit.Rows[0].Cells[depthCol].Style.BackColor == Color.Yellow)
                         {
-                            buy = Convert.ToDouble(bi.Rows[0].Cells[depthCol].Value);
-                            wr_s = Convert.ToDouble(bi.Rows[0].Cells[0].Value);
+                            buy = Convert.ToDouble(gridDeposit.Rows[0].Cells[depthCol].Value);
+                            wr_s = Convert.ToDouble(gridDeposit.Rows[0].Cells[0].Value);
                             break;
                         }
                         depthCol++;
                     }
                     if (buy < wr_s) return;
 
-                    if (ay < price)
+                    if (cooldownBuyRate < price)
                     {
-                        ay = price; ax = 10;
+                        cooldownBuyRate = price; buyCooldown = 10;
                     }
 
-                    wr_b = Y(buy / price);
-                    string _jju = string.Format("Trade&pair={0}&type=buy&rate={1}&amount={2}", ae, price.ToString("0.00000000"), wr_b.ToString("0.00000000"));
-                    string _s = C(_jju);
+                    wr_b = FloorTo8(buy / price);
+                    string _jju = string.Format("Trade&pair={0}&type=buy&rate={1}&amount={2}", currentPair, price.ToString("0.00000000"), wr_b.ToString("0.00000000"));
+                    string _s = CallTradeApi(_jju);
                     readData(_s);
                 }
             }
@@ -591,7 +591,7 @@ namespace A
         {
             try
             {
-                bm.ClearSelection();
+                gridKeys.ClearSelection();
             }
             catch
             {
@@ -605,7 +605,7 @@ namespace A
         {
             try
             {
-                bq.ClearSelection();
+                gridBalances.ClearSelection();
             }
             catch
             {
@@ -626,17 +626,17 @@ namespace A
             try
             {
                 string _s1 = "SELECT TOP 1 [order_id] FROM [ord] WHERE [pair] = @pair AND [type] = 'sell' ORDER BY [price_rate] ASC;";
-                z.CommandText = _s1;
-                z.Parameters.Clear();
-                z.Parameters.AddWithValue("@pair", ae);
-                _s = z.ExecuteScalar().ToString();
-                z.Parameters.Clear();
+                sqlCommand.CommandText = _s1;
+                sqlCommand.Parameters.Clear();
+                sqlCommand.Parameters.AddWithValue("@pair", currentPair);
+                _s = sqlCommand.ExecuteScalar().ToString();
+                sqlCommand.Parameters.Clear();
                 string _do = string.Format("CancelOrder&order_id={0}", _s);
-                z.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
-                z.Parameters.AddWithValue("@order_id", Convert.ToInt64(_s));
-                int fr = z.ExecuteNonQuery();
-                z.Parameters.Clear();
-                string _as = C(_do);
+                sqlCommand.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
+                sqlCommand.Parameters.AddWithValue("@order_id", Convert.ToInt64(_s));
+                int fr = sqlCommand.ExecuteNonQuery();
+                sqlCommand.Parameters.Clear();
+                string _as = CallTradeApi(_do);
                 readData(_as);
                 setord();
             }
@@ -652,17 +652,17 @@ namespace A
             try
             {
                 string _s1 = "SELECT TOP 1 [order_id] FROM [ord] WHERE [pair] = @pair AND [type] = 'sell' ORDER BY [price_rate] DESC;";
-                z.CommandText = _s1;
-                z.Parameters.Clear();
-                z.Parameters.AddWithValue("@pair", ae);
-                _s = z.ExecuteScalar().ToString();
-                z.Parameters.Clear();
+                sqlCommand.CommandText = _s1;
+                sqlCommand.Parameters.Clear();
+                sqlCommand.Parameters.AddWithValue("@pair", currentPair);
+                _s = sqlCommand.ExecuteScalar().ToString();
+                sqlCommand.Parameters.Clear();
                 string _do = string.Format("CancelOrder&order_id={0}", _s);
-                z.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
-                z.Parameters.AddWithValue("@order_id", Convert.ToInt64(_s));
-                int fr = z.ExecuteNonQuery();
-                z.Parameters.Clear();
-                string _as = C(_do);
+                sqlCommand.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
+                sqlCommand.Parameters.AddWithValue("@order_id", Convert.ToInt64(_s));
+                int fr = sqlCommand.ExecuteNonQuery();
+                sqlCommand.Parameters.Clear();
+                string _as = CallTradeApi(_do);
                 readData(_as);
                 setord();
             }

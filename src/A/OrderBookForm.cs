@@ -3,15 +3,15 @@ using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 
 namespace A{
-public sealed class G : Form
+public sealed class OrderBookForm : Form
 {
     // The main window; the start sets it, SystemConsole and the chart window reach it here.
-    public static A globalObj;
+    public static MainForm globalObj;
     private System.ComponentModel.IContainer components;
     private DataGridView gridBook;
     private DataGridViewTextBoxColumn askPrice, askAmount, bidPrice, bidAmount;
     private System.Windows.Forms.Timer timerBookUpdate;
-    public G()
+    public OrderBookForm()
     {
         InitializeComponent();
     }
@@ -20,8 +20,8 @@ public sealed class G : Form
     /// </summary>
     private void LoadBook()
     {
-        string pair = globalObj.ae;
-        string text = globalObj.acn("https://" + globalObj.az + "/api/3/depth/" + pair);
+        string pair = globalObj.currentPair;
+        string text = globalObj.Download("https://" + globalObj.exchangeDomain + "/api/3/depth/" + pair);
         if (text == "") return;
         JToken book = JObject.Parse(text)[pair];
         JArray asks = (JArray)book["asks"];
@@ -42,7 +42,7 @@ public sealed class G : Form
             }
         }
     }
-    private void G_Load(object sender, EventArgs e)
+    private void OrderBookForm_Load(object sender, EventArgs e)
     {
         try
         {
@@ -105,13 +105,13 @@ public sealed class G : Form
         timerBookUpdate.Interval = 10000;
         timerBookUpdate.Tick += new EventHandler(timerBookUpdate_Tick);
         //
-        // G
+        // OrderBookForm
         //
         ClientSize = new System.Drawing.Size(450, 500);
         Controls.Add(gridBook);
-        Name = "G";
+        Name = "OrderBookForm";
         Text = "Order book";
-        Load += new EventHandler(G_Load);
+        Load += new EventHandler(OrderBookForm_Load);
         ((System.ComponentModel.ISupportInitialize)(gridBook)).EndInit();
         ResumeLayout(false);
     }

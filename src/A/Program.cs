@@ -8,8 +8,8 @@ namespace A
         [STAThread]
         private static void Main()
         {
-            A form = new A();
-            G.globalObj = form;
+            MainForm form = new MainForm();
+            OrderBookForm.globalObj = form;
             Application.Run(form);
         }
     }

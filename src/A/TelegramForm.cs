@@ -2,9 +2,9 @@ using System.Windows.Forms;
 
 namespace A{
 // The telegram window: the code gives nothing of what it shows, so it is a plain window.
-public sealed class F : Form
+public sealed class TelegramForm : Form
 {
-    public F()
+    public TelegramForm()
     {
         InitializeComponent();
     }
@@ -12,7 +12,7 @@ public sealed class F : Form
     {
         SuspendLayout();
         ClientSize = new System.Drawing.Size(400, 300);
-        Name = "F";
+        Name = "TelegramForm";
         Text = "telegram";
         ResumeLayout(false);
     }

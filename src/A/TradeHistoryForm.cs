@@ -3,13 +3,13 @@ using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 
 namespace A{
-public sealed class E : Form
+public sealed class TradeHistoryForm : Form
 {
     private System.ComponentModel.IContainer components;
     private DataGridView gridTrades;
     private DataGridViewTextBoxColumn tradeTime, tradeType, tradePrice, tradeAmount;
     private System.Windows.Forms.Timer timerTradesUpdate;
-    public E()
+    public TradeHistoryForm()
     {
         InitializeComponent();
     }
@@ -18,8 +18,8 @@ public sealed class E : Form
     /// </summary>
     private void LoadTrades()
     {
-        string pair = G.globalObj.ae;
-        string text = G.globalObj.acn("https://" + G.globalObj.az + "/api/3/trades/" + pair);
+        string pair = OrderBookForm.globalObj.currentPair;
+        string text = OrderBookForm.globalObj.Download("https://" + OrderBookForm.globalObj.exchangeDomain + "/api/3/trades/" + pair);
         if (text == "") return;
         gridTrades.Rows.Clear();
         foreach (JToken trade in JObject.Parse(text)[pair])
@@ -28,7 +28,7 @@ public sealed class E : Form
             gridTrades.Rows.Add(time.ToString("HH:mm:ss"), Convert.ToString(trade["type"]), Convert.ToDecimal(trade["price"]), Convert.ToDecimal(trade["amount"]));
         }
     }
-    private void E_Load(object sender, EventArgs e)
+    private void TradeHistoryForm_Load(object sender, EventArgs e)
     {
         try
         {
@@ -91,13 +91,13 @@ public sealed class E : Form
         timerTradesUpdate.Interval = 10000;
         timerTradesUpdate.Tick += new EventHandler(timerTradesUpdate_Tick);
         //
-        // E
+        // TradeHistoryForm
         //
         ClientSize = new System.Drawing.Size(450, 500);
         Controls.Add(gridTrades);
-        Name = "E";
+        Name = "TradeHistoryForm";
         Text = "Trade history";
-        Load += new EventHandler(E_Load);
+        Load += new EventHandler(TradeHistoryForm_Load);
         ((System.ComponentModel.ISupportInitialize)(gridTrades)).EndInit();
         ResumeLayout(false);
     }

@@ -83,7 +83,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
     public class DataPointCollection
     {
         private readonly Series series;
-        internal readonly List<double> Y = new List<double>();
+        internal readonly List<double> YValues = new List<double>();
 
         internal DataPointCollection(Series series)
         {
@@ -92,15 +92,15 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         public void Clear()
         {
-            Y.Clear();
+            YValues.Clear();
             series.Owner?.Invalidate();
         }
 
         public int AddXY(object xValue, object yValue)
         {
-            Y.Add(Convert.ToDouble(yValue));
+            YValues.Add(Convert.ToDouble(yValue));
             series.Owner?.Invalidate();
-            return Y.Count - 1;
+            return YValues.Count - 1;
         }
     }
 
@@ -166,7 +166,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Rectangle area = ClientRectangle;
             foreach (Series s in Series)
             {
-                List<double> y = s.Points.Y;
+                List<double> y = s.Points.YValues;
                 if (y.Count < 2 || area.Width < 2 || area.Height < 2)
                 {
                     continue;

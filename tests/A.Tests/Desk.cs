@@ -64,7 +64,7 @@ namespace A.Tests
         public static void Run(Action action) { ui.Invoke(action); }
 
         // Opens the main window as Main does; fresh clears the saved files but the nonces.
-        public static A Open(bool fresh = true, string argument = null)
+        public static MainForm Open(bool fresh = true, string argument = null)
         {
             if (fresh && Directory.Exists(Folder))
             {
@@ -76,11 +76,11 @@ namespace A.Tests
             lock (Boxes) Boxes.Clear();
             return Run(() =>
             {
-                A form = new A();
-                if (argument != null) Set(form, "r", new[] { "A.exe", argument });
-                G.globalObj = form;
+                MainForm form = new MainForm();
+                if (argument != null) Set(form, "commandLineArgs", new[] { "A.exe", argument });
+                OrderBookForm.globalObj = form;
                 form.Show();
-                Get<System.Windows.Forms.Timer>(form, "be").Enabled = false;
+                Get<System.Windows.Forms.Timer>(form, "timerMarket").Enabled = false;
                 return form;
             });
         }
@@ -108,49 +108,49 @@ namespace A.Tests
             Call(control, on, args ?? EventArgs.Empty);
         }
 
-        public static void Click(A form, string name) { Raise(Get<object>(form, name), name.StartsWith("markdown") ? "OnLinkClicked" : "OnClick", name.StartsWith("markdown") ? new LinkLabelLinkClickedEventArgs(null) : null); }
+        public static void Click(MainForm form, string name) { Raise(Get<object>(form, name), name.StartsWith("markdown") ? "OnLinkClicked" : "OnClick", name.StartsWith("markdown") ? new LinkLabelLinkClickedEventArgs(null) : null); }
         // Raises a timer's tick; the test drives time, so the timer stays off afterwards.
         public static void Tick(object owner, string timer)
         {
             Raise(Get<object>(owner, timer), "OnTick");
             Run(() => Get<System.Windows.Forms.Timer>(owner, timer).Enabled = false);
         }
-        public static void CellClick(A form, string grid, int row, int column) { Raise(Get<object>(form, grid), "OnCellClick", new DataGridViewCellEventArgs(column, row)); }
+        public static void CellClick(MainForm form, string grid, int row, int column) { Raise(Get<object>(form, grid), "OnCellClick", new DataGridViewCellEventArgs(column, row)); }
 
-        public static DataGridView Grid(A form, string name) { return Get<DataGridView>(form, name); }
-        public static string Cell(A form, string grid, int row, int column) { return Run(() => Convert.ToString(Grid(form, grid).Rows[row].Cells[column].Value)); }
-        public static System.Drawing.Color Color(A form, string grid, int row, int column) { return Run(() => Grid(form, grid).Rows[row].Cells[column].Style.BackColor); }
-        public static void SetText(A form, string name, string text) { Run(() => Get<Control>(form, name).Text = text); }
-        public static string Text(A form, string name) { return Run(() => Get<Control>(form, name).Text); }
+        public static DataGridView Grid(MainForm form, string name) { return Get<DataGridView>(form, name); }
+        public static string Cell(MainForm form, string grid, int row, int column) { return Run(() => Convert.ToString(Grid(form, grid).Rows[row].Cells[column].Value)); }
+        public static System.Drawing.Color Color(MainForm form, string grid, int row, int column) { return Run(() => Grid(form, grid).Rows[row].Cells[column].Style.BackColor); }
+        public static void SetText(MainForm form, string name, string text) { Run(() => Get<Control>(form, name).Text = text); }
+        public static string Text(MainForm form, string name) { return Run(() => Get<Control>(form, name).Text); }
 
-        public static void Choose(A form, string list, string pair)
+        public static void Choose(MainForm form, string list, string pair)
         {
             Run(() => { ComboBox box = Get<ComboBox>(form, list); box.SelectedIndex = box.Items.IndexOf(pair); });
         }
 
         // Types the keys into the api grid and clicks "bot start"; trading ticks are then driven by the test.
-        public static void StartBot(A form, string key = Key, string secret = Secret)
+        public static void StartBot(MainForm form, string key = Key, string secret = Secret)
         {
-            Run(() => { Grid(form, "bm").Rows[0].Cells[2].Value = key; Grid(form, "bm").Rows[1].Cells[2].Value = secret; });
-            CellClick(form, "bm", 2, 2);
+            Run(() => { Grid(form, "gridKeys").Rows[0].Cells[2].Value = key; Grid(form, "gridKeys").Rows[1].Cells[2].Value = secret; });
+            CellClick(form, "gridKeys", 2, 2);
             Run(() => Get<System.Windows.Forms.Timer>(form, "timerTrade").Enabled = false);
         }
 
-        public static Newtonsoft.Json.Linq.JObject Trade(A form, string call)
+        public static Newtonsoft.Json.Linq.JObject Trade(MainForm form, string call)
         {
-            return Newtonsoft.Json.Linq.JObject.Parse(Run(() => form.C(call)));
+            return Newtonsoft.Json.Linq.JObject.Parse(Run(() => form.CallTradeApi(call)));
         }
 
-        public static List<string> Items(A form, string list) { return Run(() => Get<ComboBox>(form, list).Items.Cast<object>().Select(o => o.ToString()).ToList()); }
+        public static List<string> Items(MainForm form, string list) { return Run(() => Get<ComboBox>(form, list).Items.Cast<object>().Select(o => o.ToString()).ToList()); }
 
         // The account's open orders of a pair on the exchange.
-        public static List<Newtonsoft.Json.Linq.JToken> Orders(A form, string pair)
+        public static List<Newtonsoft.Json.Linq.JToken> Orders(MainForm form, string pair)
         {
             Newtonsoft.Json.Linq.JToken orders = Trade(form, "ActiveOrders&pair=" + pair)["return"];
             return orders == null ? new List<Newtonsoft.Json.Linq.JToken>() : ((Newtonsoft.Json.Linq.JObject)orders).Properties().Select(p => p.Value).ToList();
         }
 
-        public static void CancelAll(A form, string pair)
+        public static void CancelAll(MainForm form, string pair)
         {
             Newtonsoft.Json.Linq.JToken orders = Trade(form, "ActiveOrders&pair=" + pair)["return"];
             foreach (Newtonsoft.Json.Linq.JProperty order in orders == null ? new Newtonsoft.Json.Linq.JProperty[0] : ((Newtonsoft.Json.Linq.JObject)orders).Properties().ToArray())
@@ -159,15 +159,15 @@ namespace A.Tests
             }
         }
 
-        public static double Free(A form, string coin) { return (double)Trade(form, "getInfo")["return"]["funds"][coin]; }
+        public static double Free(MainForm form, string coin) { return (double)Trade(form, "getInfo")["return"]["funds"][coin]; }
 
         // A window with the pair chosen, a market refresh done and, with keys, the bot started.
-        public static A Ready(string pair = "ltc_btc", bool bot = true)
+        public static MainForm Ready(string pair = "ltc_btc", bool bot = true)
         {
-            A form = Open();
-            Choose(form, pair.EndsWith("_btc") ? "ea" : pair.EndsWith("_usd") ? "eb" : "dy", pair);
-            Tick(form, "be");
-            Tick(form, "be");
+            MainForm form = Open();
+            Choose(form, pair.EndsWith("_btc") ? "cmbBtcPairs" : pair.EndsWith("_usd") ? "cmbUsdPairs" : "cmbRurPairs", pair);
+            Tick(form, "timerMarket");
+            Tick(form, "timerMarket");
             if (bot)
             {
                 StartBot(form);
