@@ -295,7 +295,7 @@ namespace A
             gridDeposit.RowTemplate.Height = 18;
             gridDeposit.ColumnHeadersHeight = 20;
             gridDeposit.Size = new Size(860, 42);
-            gridDeposit.CellClick += new DataGridViewCellEventHandler(DepthGrid_CellClick);
+            gridDeposit.CellClick += new DataGridViewCellEventHandler(DepositGrid_CellClick);
             gridDeposit.CellMouseEnter += new DataGridViewCellEventHandler(RefreshOnCell2);
             //
             // gridRates

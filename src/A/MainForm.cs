@@ -227,30 +227,29 @@ namespace A
         private void CancelOrderButton_Click(object sender, EventArgs e)
         {
             if (gridBuyOrders.Rows[0].Cells[4].Value == null) return;
-            long by = Convert.ToInt64(gridBuyOrders.Rows[0].Cells[4].Value);
-            string @do = string.Format("CancelOrder&order_id={0}", by);
+            long orderId = Convert.ToInt64(gridBuyOrders.Rows[0].Cells[4].Value);
+            string parameters = string.Format("CancelOrder&order_id={0}", orderId);
             sqlCommand.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
             sqlCommand.Parameters.Clear();
-            sqlCommand.Parameters.AddWithValue("@order_id", by);
-            int fr = sqlCommand.ExecuteNonQuery();
+            sqlCommand.Parameters.AddWithValue("@order_id", orderId);
+            sqlCommand.ExecuteNonQuery();
             sqlCommand.Parameters.Clear();
-            string @as = CallTradeApi(@do);
-            readData(@as);
+            string response = CallTradeApi(parameters);
+            readData(response);
             setord();
         }
 
         private void SelectPair(string newPair)
         {
             if (newPair == "") return;
-            System.Windows.Forms.DialogResult _dr = MessageBox.Show("LTC donation  LExampleDonationAddress000000000000");
+            MessageBox.Show("LTC donation  LExampleDonationAddress000000000000");
             gridMarket.Rows[0].Cells[2].Value = newPair;
-            string on = newPair;
             string[] separator = new string[1];
             separator[0] = "_";
-            string[] or = on.Split(separator, StringSplitOptions.None);
+            string[] parts = newPair.Split(separator, StringSplitOptions.None);
             currentPair = newPair;
-            baseCoin = or[0];
-            quoteCoin = or[1];
+            baseCoin = parts[0];
+            quoteCoin = parts[1];
             lblPrice.Text = "price " + baseCoin;
             lblSafeSecond.Text = "safe " + quoteCoin;
             lblSafeFirst.Text = "safe " + baseCoin;
@@ -267,7 +266,7 @@ namespace A
 
             }
 
-            string _saved = this.Setting(filePrefix + "pair", 1, newPair);
+            this.Setting(filePrefix + "pair", 1, newPair);
         }
 
         private void PairList2_SelectedIndexChanged(object sender, EventArgs e)
@@ -310,21 +309,21 @@ namespace A
 
         private void PricesGrid_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
         {
-            int _2 = e.ColumnIndex; int _3 = e.RowIndex;
-            if (_2 > 0)
+            int column = e.ColumnIndex; int row = e.RowIndex;
+            if (column > 0)
             {
-                if (_3 > -1)
+                if (row > -1)
                 {
-                    if (gridRates.Rows[_3].Cells[_2].Value != null)
+                    if (gridRates.Rows[row].Cells[column].Value != null)
                     {
-                        txtBuyRate.Text = gridRates.Rows[_3].Cells[_2].Value.ToString();
+                        txtBuyRate.Text = gridRates.Rows[row].Cells[column].Value.ToString();
                     }
                 }
             }
             this.FillRates();
         }
 
-        private void DepthGrid_CellClick(object sender, DataGridViewCellEventArgs e)
+        private void DepositGrid_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             try
             {
@@ -334,8 +333,8 @@ namespace A
             {
 
             }
-            int _2 = e.ColumnIndex; int _3 = e.RowIndex;
-            int _sr = gridDeposit.ColumnCount; if (_3 < 0 || _2 < 0) return; for (int fr = 0; fr < _sr; fr++) gridDeposit.Rows[_3].Cells[fr].Style.BackColor = Color.White; gridDeposit.Rows[0].Cells[_2].Style.BackColor = Color.Yellow;
+            int column = e.ColumnIndex; int row = e.RowIndex;
+            int columnCount = gridDeposit.ColumnCount; if (row < 0 || column < 0) return; for (int cell = 0; cell < columnCount; cell++) gridDeposit.Rows[row].Cells[cell].Style.BackColor = Color.White; gridDeposit.Rows[0].Cells[column].Style.BackColor = Color.Yellow;
         }
 
         private void PricesGrid_CellClick(object sender, DataGridViewCellEventArgs e)
@@ -348,16 +347,16 @@ namespace A
             {
 
             }
-            int _2 = e.ColumnIndex; int _3 = e.RowIndex;
-            int _sr = gridRates.ColumnCount; if (_3 < 0 || _2 < 0) return; for (int fr = 0; fr < _sr; fr++) gridRates.Rows[_3].Cells[fr].Style.BackColor = Color.White;
-            if (_3 == 0) gridRates.Rows[_3].Cells[_2].Style.BackColor = Color.LightPink;
-            if (_3 == 1) gridRates.Rows[_3].Cells[_2].Style.BackColor = Color.LightGreen;
+            int column = e.ColumnIndex; int row = e.RowIndex;
+            int columnCount = gridRates.ColumnCount; if (row < 0 || column < 0) return; for (int cell = 0; cell < columnCount; cell++) gridRates.Rows[row].Cells[cell].Style.BackColor = Color.White;
+            if (row == 0) gridRates.Rows[row].Cells[column].Style.BackColor = Color.LightPink;
+            if (row == 1) gridRates.Rows[row].Cells[column].Style.BackColor = Color.LightGreen;
         }
 
         private void HighlightSellPrice(int column)
         {
-            int fr = 0;
-            while (fr < gridRates.ColumnCount) { gridRates.Rows[0].Cells[fr].Style.BackColor = Color.White; fr++; }
+            int cell = 0;
+            while (cell < gridRates.ColumnCount) { gridRates.Rows[0].Cells[cell].Style.BackColor = Color.White; cell++; }
             gridRates.Rows[0].Cells[column].Style.BackColor = Color.LightPink;
         }
 
@@ -371,57 +370,53 @@ namespace A
             try { if (connection != null) { connection.Close(); connection.Dispose(); connection = null; } } catch { }
 
             try {
-                string _s1 = txtScript.Text;
-                File.WriteAllText(string.Concat(dataFolder, "\\", filePrefix, "bloknot1.txt"), _s1);
-
-                string _s2 = txtNotes.Text;
-                File.WriteAllText(string.Concat(dataFolder, "\\", filePrefix, "bloknot2.txt"), _s2);
+                File.WriteAllText(string.Concat(dataFolder, "\\", filePrefix, "bloknot1.txt"), txtScript.Text);
+                File.WriteAllText(string.Concat(dataFolder, "\\", filePrefix, "bloknot2.txt"), txtNotes.Text);
             } catch { }
             
         }
 
         private void ApiKeysGrid_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            int _sc = e.RowIndex;
-            if (_sc < 2) return;
-            if (_sc == 2)
+            int row = e.RowIndex;
+            if (row < 2) return;
+            if (row == 2)
             {
                 if (tradeKey.Length == 0x20) if (tradeSecret.Length == 0x20) { gridKeys.Rows[3].Cells[2].Value = tradeKey.Substring(0, 6); this.loadActiveOrders(); timerTrade.Enabled = true; return; }
                 if (gridKeys.Rows[0].Cells[2].Value == null || gridKeys.Rows[1].Cells[2].Value == null) { 
-                    System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, наберите апи ключи с привелегиями инфо и трейдинг, не включайте привелегию на вывод!");
+                    MessageBox.Show("Error api key, наберите апи ключи с привелегиями инфо и трейдинг, не включайте привелегию на вывод!");
                     return; 
                 }
                 tradeKey = gridKeys.Rows[0].Cells[2].Value.ToString();
                 tradeSecret = gridKeys.Rows[1].Cells[2].Value.ToString();
-                if (tradeKey.Length != 0x20 || tradeSecret.Length != 0x20) { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, неправильные ключи"); tradeKey = ""; tradeSecret = ""; return; }
+                if (tradeKey.Length != 0x20 || tradeSecret.Length != 0x20) { MessageBox.Show("Error api key, неправильные ключи"); tradeKey = ""; tradeSecret = ""; return; }
                 gridKeys.Rows[3].Cells[2].Value = tradeKey.Substring(0, 6);
-                string _s = "getInfo";
-                string _json = this.CallTradeApi(_s);
-                if (_json == "") { this.Text = ""; _json = this.CallTradeApi(_s); }
-                JObject _js = null;
+                string json = this.CallTradeApi("getInfo");
+                if (json == "") { this.Text = ""; json = this.CallTradeApi("getInfo"); }
+                JObject info = null;
                 try
                 {
-                    _js = JObject.Parse(_json);
+                    info = JObject.Parse(json);
                 }
-                catch { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("error " + _json); return; }
+                catch { MessageBox.Show("error " + json); return; }
 
-                if ((int)_js["success"] == 0)
-                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); tradeKey = ""; tradeSecret = ""; return; }
+                if ((int)info["success"] == 0)
+                { MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); tradeKey = ""; tradeSecret = ""; return; }
 
-                if ((int)_js["return"]["rights"]["info"] == 0)
-                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); tradeKey = ""; tradeSecret = ""; return; }
+                if ((int)info["return"]["rights"]["info"] == 0)
+                { MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); tradeKey = ""; tradeSecret = ""; return; }
 
-                if ((int)_js["return"]["rights"]["trade"] == 0)
-                { System.Windows.Forms.DialogResult _e1 = MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); tradeKey = ""; tradeSecret = ""; return; }
+                if ((int)info["return"]["rights"]["trade"] == 0)
+                { MessageBox.Show("Error api key, ключи не имеют привелегий info trade"); tradeKey = ""; tradeSecret = ""; return; }
 
                 gridKeys.Rows[0].Cells[2].Value = "***";
                 gridKeys.Rows[1].Cells[2].Value = "***";
-                this.readData(_json);
+                this.readData(json);
                 this.loadActiveOrders();
-                string _info = this.saveApi();
+                this.saveApi();
                 timerTrade.Enabled = true;
             }
-            if (_sc == 3)
+            if (row == 3)
             {
                 loadApi();
                 timerTrade.Enabled = false;
@@ -432,51 +427,51 @@ namespace A
         {
             timerTrade.Enabled = false;
             this.nowSeconds = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
-            string _s = this.CallTradeApi("getInfo"); if (_s == "") { timerTrade.Enabled = true; return; }
-            this.readData(_s);
-            int _hm = 0;
-            double _la = 0;
-            bool parsed = double.TryParse(txtSafeFirst.Text, out _la);
+            string response = this.CallTradeApi("getInfo"); if (response == "") { timerTrade.Enabled = true; return; }
+            this.readData(response);
+            int sold = 0;
+            double safeAmount = 0;
+            double.TryParse(txtSafeFirst.Text, out safeAmount);
 
             this.runScript();
             if (loadActiveOrders() == 1)
             {
-                int fr = 0;
-                while (fr < gridRates.ColumnCount)
+                int column = 0;
+                while (column < gridRates.ColumnCount)
                     {
-                    if (gridRates.Rows[0].Cells[fr].Style.BackColor == Color.LightPink)
+                    if (gridRates.Rows[0].Cells[column].Style.BackColor == Color.LightPink)
                     {
-                        if (gridRates.Rows[0].Cells[fr].Value != null)
+                        if (gridRates.Rows[0].Cells[column].Value != null)
                         {
-                            if (gridRates.Rows[0].Cells[fr].Value.ToString() != "sell")
+                            if (gridRates.Rows[0].Cells[column].Value.ToString() != "sell")
                             {
-                                int hp = 0;
-                                while (hp < gridBalances.RowCount)
+                                int row = 0;
+                                while (row < gridBalances.RowCount)
                                 {
-                                    if (gridBalances.Rows[hp].Cells[2].Value != null)
+                                    if (gridBalances.Rows[row].Cells[2].Value != null)
                                     {
-                                        if (gridBalances.Rows[hp].Cells[2].Value.ToString() != "rur")
+                                        if (gridBalances.Rows[row].Cells[2].Value.ToString() != "rur")
                                         {
-                                            if (gridBalances.Rows[hp].Cells[2].Value.ToString() == baseCoin)
+                                            if (gridBalances.Rows[row].Cells[2].Value.ToString() == baseCoin)
                                             {
-                                                if (Convert.ToDouble(gridBalances.Rows[hp].Cells[3].Value) > 0)
+                                                if (Convert.ToDouble(gridBalances.Rows[row].Cells[3].Value) > 0)
                                                 {
-                                                    double _lb = 0; bool ge = double.TryParse(gridBalances.Rows[hp].Cells[3].Value.ToString(), out _lb);
-                                                    double _la2 = _lb - _la;
-                                                    if (_la2 < 0) _la2 = 0;
-                                                    if (baseCoin != "btc" || !(_la2 < 0.0001))
+                                                    double balance = 0; double.TryParse(gridBalances.Rows[row].Cells[3].Value.ToString(), out balance);
+                                                    double sellAmount = balance - safeAmount;
+                                                    if (sellAmount < 0) sellAmount = 0;
+                                                    if (baseCoin != "btc" || !(sellAmount < 0.0001))
                                                     {
-                                                        double _lc = 0;
+                                                        double limitAmount = 0;
                                                         bool skip = false;
                                                         try {
                                                             double minAmount = (0.0001 / lastRate);
                                                             if (minAmount < 0.0001) minAmount = 0.0001;
-                                                            if(minAmount <= _la2)
+                                                            if(minAmount <= sellAmount)
                                                             {
-                                                                _lc = Convert.ToDouble(txtSellLimitAmount.Text);
-                                                                if (_lc > 0 && _lc < 0.0001) _lc = 0.0001;
+                                                                limitAmount = Convert.ToDouble(txtSellLimitAmount.Text);
+                                                                if (limitAmount > 0 && limitAmount < 0.0001) limitAmount = 0.0001;
 
-                                                                if (sellOrderCount >= 1 && _lc > 0) skip = true;
+                                                                if (sellOrderCount >= 1 && limitAmount > 0) skip = true;
                                                             }
                                                             else skip = true;
                                                         } catch { }
@@ -485,22 +480,22 @@ namespace A
                                                         {
                                                             if (baseCoin == "btc")
                                                             {
-                                                                string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[fr].Value.ToString(), _la2.ToString("0.00000000"));
-                                                                if(_lc > 0 && _lc < _la2) _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[fr].Value.ToString(), _lc.ToString("0.00000000"));
-                                                                _s = CallTradeApi(_jju);
-                                                                readData(_s);
-                                                                _hm = 1;
+                                                                string order = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[column].Value.ToString(), sellAmount.ToString("0.00000000"));
+                                                                if(limitAmount > 0 && limitAmount < sellAmount) order = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[column].Value.ToString(), limitAmount.ToString("0.00000000"));
+                                                                response = CallTradeApi(order);
+                                                                readData(response);
+                                                                sold = 1;
                                                             }
-                                                            else if (baseCoin == gridBalances.Rows[hp].Cells[2].Value.ToString())
+                                                            else if (baseCoin == gridBalances.Rows[row].Cells[2].Value.ToString())
                                                             {
-                                                                if(0.0001 <= _la2)
+                                                                if(0.0001 <= sellAmount)
                                                                 {
 
-                                                                    string _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[fr].Value.ToString(), _la2.ToString("0.00000000"));
-                                                                    if (_lc > 0 && _lc < _la2) _jju = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[fr].Value.ToString(), _lc.ToString("0.00000000"));
-                                                                    _s = CallTradeApi(_jju);
-                                                                    readData(_s);
-                                                                    _hm = 1;
+                                                                    string order = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[column].Value.ToString(), sellAmount.ToString("0.00000000"));
+                                                                    if (limitAmount > 0 && limitAmount < sellAmount) order = string.Format("Trade&pair={0}&type=sell&rate={1}&amount={2}", currentPair, gridRates.Rows[0].Cells[column].Value.ToString(), limitAmount.ToString("0.00000000"));
+                                                                    response = CallTradeApi(order);
+                                                                    readData(response);
+                                                                    sold = 1;
                                                                 }
                                                                 
                                                             }
@@ -510,18 +505,18 @@ namespace A
                                             }
                                         } 
                                     } 
-                                    hp++;
+                                    row++;
                                 }
                             }
                         }
                     }
-                    fr++;
+                    column++;
                 }
-                if (_hm == 0)
+                if (sold == 0)
                 {
-                    double _la4 = -1; try { _la4 = Convert.ToDouble(txtMaxPrice.Text); } catch { }
-                    if (_la4 == -1) { PlaceBuyOrder(); }
-                    if (_la4 > 0 && _la4 > lastRate) { PlaceBuyOrder(); }
+                    double maxPrice = -1; try { maxPrice = Convert.ToDouble(txtMaxPrice.Text); } catch { }
+                    if (maxPrice == -1) { PlaceBuyOrder(); }
+                    if (maxPrice > 0 && maxPrice > lastRate) { PlaceBuyOrder(); }
                 }
             }
             txtStatusLine.Text = StatusLine();
@@ -541,11 +536,11 @@ namespace A
                 {
                     double price = 0;
                     double buy = 0;
-                    double wr_s = 0;
-                    double wr_b = 0;
-                    double our_btc = Convert.ToDouble(gridMarket.Rows[9].Cells[2].Value);
-                    double max_btc = Convert.ToDouble(cmbMaxMove.Text);
-                    if (our_btc > max_btc)
+                    double minimumSpend = 0;
+                    double amount = 0;
+                    double move = Convert.ToDouble(gridMarket.Rows[9].Cells[2].Value);
+                    double maxMove = Convert.ToDouble(cmbMaxMove.Text);
+                    if (move > maxMove)
                     {
                         this.Text = "";
                         return;
@@ -567,22 +562,22 @@ namespace A
                         if (gridDeposit.Rows[0].Cells[depthCol].Style.BackColor == Color.Yellow)
                         {
                             buy = Convert.ToDouble(gridDeposit.Rows[0].Cells[depthCol].Value);
-                            wr_s = Convert.ToDouble(gridDeposit.Rows[0].Cells[0].Value);
+                            minimumSpend = Convert.ToDouble(gridDeposit.Rows[0].Cells[0].Value);
                             break;
                         }
                         depthCol++;
                     }
-                    if (buy < wr_s) return;
+                    if (buy < minimumSpend) return;
 
                     if (cooldownBuyRate < price)
                     {
                         cooldownBuyRate = price; buyCooldown = 10;
                     }
 
-                    wr_b = FloorTo8(buy / price);
-                    string _jju = string.Format("Trade&pair={0}&type=buy&rate={1}&amount={2}", currentPair, price.ToString("0.00000000"), wr_b.ToString("0.00000000"));
-                    string _s = CallTradeApi(_jju);
-                    readData(_s);
+                    amount = FloorTo8(buy / price);
+                    string order = string.Format("Trade&pair={0}&type=buy&rate={1}&amount={2}", currentPair, price.ToString("0.00000000"), amount.ToString("0.00000000"));
+                    string response = CallTradeApi(order);
+                    readData(response);
                 }
             }
         }
@@ -622,22 +617,21 @@ namespace A
 
         private void CancelLowestSellButton_Click(object sender, EventArgs e)
         {
-            string _s = "";
+            string orderId = "";
             try
             {
-                string _s1 = "SELECT TOP 1 [order_id] FROM [ord] WHERE [pair] = @pair AND [type] = 'sell' ORDER BY [price_rate] ASC;";
-                sqlCommand.CommandText = _s1;
+                sqlCommand.CommandText = "SELECT TOP 1 [order_id] FROM [ord] WHERE [pair] = @pair AND [type] = 'sell' ORDER BY [price_rate] ASC;";
                 sqlCommand.Parameters.Clear();
                 sqlCommand.Parameters.AddWithValue("@pair", currentPair);
-                _s = sqlCommand.ExecuteScalar().ToString();
+                orderId = sqlCommand.ExecuteScalar().ToString();
                 sqlCommand.Parameters.Clear();
-                string _do = string.Format("CancelOrder&order_id={0}", _s);
+                string parameters = string.Format("CancelOrder&order_id={0}", orderId);
                 sqlCommand.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
-                sqlCommand.Parameters.AddWithValue("@order_id", Convert.ToInt64(_s));
-                int fr = sqlCommand.ExecuteNonQuery();
+                sqlCommand.Parameters.AddWithValue("@order_id", Convert.ToInt64(orderId));
+                sqlCommand.ExecuteNonQuery();
                 sqlCommand.Parameters.Clear();
-                string _as = CallTradeApi(_do);
-                readData(_as);
+                string response = CallTradeApi(parameters);
+                readData(response);
                 setord();
             }
             catch
@@ -648,22 +642,21 @@ namespace A
 
         private void CancelHighestSellButton_Click(object sender, EventArgs e)
         {
-            string _s = "";
+            string orderId = "";
             try
             {
-                string _s1 = "SELECT TOP 1 [order_id] FROM [ord] WHERE [pair] = @pair AND [type] = 'sell' ORDER BY [price_rate] DESC;";
-                sqlCommand.CommandText = _s1;
+                sqlCommand.CommandText = "SELECT TOP 1 [order_id] FROM [ord] WHERE [pair] = @pair AND [type] = 'sell' ORDER BY [price_rate] DESC;";
                 sqlCommand.Parameters.Clear();
                 sqlCommand.Parameters.AddWithValue("@pair", currentPair);
-                _s = sqlCommand.ExecuteScalar().ToString();
+                orderId = sqlCommand.ExecuteScalar().ToString();
                 sqlCommand.Parameters.Clear();
-                string _do = string.Format("CancelOrder&order_id={0}", _s);
+                string parameters = string.Format("CancelOrder&order_id={0}", orderId);
                 sqlCommand.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
-                sqlCommand.Parameters.AddWithValue("@order_id", Convert.ToInt64(_s));
-                int fr = sqlCommand.ExecuteNonQuery();
+                sqlCommand.Parameters.AddWithValue("@order_id", Convert.ToInt64(orderId));
+                sqlCommand.ExecuteNonQuery();
                 sqlCommand.Parameters.Clear();
-                string _as = CallTradeApi(_do);
-                readData(_as);
+                string response = CallTradeApi(parameters);
+                readData(response);
                 setord();
             }
             catch
