@@ -113,7 +113,7 @@ namespace A
                 speak.Rate = 1;
                 speak.Volume = 100;
                 speak.SetOutputToDefaultAudioDevice();
-                Prompt prompt = speak.SpeakAsync(iString);
+                speak.SpeakAsync(iString);
             }
 
             public void log(string iString)
@@ -129,7 +129,7 @@ namespace A
             public void sound()
             {
 
-              bool result= ThreadPool.QueueUserWorkItem(new WaitCallback((object param0) => {
+              ThreadPool.QueueUserWorkItem(new WaitCallback((object param0) => {
 
                                     Console.Beep(3000, 200);
 
@@ -140,7 +140,7 @@ namespace A
             {
 
 
-                bool result = ThreadPool.QueueUserWorkItem(new WaitCallback( (object param0) =>
+                ThreadPool.QueueUserWorkItem(new WaitCallback( (object param0) =>
                 {
 
                     Console.Beep(fr, duration);
@@ -166,13 +166,13 @@ namespace A
                 return;
             if (buftr.Length < 6) { return; }
 
-            JObject asd = JObject.Parse("{}");
+            JObject answer = JObject.Parse("{}");
             JObject result = JObject.Parse("{}");
 
             try
             {
-                asd = JObject.Parse(buftr);
-                result = JObject.Parse(asd["return"]["funds"].ToString());
+                answer = JObject.Parse(buftr);
+                result = JObject.Parse(answer["return"]["funds"].ToString());
                 currentBalances = "free_balans=" + result.ToString() + "666";
             }
             catch
@@ -189,7 +189,7 @@ namespace A
 
                 if (ms == gridBalances.Rows.Count)
                 {
-                    var d = gridBalances.Rows.Add(1);
+                    gridBalances.Rows.Add(1);
 
                 }
 
@@ -212,17 +212,17 @@ namespace A
 
 
                         gridSummary.Rows[gridSummary.Rows[0].Cells[0].RowIndex].Cells[1].Value =item.Value.ToString(Newtonsoft.Json.Formatting.None);
-                        double BdepBtc = (Convert.ToDouble(item.Value.ToString()) - taker);
-                        if (BdepBtc < 0) { BdepBtc = 0; };
+                        double spendable = (Convert.ToDouble(item.Value.ToString()) - taker);
+                        if (spendable < 0) { spendable = 0; };
 
-                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[8].Value = BdepBtc;
-                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[7].Value = FloorTo8(BdepBtc * 0.5000).ToString("0.00000000");
-                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[6].Value = FloorTo8(BdepBtc * 0.2500).ToString("0.00000000");
-                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[5].Value = FloorTo8(BdepBtc * 0.1600).ToString("0.00000000");
-                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[4].Value = FloorTo8(BdepBtc * 0.0800).ToString("0.00000000");
-                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[3].Value = FloorTo8(BdepBtc * 0.0400).ToString("0.00000000");
-                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[2].Value = FloorTo8(BdepBtc * 0.0200).ToString("0.00000000");
-                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[1].Value = FloorTo8(BdepBtc * 0.0100).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[8].Value = spendable;
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[7].Value = FloorTo8(spendable * 0.5000).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[6].Value = FloorTo8(spendable * 0.2500).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[5].Value = FloorTo8(spendable * 0.1600).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[4].Value = FloorTo8(spendable * 0.0800).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[3].Value = FloorTo8(spendable * 0.0400).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[2].Value = FloorTo8(spendable * 0.0200).ToString("0.00000000");
+                        gridDeposit.Rows[gridDeposit.Rows[0].Cells[0].RowIndex].Cells[1].Value = FloorTo8(spendable * 0.0100).ToString("0.00000000");
 
 
                         if (quoteCoin == "btc")
@@ -241,7 +241,7 @@ namespace A
             }
 
 
-            result = JObject.Parse(asd["return"]["funds_incl_orders"].ToString());
+            result = JObject.Parse(answer["return"]["funds_incl_orders"].ToString());
 
             currentBalances = currentBalances + "incl_order=" + result.ToString();
             ms = 0;
@@ -251,7 +251,7 @@ namespace A
                savelog(currentBalances);
 
             }
-                loggedBalances = "" + currentBalances;
+                loggedBalances = currentBalances;
                 ms = 0;
                 foreach (KeyValuePair<string, JToken> item in result)
                 {
@@ -290,9 +290,9 @@ namespace A
 
                 iStr = DateTime.Now.ToString("dd:MM:yyyy HH:mm:ss") + "\r\n" + iStr;
 
-                StreamWriter str5 = File.AppendText(dataFolder + @"\" + DateTime.Now.ToString("dd_MM") + filePrefix + "_free_log.txt");
-                str5.WriteLine(iStr + "\r\n\r\n");
-                str5.Close();
+                StreamWriter writer = File.AppendText(dataFolder + @"\" + DateTime.Now.ToString("dd_MM") + filePrefix + "_free_log.txt");
+                writer.WriteLine(iStr + "\r\n\r\n");
+                writer.Close();
 
             }
             catch
@@ -316,8 +316,8 @@ namespace A
 
         private static string md5Hex(string iTXT)
         {
-            MD5 a6 = MD5.Create();
-            byte[] hash = a6.ComputeHash(Encoding.UTF8.GetBytes(iTXT));
+            MD5 md5 = MD5.Create();
+            byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(iTXT));
 
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < hash.Length; i++)
@@ -325,7 +325,7 @@ namespace A
                 sb.Append(hash[i].ToString("x2"));
             }
 
-            return sb + "";
+            return sb.ToString();
         }
 
         private void loadApi()
@@ -390,14 +390,14 @@ namespace A
             double difference = 0;
             if (second > first)
             {
-                difference = ((Convert.ToDouble(second) / first) - 1) * 100;
+                difference = ((second / first) - 1) * 100;
                 difference = (Math.Floor((difference * 10))) / 10;
                 difference = (difference * -1);
 
             }
             if (second < first)
             {
-                difference = ((Convert.ToDouble(first) / second) - 1) * 100;
+                difference = ((first / second) - 1) * 100;
                 difference = (Math.Floor((difference * 10))) / 10;
             }
             return difference;
@@ -484,7 +484,7 @@ namespace A
 
 
             for (int i = 0; i < plain.Length; i++)
-                plain[i] = (byte)((byte)plain[i] ^ (byte)key[i]);
+                plain[i] = (byte)(plain[i] ^ key[i]);
 
             return BitConverter.ToString(plain);
         }
@@ -504,7 +504,7 @@ namespace A
 
 
             for (int i = 0; i < bytes.Length; i++)
-                bytes[i] = (byte)((byte)bytes[i] ^ (byte)key[i]);
+                bytes[i] = (byte)(bytes[i] ^ key[i]);
 
 
             return Encoding.ASCII.GetString(bytes);
@@ -513,11 +513,11 @@ namespace A
         private int loadActiveOrders()
         {
             Thread.Sleep(200);
-            string WBry = "";
-            object obj = Invoke(new Action(() => WBry = CallTradeApi("ActiveOrders&pair=" + currentPair)));
+            string response = "";
+            Invoke(new Action(() => response = CallTradeApi("ActiveOrders&pair=" + currentPair)));
 
-            if (WBry == "") { return 0; };
-            JObject asd = (JObject)JObject.Parse(WBry)["return"];
+            if (response == "") { return 0; };
+            JObject orders = (JObject)JObject.Parse(response)["return"];
 
             gridSellOrders.Rows.Clear();
             gridBuyOrders.Rows.Clear();
@@ -534,27 +534,27 @@ namespace A
             sqlCommand.ExecuteNonQuery();
             sqlCommand.Parameters.Clear();
 
-            if (asd == null) { return 1; };
+            if (orders == null) { return 1; };
 
-            string ccc = "";
-            foreach (KeyValuePair<string, JToken> item in asd)
+            string query = "";
+            foreach (KeyValuePair<string, JToken> item in orders)
             {
-                ccc = "INSERT INTO [ord] (order_id,pair,type,price_rate,amount,create_date) \r\nVALUES (@order_id,@pair,@type,@price_rate,@amount,@create_date);";
-                ccc = ccc.Replace("\r\n", " ");
-                this.sqlCommand.CommandText = ccc;
+                query = "INSERT INTO [ord] (order_id,pair,type,price_rate,amount,create_date) \r\nVALUES (@order_id,@pair,@type,@price_rate,@amount,@create_date);";
+                query = query.Replace("\r\n", " ");
+                this.sqlCommand.CommandText = query;
                 sqlCommand.Parameters.Clear();
                 sqlCommand.Parameters.AddWithValue("@order_id", Convert.ToInt64(item.Key));
                 sqlCommand.Parameters.AddWithValue("@pair", currentPair ?? "");
-                sqlCommand.Parameters.AddWithValue("@type", asd[item.Key]["type"].ToString());
-                sqlCommand.Parameters.AddWithValue("@price_rate", (decimal)asd[item.Key]["rate"]);
-                sqlCommand.Parameters.AddWithValue("@amount", (decimal)asd[item.Key]["amount"]);
-                sqlCommand.Parameters.AddWithValue("@create_date", Convert.ToInt64(asd[item.Key]["timestamp_created"].ToString()));
+                sqlCommand.Parameters.AddWithValue("@type", orders[item.Key]["type"].ToString());
+                sqlCommand.Parameters.AddWithValue("@price_rate", (decimal)orders[item.Key]["rate"]);
+                sqlCommand.Parameters.AddWithValue("@amount", (decimal)orders[item.Key]["amount"]);
+                sqlCommand.Parameters.AddWithValue("@create_date", Convert.ToInt64(orders[item.Key]["timestamp_created"].ToString()));
 
                 sqlCommand.ExecuteNonQuery();
                 sqlCommand.Parameters.Clear();
 
-                if (asd[item.Key]["type"].ToString() == "sell") { sellOrderCount++; };
-                if (asd[item.Key]["type"].ToString() == "buy") { buyOrderCount++; };
+                if (orders[item.Key]["type"].ToString() == "sell") { sellOrderCount++; };
+                if (orders[item.Key]["type"].ToString() == "buy") { buyOrderCount++; };
             }
 
 
@@ -582,11 +582,11 @@ namespace A
             foreach (DbDataRecord record in sqlReader)
             {
 
-                int ddd = Convert.ToInt32(record["create_date"]);
+                int created = Convert.ToInt32(record["create_date"]);
                 System.DateTime dtDateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 
 
-                dtDateTime = dtDateTime.AddSeconds(ddd);
+                dtDateTime = dtDateTime.AddSeconds(created);
                 string txtNotes = String.Format("{0:dd/MMM HH:mm}", dtDateTime.ToLocalTime());
 
                 gridSellOrders.Rows.Add(Convert.ToDecimal(record["price_rate"]).ToString(),
@@ -594,7 +594,7 @@ namespace A
                     (Convert.ToDouble(record["price_rate"]) * Convert.ToDouble(record["amount"])).ToString(),
                     txtNotes,
                     record["order_id"].ToString(),
-                    ddd.ToString()
+                    created.ToString()
                     );
             }
 
@@ -614,11 +614,11 @@ namespace A
             foreach (DbDataRecord record in sqlReader)
             {
 
-                int ddd = Convert.ToInt32(record["create_date"]);
+                int created = Convert.ToInt32(record["create_date"]);
                 System.DateTime dtDateTime = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 
 
-                dtDateTime = dtDateTime.AddSeconds(ddd);
+                dtDateTime = dtDateTime.AddSeconds(created);
                 string txtNotes = String.Format("{0:dd/MMM HH:mm}", dtDateTime.ToLocalTime());
 
                 gridBuyOrders.Rows.Add(Convert.ToDecimal(record["price_rate"]).ToString(),
@@ -627,7 +627,7 @@ namespace A
                      Convert.ToDouble(record["amount"])).ToString(),
                     txtNotes,
                     record["order_id"].ToString(),
-                    ddd.ToString());
+                    created.ToString());
             }
 
 
@@ -645,17 +645,17 @@ namespace A
             {
                 context.SetParameter("console", new SystemConsole());
 
-                StringBuilder jss = new StringBuilder("var b_e = new Object(); var count = new Object(); var t_r = new Object(); var here = new Object(); ");
+                StringBuilder script = new StringBuilder("var b_e = new Object(); var count = new Object(); var t_r = new Object(); var here = new Object(); ");
 
                 try
                 {
-                    jss.Append(String.Format("count.ord_buy ={0}; count.ord_sell ={1};\r\n ", buyOrderCount, sellOrderCount));
+                    script.Append(String.Format("count.ord_buy ={0}; count.ord_sell ={1};\r\n ", buyOrderCount, sellOrderCount));
 
-                    jss.Append(String.Format("move ={0}; t_r.move ={0}; \r\n ", priceMove));
-                    jss.Append(String.Format("t_r.last ={0}; \r\n ", lastRate));
+                    script.Append(String.Format("move ={0}; t_r.move ={0}; \r\n ", priceMove));
+                    script.Append(String.Format("t_r.last ={0}; \r\n ", lastRate));
 
 
-                    jss.Append(string.Format("here.pair ='{0}'; here.pair_slave='{1}'; here.pair_master ='{2}'; \r\n ", currentPair,baseCoin,quoteCoin));
+                    script.Append(string.Format("here.pair ='{0}'; here.pair_slave='{1}'; here.pair_master ='{2}'; \r\n ", currentPair,baseCoin,quoteCoin));
 
 
 
@@ -673,7 +673,7 @@ namespace A
                                     {
                                         if (gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[2].Value.ToString()!="")
                                         {
-                                            jss.Append(string.Format("b_e.{0}={1};\r\n ",
+                                            script.Append(string.Format("b_e.{0}={1};\r\n ",
                                                                      gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[2].Value.ToString().ToLowerInvariant(),
                                                                      gridBalances.Rows[gridBalances.Rows[i].Cells[0].RowIndex].Cells[3].Value.ToString()));
                                         }
@@ -685,10 +685,10 @@ namespace A
 
 
 
-                        var result = context.Run(jss.ToString().Replace("'", "\""));
+                        context.Run(script.ToString().Replace("'", "\""));
 
 
-                        var result2 = context.Run(this.txtScript.Text);
+                        context.Run(this.txtScript.Text);
                         this.txtScriptError.Text = "";
 
                 }
