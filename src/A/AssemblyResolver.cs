@@ -110,7 +110,7 @@ namespace A{internal sealed class AssemblyResolver{
         string path = Path.Combine(folder, name + extension);
         if (!File.Exists(path) || data.Length != new FileInfo(path).Length)
         {
-            DirectoryInfo directory = Directory.CreateDirectory(folder);
+            Directory.CreateDirectory(folder);
             FileStream file = new FileStream(path, FileMode.Create, FileAccess.Write);
             file.Write(data, 0, data.Length);
             file.Close();
@@ -256,7 +256,7 @@ namespace A{internal sealed class AssemblyResolver{
                         string assemblyPath = WriteToTemp(rawAssembly, resourceName, shortName, ".dll");
                         if (rawSymbols != null)
                         {
-                            string symbolsPath = WriteToTemp(rawSymbols, resourceName, shortName, ".pdb");
+                            WriteToTemp(rawSymbols, resourceName, shortName, ".pdb");
                         }
                         assembly = Assembly.LoadFrom(assemblyPath);
                     }

@@ -89,24 +89,24 @@ public sealed class ChartForm : Form
                 // ticker_updated is read as Unix seconds and added to 1970-01-01, then shown as
                 // local HH:mm. For example, 3600 is 01:00 UTC before local conversion.
                 updated = updated.AddSeconds(Convert.ToInt64(record["ticker_updated"]));
-                priceTime = "" + string.Format(priceTimeFormat, updated.ToLocalTime());
+                priceTime = string.Format(priceTimeFormat, updated.ToLocalTime());
                 if (pair.IndexOf("_btc") != -1)
                 {
                     // For pairs containing "_btc" the last price is scaled by 100000000 and
                     // truncated to int, so 0.00001234 plots as 1234. This matches the "#"
                     // whole-number axis format set above.
-                    int priceIndex = chartPrice.Series["Series1"].Points.AddXY(priceTime, (int)(Convert.ToDouble(record["ticker_last"]) * 100000000));
+                    chartPrice.Series["Series1"].Points.AddXY(priceTime, (int)(Convert.ToDouble(record["ticker_last"]) * 100000000));
                 }
                 else
                 {
-                    int priceIndex = chartPrice.Series["Series1"].Points.AddXY(priceTime, record["ticker_last"]);
+                    chartPrice.Series["Series1"].Points.AddXY(priceTime, record["ticker_last"]);
                 }
                 string volumeTimeFormat = "{0:HH:mm}";
                 updated = new DateTime(1970, 1, 1, 0, 0, 0, 0);
                 updated = updated.AddSeconds(Convert.ToInt64(record["ticker_updated"]));
-                volumeTime = "" + string.Format(volumeTimeFormat, updated.ToLocalTime());
-                int volumeIndex = chartVolume.Series["Series1"].Points.AddXY(volumeTime, record["ticker_vol_cur"]);
-                int moveIndex = chartMove.Series["Series1"].Points.AddXY(volumeTime, record["ticker_vanga"]);
+                volumeTime = string.Format(volumeTimeFormat, updated.ToLocalTime());
+                chartVolume.Series["Series1"].Points.AddXY(volumeTime, record["ticker_vol_cur"]);
+                chartMove.Series["Series1"].Points.AddXY(volumeTime, record["ticker_vanga"]);
             }
         }
         finally
@@ -177,9 +177,9 @@ public sealed class ChartForm : Form
         timerChartUpdate = new System.Windows.Forms.Timer(components);
         chartVolume = new System.Windows.Forms.DataVisualization.Charting.Chart();
         chartMove = new System.Windows.Forms.DataVisualization.Charting.Chart();
-        (chartPrice).BeginInit();
-        (chartVolume).BeginInit();
-        (chartMove).BeginInit();
+        chartPrice.BeginInit();
+        chartVolume.BeginInit();
+        chartMove.BeginInit();
         SuspendLayout();
         //
         // chartPrice
@@ -202,16 +202,16 @@ public sealed class ChartForm : Form
         priceSeries.Legend = "Legend1";
         priceSeries.Name = "Series1";
         priceSeries.YAxisType = System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary;
-        (chartPrice).Series.Add(priceSeries);
-        (chartPrice).Size = new System.Drawing.Size(934, 220);
-        (chartPrice).TabIndex = 0;
-        (chartPrice).Text = "chart1";
+        chartPrice.Series.Add(priceSeries);
+        chartPrice.Size = new System.Drawing.Size(934, 220);
+        chartPrice.TabIndex = 0;
+        chartPrice.Text = "chart1";
         //
         // timerChartUpdate
         //
-        (timerChartUpdate).Enabled = true;
-        (timerChartUpdate).Interval = 20000;
-        (timerChartUpdate).Tick += new EventHandler(timerChartUpdate_Tick);
+        timerChartUpdate.Enabled = true;
+        timerChartUpdate.Interval = 20000;
+        timerChartUpdate.Tick += new EventHandler(timerChartUpdate_Tick);
         //
         // chartVolume
         //
@@ -233,10 +233,10 @@ public sealed class ChartForm : Form
         volumeSeries.Legend = "Legend1";
         volumeSeries.Name = "Series1";
         volumeSeries.YAxisType = System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary;
-        (chartVolume).Series.Add(volumeSeries);
-        (chartVolume).Size = new System.Drawing.Size(934, 98);
-        (chartVolume).TabIndex = 1;
-        (chartVolume).Text = "chart2";
+        chartVolume.Series.Add(volumeSeries);
+        chartVolume.Size = new System.Drawing.Size(934, 98);
+        chartVolume.TabIndex = 1;
+        chartVolume.Text = "chart2";
         //
         // chartMove
         //
@@ -258,10 +258,10 @@ public sealed class ChartForm : Form
         moveSeries.Legend = "Legend1";
         moveSeries.Name = "Series1";
         moveSeries.YAxisType = System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary;
-        (chartMove).Series.Add(moveSeries);
-        (chartMove).Size = new System.Drawing.Size(934, 98);
-        (chartMove).TabIndex = 2;
-        (chartMove).Text = "chart2";
+        chartMove.Series.Add(moveSeries);
+        chartMove.Size = new System.Drawing.Size(934, 98);
+        chartMove.TabIndex = 2;
+        chartMove.Text = "chart2";
         //
         // Form_gr
         //
@@ -279,9 +279,9 @@ public sealed class ChartForm : Form
         TopMost = true;
         FormClosed += new FormClosedEventHandler(this.ChartForm_FormClosed);
         Load += new EventHandler(this.ChartForm_Load);
-        ((chartPrice)).EndInit();
-        ((chartVolume)).EndInit();
-        ((chartMove)).EndInit();
+        chartPrice.EndInit();
+        chartVolume.EndInit();
+        chartMove.EndInit();
         ResumeLayout(false);
     }
 }

@@ -493,7 +493,7 @@ namespace A
 				if (Convert.ToInt32(this.gridSellOrders.Rows[row].Cells[5].Value) < cutoff)
 				{
 					long orderId = Convert.ToInt64(this.gridSellOrders.Rows[row].Cells[4].Value);
-					string command = string.Format("CancelOrder&order_id={0}", (object)orderId);
+					string command = string.Format("CancelOrder&order_id={0}", orderId);
 					this.sqlCommand.Parameters.Clear();
 					this.sqlCommand.CommandText = "DELETE FROM [ord] WHERE [order_id] = @order_id;";
 					this.sqlCommand.Parameters.AddWithValue("@order_id", orderId);
