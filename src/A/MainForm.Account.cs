@@ -159,19 +159,19 @@ namespace A
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         public static extern short GetKeyState(Keys keyCode);
 
-        private void readData(string buftr)
+        private void readData(string answerText)
         {
-            if (buftr == "") { return; }
-            if (buftr.IndexOf("return") == -1)
+            if (answerText == "") { return; }
+            if (answerText.IndexOf("return") == -1)
                 return;
-            if (buftr.Length < 6) { return; }
+            if (answerText.Length < 6) { return; }
 
             JObject answer = JObject.Parse("{}");
             JObject result = JObject.Parse("{}");
 
             try
             {
-                answer = JObject.Parse(buftr);
+                answer = JObject.Parse(answerText);
                 result = JObject.Parse(answer["return"]["funds"].ToString());
                 currentBalances = "free_balans=" + result.ToString() + "666";
             }
@@ -314,10 +314,10 @@ namespace A
 
         }
 
-        private static string md5Hex(string iTXT)
+        private static string md5Hex(string text)
         {
             MD5 md5 = MD5.Create();
-            byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(iTXT));
+            byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(text));
 
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < hash.Length; i++)

@@ -837,7 +837,7 @@ namespace A
             ClientSize = new Size(1270, 770);
             Controls.AddRange(new Control[] { menuStrip1, gridMarket, gridKeys, gridBalances, gridSummary, gridDeposit, gridRates, gridSellOrders, gridBuyOrders, gridCompare, gridDepositAddresses, button1, button2, button12, button11, button13, button14, button16, button17, button15, button7, button8, button5, button9, button10, button3, button6, button4, markdown4, markdown5, markdown6, txtBuyRate, txtAveragePrice, txtStatusLine, txtVersion, txtSafeFirst, txtSafeSecond, txtSellLimitAmount, txtMaxPrice, txtScript, txtNotes, txtConsole, txtScriptError, lblSafeFirst, lblSafeSecond, lblSellLimit, lblPrice, label19, label20, lblPercent, cmbUsdPairs, cmbBtcPairs, cmbRurPairs, cmbOtherPairs, comboBox6, comboBox8, comboBox9, cmbRateHeader, cmbMaxMove, cmbCancelBuysAfter, cmbCancelSellsAfter, trackBarPercent });
             MainMenuStrip = menuStrip1;
-            Name = "A";
+            Name = "MainForm";
             Location = new Point(0, 0);
             StartPosition = FormStartPosition.Manual;
             Text = "yobit";

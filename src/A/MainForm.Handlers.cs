@@ -267,18 +267,17 @@ namespace A
             }
 
             this.currentPair = "btc_usd";
-            string text3 = this.Setting(this.filePrefix + "pair", 0, "");
-            if (text3 != "")
+            string savedPair = this.Setting(this.filePrefix + "pair", 0, "");
+            if (savedPair != "")
             {
-                this.currentPair = text3;
+                this.currentPair = savedPair;
             }
-            string text4 = this.currentPair;
             string[] separator = new string[]
             {
                 "_"
             };
             // The saved pair must hold "_", or array[1] throws.
-            string[] array = text4.Split(separator, StringSplitOptions.None);
+            string[] array = this.currentPair.Split(separator, StringSplitOptions.None);
             this.baseCoin = array[0];
             this.quoteCoin = array[1];
             gridSummary.Columns[0].HeaderText = this.baseCoin;
