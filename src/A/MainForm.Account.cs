@@ -406,40 +406,40 @@ namespace A
         private byte[] machineKey()
         {
 
-            var list1 = new Dictionary<string, string>();
+            var ids = new Dictionary<string, string>();
             string deviceId;
 
 
-            var searcher2 = new ManagementObjectSearcher("root\\CIMV2",       "SELECT * FROM Win32_Processor");
+            var processors = new ManagementObjectSearcher("root\\CIMV2",       "SELECT * FROM Win32_Processor");
 
-            foreach (ManagementObject queryObj in searcher2.Get())
+            foreach (ManagementObject queryObj in processors.Get())
             {
 
-                list1["ProcessorId"] = queryObj["ProcessorId"].ToString();
+                ids["ProcessorId"] = queryObj["ProcessorId"].ToString();
 
             }
 
 
 
 
-            var searcher3 = new ManagementObjectSearcher("root\\CIMV2",       "SELECT * FROM CIM_Card");
+            var cards = new ManagementObjectSearcher("root\\CIMV2",       "SELECT * FROM CIM_Card");
 
-            foreach (ManagementObject queryObj in searcher3.Get())
+            foreach (ManagementObject queryObj in cards.Get())
             {
 
-                list1["CardID"] = Convert.ToString(queryObj["SerialNumber"]);
+                ids["CardID"] = Convert.ToString(queryObj["SerialNumber"]);
 
 
             }
 
 
 
-            var searcher4 = new ManagementObjectSearcher("root\\CIMV2",       "SELECT * FROM CIM_OperatingSystem");
+            var systems = new ManagementObjectSearcher("root\\CIMV2",       "SELECT * FROM CIM_OperatingSystem");
 
-            foreach (ManagementObject queryObj in searcher4.Get())
+            foreach (ManagementObject queryObj in systems.Get())
             {
 
-                list1["OSSerialNumber"] = queryObj["SerialNumber"].ToString();
+                ids["OSSerialNumber"] = queryObj["SerialNumber"].ToString();
 
             }
 
@@ -447,28 +447,28 @@ namespace A
 
 
             deviceId = "";
-            string deviceId1 = "";
-            foreach (var a in list1)
+            string folder = "";
+            foreach (var entry in ids)
             {
-                deviceId = deviceId + a.Value;
+                deviceId = deviceId + entry.Value;
             }
 
-            deviceId1 = startupPath;
+            folder = startupPath;
 
-            byte[] asc = Encoding.ASCII.GetBytes(deviceId1 + deviceId);
-            byte[] asc1 = Encoding.ASCII.GetBytes(deviceId + deviceId1);
+            byte[] folderFirst = Encoding.ASCII.GetBytes(folder + deviceId);
+            byte[] idFirst = Encoding.ASCII.GetBytes(deviceId + folder);
 
-            int keLength = asc.Length;
+            int keyLength = folderFirst.Length;
 
-            if (asc.Length < asc1.Length)
+            if (folderFirst.Length < idFirst.Length)
             {
-                keLength = asc1.Length;
+                keyLength = idFirst.Length;
             }
 
-            byte[] key = new byte[keLength];
-            for (int k = 0; k < keLength; ++k)
+            byte[] key = new byte[keyLength];
+            for (int k = 0; k < keyLength; ++k)
             {
-                key[k] = (byte)(asc[k] ^ asc1[k]);
+                key[k] = (byte)(folderFirst[k] ^ idFirst[k]);
             }
 
             return key;
